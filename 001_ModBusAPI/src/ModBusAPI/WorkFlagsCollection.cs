@@ -1,0 +1,5 @@
+namespace CALRATOR.ModBusAPI {
+  public class WorkFlagsCollection {
+    public volatile bool IsWorking;
+  }
+}
