@@ -98,6 +98,19 @@ namespace CALRATOR.ModBusAPI
                 return variableValue.ToString();
             }
             set  {
+                if (ReadOnly)
+                    return;
+                try
+                {
+                    variableValue = Convert.ToByte(value);
+                }
+                catch (Exception ex)
+                {
+                    if (ex is FormatException || ex is OverflowException)
+                        variableValue = Byte.MaxValue;
+                    else
+                        throw;
+                }
             }
         }
 
@@ -116,6 +129,9 @@ namespace CALRATOR.ModBusAPI
 
         public override void WriteValueToPDUData(byte[] ioBuffer, int dataVarOffset)
         {
+            byte mbValue = IsBCD ? BCDConverter.ByteToBCD8(variableValue) : variableValue;
+            ioBuffer[dataVarOffset] = UseUpperByte ? mbValue : variableValueHidden;
+            ioBuffer[dataVarOffset + 1] = UseUpperByte ? variableValueHidden : mbValue;
         }
 
         #endregion

@@ -9,7 +9,7 @@ namespace CALRATOR.ModBusAPI
     [Serializable]
     public class ModBusVariableUInt16 : ModBusVariable
     {
-        public ModBusVariableUInt16(string varName, ushort varAddress, ModBusMemSegment varSegment, bool isBCD, bool readOnly)
+        public ModBusVariableUInt16(string varName, ushort varAddress, ModBusMemSegment varSegment, bool isBCD = false, bool readOnly = false)
             : base(varName, varAddress, varSegment, 1, readOnly)
         {
             IsBCD = isBCD;
@@ -117,7 +117,7 @@ namespace CALRATOR.ModBusAPI
     [Serializable]
     public class ModBusVariableUInt32 : ModBusVariable
     {
-        public ModBusVariableUInt32(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool isBCD, bool readOnly)
+        public ModBusVariableUInt32(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool isBCD = false, bool readOnly = false)
             : base(varName, varAddress, varSegment, 2, readOnly)
         {
             IsBCD = isBCD;
@@ -278,7 +278,7 @@ namespace CALRATOR.ModBusAPI
     [Serializable]
     public class ModBusVariableUInt64 : ModBusVariable
     {
-        public ModBusVariableUInt64(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool readOnly)
+        public ModBusVariableUInt64(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool readOnly = false)
             : base(varName, varAddress, varSegment, 4, readOnly)
         {
             BytesOrder = bytesOrder;
@@ -466,7 +466,7 @@ namespace CALRATOR.ModBusAPI
     public class ModBusVariableFloat32 : ModBusVariableUInt32
     {
         public bool IsMicrochip;
-        public ModBusVariableFloat32(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool isMicrochip, bool readOnly)
+        public ModBusVariableFloat32(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool isMicrochip = false, bool readOnly = false)
             : base(varName, varAddress, varSegment, bytesOrder, false, readOnly)
         {
             IsMicrochip = isMicrochip;
@@ -508,7 +508,7 @@ namespace CALRATOR.ModBusAPI
     [Serializable]
     public class ModBusVariableFloat64 : ModBusVariableUInt64
     {
-        public ModBusVariableFloat64(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool readOnly)
+        public ModBusVariableFloat64(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusBytesOrder bytesOrder, bool readOnly = false)
             : base(varName, varAddress, varSegment, bytesOrder, readOnly)
         {
         }
@@ -713,7 +713,7 @@ namespace CALRATOR.ModBusAPI
         public DateTime Value = DateTime.MinValue;
 
 
-        public ModBusVariableDateAKO_00(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusDateTimeViewMode viewMode, bool readOnly)
+        public ModBusVariableDateAKO_00(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusDateTimeViewMode viewMode, bool readOnly = false)
             : base(varName, varAddress, varSegment, 7, readOnly)
         {
             viewModeInternal = viewMode;
@@ -829,7 +829,7 @@ namespace CALRATOR.ModBusAPI
         public DateTime Value = DateTime.MinValue;
 
 
-        public ModBusVariableDateSPIGrand(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusDateTimeViewMode viewMode, bool readOnly)
+        public ModBusVariableDateSPIGrand(string varName, ushort varAddress, ModBusMemSegment varSegment, ModBusDateTimeViewMode viewMode, bool readOnly = false)
             : base(varName, varAddress, varSegment, 4, readOnly)
         {
             viewModeInternal = viewMode;

@@ -3,7 +3,6 @@ using System.Threading;
 using System.Collections.Generic;
 
 namespace CALRATOR.ModBusAPI {
-    public delegate void ConnectionStateChanged(object sender, StateChangedEventArgs e);
 
     public abstract class ModBusMasterDevice {
         public readonly string  DeviceName;
@@ -76,7 +75,7 @@ namespace CALRATOR.ModBusAPI {
 // Non-Thread-Safe Public methods for Read/Write MODBUS Variables:
 
         // Запись переменной по номеру M-Bus-устройства в списке и номеру самой переменной в устройстве:
-        public bool WriteVariableValue(int slaveDeviceNum, int varNumber, out ModBusError mbError) {
+        public bool WriteVariableValue(int slaveDeviceNum, int varNumber, ref ModBusError mbError) {
             bool result = false;
             mbError = ModBusError.None;
 
@@ -102,7 +101,7 @@ namespace CALRATOR.ModBusAPI {
         }
 
         // Чтение переменной (или бита) по номерам M-Bus-устройства и самой переменной:
-        public bool ReadVariableValue(int slaveDeviceNum, int varNumber, out ModBusError mbError) {
+        public bool ReadVariableValue(int slaveDeviceNum, int varNumber, ref ModBusError mbError) {
             bool result = false;
             mbError = ModBusError.None;
             ModBusSlaveDevice device = GetSlaveDeviceReferenceByNum(slaveDeviceNum);
@@ -366,7 +365,7 @@ namespace CALRATOR.ModBusAPI {
             for (int i = 0; i < dataLendth; i ++) 
                     ioBuffer[PDUOffset+9+i] = dataRec[startIndex+i];
         }
-        public bool ReportSlaveID(int slaveDeviceNum, out byte[] dataRec, ref ModBusError mbError) {
+        public bool ReportSlaveID(int slaveDeviceNum, ref byte[] dataRec, ref ModBusError mbError) {
             dataRec = null;
             bool result = false;
             mbError     = ModBusError.None;

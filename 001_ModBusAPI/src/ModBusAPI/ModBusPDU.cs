@@ -9,10 +9,10 @@ namespace CALRATOR.ModBusAPI {
       recvPDUSize = 3;
       switch(mbVar.Segment) {
         case ModBusMemSegment.Coils:
-          repeatFuncCode = (byte)ModBusFunction.ReadCoilStatus;
+          repeatFuncCode = (byte)ModBusFunction.ReadCoils;
           break;
         case ModBusMemSegment.Inputs:
-          repeatFuncCode = (byte)ModBusFunction.ReadInputStatus;
+          repeatFuncCode = (byte)ModBusFunction.ReadDiscreteInputs;
           break;
         case ModBusMemSegment.HoldingRegisters:
           repeatFuncCode = (byte)ModBusFunction.ReadHoldingRegisters;
@@ -38,10 +38,10 @@ namespace CALRATOR.ModBusAPI {
       byte BytesQuantity = 1;
       switch (mbVar.Segment) {
         case ModBusMemSegment.Coils:
-          repeatFuncCode = (byte)ModBusFunction.ReadCoilStatus;
+          repeatFuncCode = (byte)ModBusFunction.ReadCoils;
           break;
         case ModBusMemSegment.Inputs:
-          repeatFuncCode = (byte)ModBusFunction.ReadInputStatus;
+          repeatFuncCode = (byte)ModBusFunction.ReadDiscreteInputs;
           break;
         case ModBusMemSegment.HoldingRegisters:
           repeatFuncCode = (byte)ModBusFunction.ReadHoldingRegisters;

@@ -63,7 +63,7 @@ namespace CALRATOR.ModBusAPI {
   [Serializable]
   public class ModBusVariableIPAddressAKO_00 : ModBusVariableUInt32 {
     public System.Net.IPAddress Value {
-      get { return new System.Net.IPAddress(Convert.ToInt64(base.Value)); }
+      get { return System.Net.IPAddress.Parse(StringValue); }
       set {
          if(value != null) {
           byte[] bytesIP = value.GetAddressBytes();

@@ -31,15 +31,15 @@ namespace CALRATOR.ModBusAPI
             }
             GroupsList.Add(newGroup);
         }
-        public void MakeNewGroupAndAddToBuf(int beginSequence, int endSequence, Color backColor, string name)
+        public void MakeNewGroupAndAddToBuf(int beginSequence, int endSequence, Color color, string gName)
         {
             if((beginSequence >= endSequence) || (variablesList.Count < endSequence))
             {
                 return;
             }
             ModbusVariablesGroup newGroup = new ModbusVariablesGroup();
-            newGroup.BackgroundColor = backColor;
-            newGroup.Name = name;
+            newGroup.BackgroundColor = color;
+            newGroup.Name = gName;
             for(; beginSequence != endSequence; beginSequence++)
             {
                 newGroup.variables.Add(variablesList[beginSequence]);

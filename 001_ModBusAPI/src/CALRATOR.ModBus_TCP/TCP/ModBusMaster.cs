@@ -16,7 +16,9 @@ namespace CALRATOR.ModBusAPI
         NotConnected = 3,
         Error = 4,
         DebugMessage = 5,
-        EventCountersChanged = 6
+        EventCountersChanged = 6,
+        Done = 7,
+        ErrorRead = 8
     }
 
     #endregion

@@ -16,7 +16,12 @@ namespace CALRATOR.ModBusAPI
         SlaveDeviceBusy = 6,
         MemoryParityError = 8,
         GatewayPathUnavailable = 10,
-        GatewayTargetDeviceFailedToRespond = 11
+        GatewayTargetDeviceFailedToRespond = 11,
+        ConnectionTimedOut = 0xF0,
+        InvalidCRCOrChecksum = 0xF1,
+        CannotConnectToSlaveDevice = 0xF2,
+        noResponse_busy = 0xF3,
+        packageError_timeout = 0xF4
     }
 
     internal enum ModBusFunction : byte
@@ -29,6 +34,12 @@ namespace CALRATOR.ModBusAPI
         WriteSingleRegister = 6,
         WriteMultipleCoils = 15,
         WriteMultipleRegisters = 16
+    }
+
+    internal static class ModBusCommand
+    {
+        public const byte ReportSlaveID = 0x11;
+        public const byte WriteFileRecord = 0x15;
     }
 
     #endregion
