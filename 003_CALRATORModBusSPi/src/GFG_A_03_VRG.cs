@@ -26,38 +26,38 @@ namespace CALRATOR.ModBus.SPISC
 
             RegFAddress = 0x5000; // Мгновенные значения        
 
-            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Температура газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Частота", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Частота", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            mbv = new ModBusVariableUInt32("32-битное слово НС", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false);
+            mbv = new ModBusVariableUInt32("32-битное слово НС", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false);
             mbv.ShowHex = true;
             variablesList.Add(mbv);
             RegFAddress += 2;
-            mbv = new ModBusVariableUInt32("32-битное слово предупреждений", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false);
+            mbv = new ModBusVariableUInt32("32-битное слово предупреждений", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false);
             mbv.ShowHex = true;
             variablesList.Add(mbv);
             RegFAddress += 2;
             finishK = variablesList.Count;
-            variablesList.Add(new ModBusVariableUInt32("Время работы, сек", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("Время работы, сек", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableUInt32("Время простоя, сек", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("Время простоя, сек", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress += 2;
 
             MakeNewGroupAndAddToBuf(StartK, finishK, cp.GetNextColor(), "Мгновенные значения");
@@ -68,75 +68,75 @@ namespace CALRATOR.ModBus.SPISC
 
             RegFAddress = 0x4000; // Настроечные коэф.
 
-            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("dTimeArhive", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("dTimeArhive", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("CountArhieve", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("CountArhieve", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("Log_N", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("Log_N", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("PP_ID", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("PP_ID", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("TimeLCDEnabled", RegFAddress, ModBusMemSegment.SEG_RegI, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("TimeLCDEnabled", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
             RegFAddress++;
-            mbv = new ModBusVariableUInt32("driveReg", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false);
+            mbv = new ModBusVariableUInt32("driveReg", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false);
             mbv.ShowHex = true;
             variablesList.Add(mbv);
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableTelefonAKO_00("PASS_MODBUS", RegFAddress, ModBusMemSegment.SEG_RegI, false));
+            variablesList.Add(new ModBusVariableTelefonAKO_00("PASS_MODBUS", RegFAddress, ModBusMemSegment.HoldingRegisters, false));
             RegFAddress += 10;
-            variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", RegFAddress, ModBusMemSegment.SEG_RegI, ModBusDateTimeViewMode.DTVM_DateTime_Calendar, false));
+            variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", RegFAddress, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             RegFAddress += 7;
-            variablesList.Add(new ModBusVariableUInt16("Номер архива", RegFAddress, ModBusMemSegment.SEG_RegI, false, false));
+            variablesList.Add(new ModBusVariableUInt16("Номер архива", RegFAddress, ModBusMemSegment.HoldingRegisters, false, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableDateAKO_00("ArhDateHas", RegFAddress, ModBusMemSegment.SEG_RegI, ModBusDateTimeViewMode.DTVM_DateTime_Calendar, false));
+            variablesList.Add(new ModBusVariableDateAKO_00("ArhDateHas", RegFAddress, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             RegFAddress += 7;
-            variablesList.Add(new ModBusVariableUInt32("Номер события", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("Номер события", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной расход (фильтр), м³/ч", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорной расход (фильтр), м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Диаметр трубы (внутр.), мм", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Диаметр трубы (внутр.), мм", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("X1", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("X1", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("X2", RegFAddress, ModBusMemSegment.SEG_RegI, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("X2", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
             
             finishK = variablesList.Count;
@@ -149,15 +149,15 @@ namespace CALRATOR.ModBus.SPISC
 
             RegFAddress = 0x7000; // Состояние архива событий
 
-            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.BeginAdr", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.BeginAdr", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.EndAdr", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.EndAdr", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.Cnt", RegFAddress, ModBusMemSegment.SEG_RegF, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.Cnt", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.BeginTDT", RegFAddress, ModBusMemSegment.SEG_RegF, ModBusDateTimeViewMode.DTVM_DateTime_Calendar, false));
+            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.BeginTDT", RegFAddress, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             RegFAddress += 7;
-            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.EndTDT", RegFAddress, ModBusMemSegment.SEG_RegF, ModBusDateTimeViewMode.DTVM_DateTime_Calendar, false));
+            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.EndTDT", RegFAddress, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             RegFAddress += 7;
             
             finishK = variablesList.Count;
@@ -166,7 +166,7 @@ namespace CALRATOR.ModBus.SPISC
 
         }
 
-        internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.BO_FF00;
+        internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_3412;
 
         private static DateTime GetDateTimeFrom_TDateTime(ushort[] regsBuf, int offset)
         {

@@ -73,7 +73,7 @@ void button7_Click(object sender, EventArgs e)
         ModBusVariable baseAddr = null;
         foreach (ModBusVariable mbv in currList)
         {
-            if (mbv.Segment == ModBusMemSegment.IR && mbv.MemAddress == numericUpDown5.Value)
+            if (mbv.Segment == ModBusMemSegment.InputRegisters && mbv.MemAddress == numericUpDown5.Value)
             {
                 baseAddr = mbv;
                 break;
@@ -297,7 +297,7 @@ void сохранитьЗначенияВФайлToolStripMenuItem_Click(object 
             if (cell.Value == cell.TrueValue)
             {
                 ModBusVariable mbv = varsList[dr.Index];
-                if (mbv.Segment == ModBusMemSegment.HR && !mbv.ReadOnly)
+                if (mbv.Segment == ModBusMemSegment.HoldingRegisters && !mbv.ReadOnly)
                 {
                     if (mbv.ShowHex)
                     {
@@ -345,7 +345,7 @@ void загрузитьЗначенияИзФайлаToolStripMenuItem_Click(obj
                 {
                     for (int i = 0; i < currVarList.Count; i++ )
                     {
-                        if(currVarList[i].Segment == ModBusMemSegment.HR && currVarList[i].MemAddress == addr)
+                        if(currVarList[i].Segment == ModBusMemSegment.HoldingRegisters && currVarList[i].MemAddress == addr)
                         {
                             if(currVarList[i].ShowHex) // без этого 4607 -> 4012
                             {
@@ -384,7 +384,7 @@ void button12_Click(object sender, EventArgs e)
     if (!mdev.WriteRegVariables(0, 16729, (ushort)buff.Length, buff, ref er))
     {
         MessageBox.Show(
-            "Запись не выполнена: " + (er == ModBusError.none ? "сбой при обмене данными" : er.ToString()),
+            "Запись не выполнена: " + (er == ModBusError.None ? "сбой при обмене данными" : er.ToString()),
             "Не удалось записать значение в прибор",
             MessageBoxButtons.OK,
             MessageBoxIcon.Error
@@ -400,7 +400,7 @@ void button13_Click(object sender, EventArgs e)
 
     for (int i = 0; i < varList.Count; i++ )
     {
-        if (varList[i].Segment == ModBusMemSegment.HR && varList[i].MemAddress == 16729)
+        if (varList[i].Segment == ModBusMemSegment.HoldingRegisters && varList[i].MemAddress == 16729)
         {
             varList[i].StringValue = v.Second.ToString();
             varList[i + 1].StringValue = v.Minute.ToString();
@@ -434,7 +434,7 @@ void записатьВсеHRToolStripMenuItem_Click(object sender, EventArgs e)
         IList<ModBusVariable> currList = mdev.GetSlaveDeviceReferenceByNum(0).GetVariablesIList();
         for (int i = 0; i < currList.Count; i++)
         {
-            if (currList[i].Segment == ModBusMemSegment.HR && currList[i].MemAddress == writeFailed)
+            if (currList[i].Segment == ModBusMemSegment.HoldingRegisters && currList[i].MemAddress == writeFailed)
             {
                 dataGridViewWorkVariables.Rows[i].Selected = true;
                 break;
@@ -453,7 +453,7 @@ void записатьОтмеченныеHRToolStripMenuItem_Click(object sender
     {
 
         DataGridViewCheckBoxCell cell = dr.Cells[autoReadColumnIndex] as DataGridViewCheckBoxCell;
-        if (cell.Value == cell.TrueValue && currList[cell.RowIndex].Segment == ModBusMemSegment.HR)
+        if (cell.Value == cell.TrueValue && currList[cell.RowIndex].Segment == ModBusMemSegment.HoldingRegisters)
         {
             addrs.Add(currList[cell.RowIndex].MemAddress);
         }
@@ -468,7 +468,7 @@ void записатьОтмеченныеHRToolStripMenuItem_Click(object sender
     {
         for (int i = 0; i < currList.Count; i++)
         {
-            if (currList[i].Segment == ModBusMemSegment.HR && currList[i].MemAddress == writeFailed)
+            if (currList[i].Segment == ModBusMemSegment.HoldingRegisters && currList[i].MemAddress == writeFailed)
             {
                 dataGridViewWorkVariables.Rows[i].Selected = true;
                 break;
@@ -571,7 +571,7 @@ void вставкаЗначенийToolStripMenuItem_Click(object sender, EventA
             { 
                 endChar = lines[i].Length;
             }
-            if (curList[curr].Segment == ModBusMemSegment.HR && !curList[curr].ReadOnly)
+            if (curList[curr].Segment == ModBusMemSegment.HoldingRegisters && !curList[curr].ReadOnly)
             {
                 curList[curr].StringValue = lines[i].Substring(0, endChar);
                 dataGridViewWorkVariables[1, curr].Value = curList[curr].StringValue;
@@ -696,7 +696,7 @@ void backgroundWorkerPrint_DoWork(object sender, DoWorkEventArgs e)
     rct = (rct >> 16) & 0xFFFF;
 
     byte[] slIdData = null;
-    ModBusError err = ModBusError.none;
+    ModBusError err = ModBusError.None;
     if (mdev.ReportSlaveID(0, ref slIdData, ref err))
     {
         ModbusCmdx11_Parser mod = new ModbusCmdx11_Parser();
@@ -706,12 +706,12 @@ void backgroundWorkerPrint_DoWork(object sender, DoWorkEventArgs e)
         ushort[] outBuff = new ushort[10];
         ModBusError outErr = default(ModBusError);
 
-        if (rct == 0 && mdev.ReadRegVariables(0, false, selReportType, 1, ref outErr, outBuff) && outErr == ModBusError.none)
+        if (rct == 0 && mdev.ReadRegVariables(0, false, selReportType, 1, ref outErr, outBuff) && outErr == ModBusError.None)
         {
             dstDate = (ushort)(outBuff[0] < 0 || outBuff[0] >= 24 ? 0 : outBuff[0]);
         }
 
-        if (rct == 1 && mdev.ReadRegVariables(0, false, selReportType, 1, ref outErr, outBuff) && outErr == ModBusError.none)
+        if (rct == 1 && mdev.ReadRegVariables(0, false, selReportType, 1, ref outErr, outBuff) && outErr == ModBusError.None)
         {
             dstDate = (ushort)(outBuff[0] <= 0 || outBuff[0] > 31 ? 1 : outBuff[0]);
         }

@@ -12,13 +12,13 @@ namespace CALRATOR.ModBus.SPISC
             : base(1, "Датчик давления", 50, 1000, 1)
         {
             ColorPicker cp = new ColorPicker();
-            ModBusBytesOrder bOrder = ModBusBytesOrder.BA_ABCD;
+            ModBusBytesOrder bOrder = ModBusBytesOrder.BE_3412;
             ModBusVariable tmp;
             Boolean rw = false;
 
             Int32 ind = variablesList.Count;
             UInt16 memAdr = 0;
-            ModBusMemSegment regSegment = ModBusMemSegment.InputRegister;
+            ModBusMemSegment regSegment = ModBusMemSegment.InputRegisters;
 
             variablesList.Add(new ModBusVariableFloat32("Давление избыточное/абсолютное, Па (Pout)", memAdr, regSegment, bOrder, rw));
             memAdr += 2;
@@ -48,7 +48,7 @@ namespace CALRATOR.ModBus.SPISC
             MakeNewGroupAndAddToBuf(ind, variablesList.Count, cp.GetNextColor(), "Параметры 10-14");
 
             ///Holding registers part 
-            regSegment = ModBusMemSegment.HoldingRegister;
+            regSegment = ModBusMemSegment.HoldingRegisters;
             UInt16 memAdrH = 0;
             ind = variablesList.Count;
             variablesList.Add(new ModBusVariableUInt32("Сетевой адрес прибора", memAdrH, regSegment, bOrder, rw));

@@ -11,12 +11,12 @@ namespace CALRATOR.ModBus.SPISC
         public Device_RS2M_001() : base(1, "Расходомер жидкостный", 50, 1000, 1)
         {
             ColorPicker cp = new ColorPicker();
-            ModBusBytesOrder bOrder = ModBusBytesOrder.BA_ABCD;
+            ModBusBytesOrder bOrder = ModBusBytesOrder.BE_3412;
             Boolean rw = false;
 
             Int32 ind = variablesList.Count;
             UInt16 memAdr = 0;
-            ModBusMemSegment regSegment = ModBusMemSegment.InputRegister;
+            ModBusMemSegment regSegment = ModBusMemSegment.InputRegisters;
 
             for (Int32 i = 0; i < 20; i++)
             {
@@ -33,7 +33,7 @@ namespace CALRATOR.ModBus.SPISC
             }
             MakeNewGroupAndAddToBuf(ind, variablesList.Count, cp.GetNextColor(), "Параметры 1-9");
 
-            regSegment = ModBusMemSegment.HoldingRegister;
+            regSegment = ModBusMemSegment.HoldingRegisters;
 
             ind = variablesList.Count;
             for (Int32 i = 0; i < 20; i++)

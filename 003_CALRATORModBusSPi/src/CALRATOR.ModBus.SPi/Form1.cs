@@ -79,7 +79,7 @@ namespace CALRATOR.ModBus.SPISC
                     {
                         for (int i = 0; i < varsList.Count; i++)
                         {
-                            if (grVar.Segment == ModBusMemSegment.HoldingRegister && grVar.Segment == varsList[i].Segment && grVar.MemAddress == varsList[i].MemAddress)
+                            if (grVar.Segment == ModBusMemSegment.HoldingRegisters && grVar.Segment == varsList[i].Segment && grVar.MemAddress == varsList[i].MemAddress)
                             {
                                 indexes.Add(i);
                             }

@@ -11,12 +11,12 @@ namespace CALRATOR.ModBus.SPISC
         {
             ColorPicker col = new ColorPicker();
 
-            ModBusBytesOrder byte_order = ModBusBytesOrder.ABCD;
+            ModBusBytesOrder byte_order = ModBusBytesOrder.BE_3412;
             bool signed_data = false;
             int group_start = 0;
             int group_end = 0;
             ushort next_start_address = 0;
-            ModBusMemSegment segment = ModBusMemSegment.Input_Registers_Analog_In_16_Bit_ReadOnly;
+            ModBusMemSegment segment = ModBusMemSegment.InputRegisters;
 
             //Group - Параметры термометра
             group_start = variablesList.Count;
@@ -250,7 +250,7 @@ namespace CALRATOR.ModBus.SPISC
             
 
             //переходим на другую группу регистров и обратно нет смысла
-            segment = ModBusMemSegment.Holding_Registers_Analog_In_16_Bit_ReadWrite;
+            segment = ModBusMemSegment.HoldingRegisters;
             next_start_address = 0;
 
             //Group - Параметры идентификации

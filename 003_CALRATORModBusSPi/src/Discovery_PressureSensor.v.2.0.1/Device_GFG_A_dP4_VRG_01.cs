@@ -10,7 +10,7 @@ namespace CALRATOR.ModBus.SPISC
 	[Serializable()]
 	class Device_GFG_A_dP4_VRG_01 : ModBusSlaveDevice
 	{
-		internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.HighLow_LowHigh;
+		internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_3412;
 
 		public Device_GFG_A_dP4_VRG_01()
 			: base(1,"Расходомер GFG-A-dP-4ch",30,1000,1)
@@ -22,31 +22,31 @@ namespace CALRATOR.ModBus.SPISC
 
 			ushort currentRegAddr = 0x5000;
 			iStart = variablesList.Count;
-			variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Температура газа", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Температура газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Частота", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Частота", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			mv = new ModBusVariableUInt32("32-битное слово НС", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, false);
+			mv = new ModBusVariableUInt32("32-битное слово НС", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, false);
 			mv.ShowHex = true;
 			variablesList.Add(mv);
 			currentRegAddr += 2;
- 			mv = new ModBusVariableUInt32("32-битное слово предупреждений", currentRegAddr, ModBusMemSegment.InputRegNotVolatile, bytesOrder, false);
+ 			mv = new ModBusVariableUInt32("32-битное слово предупреждений", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, false);
             mv.ShowHex = true;
             variablesList.Add(mv);
 			currentRegAddr += 2;
@@ -56,30 +56,30 @@ namespace CALRATOR.ModBus.SPISC
 
 			currentRegAddr = 0x4000;
 			iStart = variablesList.Count;
-			variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
-			currentRegAddr += 2;
-
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
-			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
-			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			currentRegAddr += 2;
+			variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			currentRegAddr += 2;
+
+			variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			currentRegAddr += 2;
+			variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
 			iEnd = variablesList.Count;
 			MakeNewGroupAndAddToBuf(iStart, iEnd, color: cpicker.GetNextColor(), gName: "Договорные значения");
@@ -88,35 +88,35 @@ namespace CALRATOR.ModBus.SPISC
 
 
 			iStart = variablesList.Count;
-			variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
 			iEnd = variablesList.Count;
 			MakeNewGroupAndAddToBuf(iStart, iEnd, color: cpicker.GetNextColor(), gName: "Состав газа");
 			currentRegAddr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
 			currentRegAddr += 2;
 			currentRegAddr++;
 			currentRegAddr++;
 			currentRegAddr++;
 
-			variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, false));
+			variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", currentRegAddr, ModBusMemSegment.HoldingRegisters, false));
 			currentRegAddr++;
-			variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, false));
+			variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", currentRegAddr, ModBusMemSegment.HoldingRegisters, false));
 			currentRegAddr++;
-			variablesList.Add(new ModBusVariableUInt16("Летнее/Зимнее время", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, false));
+			variablesList.Add(new ModBusVariableUInt16("Летнее/Зимнее время", currentRegAddr, ModBusMemSegment.HoldingRegisters, false));
 
 			currentRegAddr++;
 			currentRegAddr++;
 			currentRegAddr += 2;
 
-			variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", currentRegAddr, ModBusMemSegment.HoldingRegVolatile, ModBusDateTimeViewMode.FullWithSec));
+			variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", currentRegAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime));
 			currentRegAddr += 7;
 			currentRegAddr++;
 
@@ -263,16 +263,16 @@ namespace CALRATOR.ModBus.SPISC
 				currentArchRecord.Vsum_n = conv_block.Double0;
 				regOffset += 4;
 
-				conv_block.LoadDataFromTwoModbusRegs(regs, regOffset, ModBusBytesOrder.HighLow_LowHigh);
+				conv_block.LoadDataFromTwoModbusRegs(regs, regOffset, ModBusBytesOrder.BE_3412);
 				currentArchRecord.Tsr = conv_block.Float0;
 				regOffset += 2;
-				conv_block.LoadDataFromTwoModbusRegs(regs, regOffset, ModBusBytesOrder.HighLow_LowHigh);
+				conv_block.LoadDataFromTwoModbusRegs(regs, regOffset, ModBusBytesOrder.BE_3412);
 				currentArchRecord.Psr = conv_block.Float0;
 				regOffset += 2;
-				conv_block.LoadDataFromFourModbusRegs(regs, regOffset, ModBusBytesOrder.HighLow_LowHigh);
+				conv_block.LoadDataFromFourModbusRegs(regs, regOffset, ModBusBytesOrder.BE_3412);
 				currentArchRecord.Ksg = conv_block.Double0;
 				regOffset += 4;
-				conv_block.LoadDataFromTwoModbusRegs(regs, regOffset, ModBusBytesOrder.HighLow_LowHigh);
+				conv_block.LoadDataFromTwoModbusRegs(regs, regOffset, ModBusBytesOrder.BE_3412);
 				currentArchRecord.Kper = conv_block.Float0;
 				regOffset += 2;
 

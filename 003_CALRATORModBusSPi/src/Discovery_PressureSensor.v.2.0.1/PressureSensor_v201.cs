@@ -14,12 +14,12 @@ namespace CALRATOR.ModBus.SPISC
 			: base(1, "Датчик давления", 50, 1000, 1)
 		{
 			ColorPicker cpicker = new ColorPicker();
-			ModBusBytesOrder manualBytesOrder = ModBusBytesOrder.HighLow_LowHigh_Offset0;
+			ModBusBytesOrder manualBytesOrder = ModBusBytesOrder.BE_3412;
 			ModBusVariable mvar;
 			bool allowEdit = false;
 			int beginRegVar, endRegVar;
 			ushort regAddr = 0;
-			ModBusMemSegment msegment = ModBusMemSegment.InputRegNotVolatile;
+			ModBusMemSegment msegment = ModBusMemSegment.InputRegisters;
 
 
 			beginRegVar = variablesList.Count;
@@ -50,7 +50,7 @@ namespace CALRATOR.ModBus.SPISC
 			}
 			MakeNewGroupAndAddToBuf(beginRegVar, variablesList.Count, color: cpicker.GetNextColor(), gName: "Параметры 10-14");
 
-			msegment = ModBusMemSegment.HoldingRegVolatile;
+			msegment = ModBusMemSegment.HoldingRegisters;
 			ushort regAddrID = 0;
 			beginRegVar = variablesList.Count;
 			variablesList.Add(new ModBusVariableUInt32("Сетевой адрес прибора", regAddrID, msegment, manualBytesOrder, false));

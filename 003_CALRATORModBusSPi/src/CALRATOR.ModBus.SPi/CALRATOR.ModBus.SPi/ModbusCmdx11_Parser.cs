@@ -40,7 +40,7 @@ namespace CALRATOR.ModBus.SPISC
                 int device_id = (data[offset] >> 4) & 0xF;
                 offset++;
                 ulong serial_num =
-                    ((ulong)data[offset] << 48) |
+                    ((ulong)data[offset] << 40) |
                     ((ulong)data[offset + 1] << 32) |
                     ((ulong)data[offset + 2] << 24) |
                     ((ulong)data[offset + 3] << 16) |

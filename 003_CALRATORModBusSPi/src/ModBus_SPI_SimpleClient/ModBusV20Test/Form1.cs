@@ -682,7 +682,7 @@ namespace CALRATOR.ModBus.SPISC
         {
             switch (e.TypeOfAction)
             {
-                case ModBusMasterState.Countered:
+                case ModBusMasterState.EventCountersChanged:
                     {
                         numericUpDownPBad.Value = e.EventCounters.BadPackets;
                         numericUpDownPLost.Value = e.EventCounters.LostPackets;
@@ -726,7 +726,7 @@ namespace CALRATOR.ModBus.SPISC
                     }
             }
 
-            if ((e.TypeOfAction == ModBusMasterState.Countered) && (numericUpDownPSended.Value != 0))
+            if ((e.TypeOfAction == ModBusMasterState.EventCountersChanged) && (numericUpDownPSended.Value != 0))
             {
                 labelErrorsIOPercent.Text = string.Format("Ошибок ввода/вывода: {0,3:F1}%",
                     (numericUpDownPBad.Value + numericUpDownPLost.Value) / numericUpDownPSended.Value * 100);

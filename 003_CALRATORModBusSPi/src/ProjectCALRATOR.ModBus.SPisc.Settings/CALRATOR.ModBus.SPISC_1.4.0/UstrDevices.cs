@@ -6,7 +6,7 @@ namespace CALRATOR.ModBus.SPISC
     [Serializable]
     class GFG_A_01_VRG : ModBusSlaveDevice
     {
-        internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.Cdab;
+        internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_3412;
 
         public GFG_A_01_VRG()
             : base(1, "Расходомер GFG-A", 50, 1000, 1)
@@ -19,23 +19,23 @@ namespace CALRATOR.ModBus.SPISC
 
             ushort begAddr = 0x5000;
             grpIndexBeg = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", begAddr, ModBusMemSegment.InputRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа", begAddr, ModBusMemSegment.InputRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", begAddr, ModBusMemSegment.InputRegs, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", begAddr, ModBusMemSegment.InputRegs, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", begAddr, ModBusMemSegment.InputRegs, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
             begAddr += 2;
             begAddr += 2;
             begAddr += 2;
 
             ModBusVariableUInt32 tempVarUInt32;
-            tempVarUInt32 = new ModBusVariableUInt32("32-битное слово НС", begAddr, ModBusMemSegment.InputRegs, bytesOrder, false, false);
+            tempVarUInt32 = new ModBusVariableUInt32("32-битное слово НС", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, false, false);
             tempVarUInt32.ShowHex = true;
             variablesList.Add(tempVarUInt32); begAddr += 2;
 
-            tempVarUInt32 = new ModBusVariableUInt32("32-битное слово предупреждений", begAddr, ModBusMemSegment.InputRegs, bytesOrder, false, false);
+            tempVarUInt32 = new ModBusVariableUInt32("32-битное слово предупреждений", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, false, false);
             tempVarUInt32.ShowHex = true;
             variablesList.Add(tempVarUInt32); begAddr += 2;
 
@@ -45,35 +45,35 @@ namespace CALRATOR.ModBus.SPISC
             //Настроечные коэф.
             begAddr = 0x4000;
             grpIndexBeg = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
             begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", begAddr, ModBusMemSegment.HoldRegs, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
             begAddr++;
             begAddr++;
 
-            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", begAddr, ModBusMemSegment.HoldRegs, false, false)); begAddr++;
-            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", begAddr, ModBusMemSegment.HoldRegs, false, false)); begAddr++;
-            variablesList.Add(new ModBusVariableUInt16("Расход по НС", begAddr, ModBusMemSegment.HoldRegs, false, false)); begAddr++;
-            variablesList.Add(new ModBusVariableUInt16("Номер диапазона", begAddr, ModBusMemSegment.HoldRegs, false, false)); begAddr++;
-            variablesList.Add(new ModBusVariableUInt16("Расчёт Ксж", begAddr, ModBusMemSegment.HoldRegs, false, false)); begAddr++;
+            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", begAddr, ModBusMemSegment.HoldingRegisters, false, false)); begAddr++;
+            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", begAddr, ModBusMemSegment.HoldingRegisters, false, false)); begAddr++;
+            variablesList.Add(new ModBusVariableUInt16("Расход по НС", begAddr, ModBusMemSegment.HoldingRegisters, false, false)); begAddr++;
+            variablesList.Add(new ModBusVariableUInt16("Номер диапазона", begAddr, ModBusMemSegment.HoldingRegisters, false, false)); begAddr++;
+            variablesList.Add(new ModBusVariableUInt16("Расчёт Ксж", begAddr, ModBusMemSegment.HoldingRegisters, false, false)); begAddr++;
 
-            variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", begAddr, ModBusMemSegment.HoldRegs, ModBusDateTimeViewMode.ReversedOrder0_Sec_Min_Hour_Day_Month_Year, false)); begAddr += 7;
+            variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", begAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false)); begAddr += 7;
 
             grpIndexEnd = variablesList.Count;
             MakeNewGroupAndAddToBuf(grpIndexBeg, grpIndexEnd, CP.GetNextColor(), "Настроечные коэф.");
@@ -125,7 +125,7 @@ namespace CALRATOR.ModBus.SPISC
             ushort[] buf = { 0, 0, (ushort)time.Hour, 0, (ushort)time.Day, (ushort)time.Month, (ushort)(time.Year - 2000) };
             ModBusError mbErr = new ModBusError();
 
-            if (!mdevref.WriteRegVariables(ModBusFuncs.WriteMultipleRegs1016, begAddr, (ushort)buf.Length, buf, ref mbErr))
+            if (!mdevref.WriteRegVariables(0, begAddr, (ushort)buf.Length, buf, out mbErr))
                 s = mbErr.ToString();
 
             return s;
@@ -140,7 +140,7 @@ namespace CALRATOR.ModBus.SPISC
 
             ModBusError mbErr = new ModBusError();
 
-            if (!mdevref.ReadRegVariables(ModBusFuncs.ReadHoldRegs03, false, begAddr, (ushort)regsBuf.Length, ref mbErr, regsBuf))
+            if (!mdevref.ReadRegVariables(0, false, begAddr, (ushort)regsBuf.Length, out mbErr, regsBuf))
             {
                 rezult = null;
                 errorStr = mbErr.ToString();

@@ -6,7 +6,7 @@ namespace CALRATOR.ModBus.SPISC
     [Serializable]
     class AKO_00_Tambov : ModBusSlaveDevice
     {
-        static private ModBusBytesOrder bytesOrder = ModBusBytesOrder.HILO;
+        static private ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_3412;
 
         public AKO_00_Tambov()
             :     base(1, "Автономный контроллер объекта 'Тамбов'", 50, 1000, 1)
@@ -23,43 +23,43 @@ namespace CALRATOR.ModBus.SPISC
             for (int i = 1; i <= 12; i++)
             {
                 this.variablesList.Add(new ModBusVariableFloat32("Аналоговый вход " + i.ToString(),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
             }
-            mvref = new ModBusVariableUInt16("НС", addr, ModBusMemSegment.hInputReg, false, false);
+            mvref = new ModBusVariableUInt16("НС", addr, ModBusMemSegment.InputRegisters, false, false);
             mvref.ShowHex = true;
             this.variablesList.Add(mvref);
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("Battery",
-                    addr, ModBusMemSegment.hInputReg, false, false));
+                    addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
-            mvref = new ModBusVariableUInt16("Digital Inputs", addr, ModBusMemSegment.hInputReg, false, false);
+            mvref = new ModBusVariableUInt16("Digital Inputs", addr, ModBusMemSegment.InputRegisters, false, false);
             mvref.ShowHex = true;
             this.variablesList.Add(mvref);
             addr += 1;
-            mvref = new ModBusVariableUInt16("DI changes mask", addr, ModBusMemSegment.hInputReg, false, false);
+            mvref = new ModBusVariableUInt16("DI changes mask", addr, ModBusMemSegment.InputRegisters, false, false);
             mvref.ShowHex = true;
             this.variablesList.Add(mvref);
             addr += 1;
-            mvref = new ModBusVariableUInt16("Digital Alarm", addr, ModBusMemSegment.hInputReg, false, false);
+            mvref = new ModBusVariableUInt16("Digital Alarm", addr, ModBusMemSegment.InputRegisters, false, false);
             mvref.ShowHex = true;
             this.variablesList.Add(mvref);
             addr += 1;
-            mvref = new ModBusVariableUInt16("Analog Alarm", addr, ModBusMemSegment.hInputReg, false, false);
+            mvref = new ModBusVariableUInt16("Analog Alarm", addr, ModBusMemSegment.InputRegisters, false, false);
             mvref.ShowHex = true;
             this.variablesList.Add(mvref);
             addr += 1;
             for (int i = 1; i <= 12; i++)
             {
                 this.variablesList.Add(new ModBusVariableFloat32("Доп. аналоговый вход " + i.ToString(),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
             }
             this.variablesList.Add(new ModBusVariableFloat32("Доп. параметр F32 №1",
-                addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
             addr += 2;
             this.variablesList.Add(new ModBusVariableFloat32("Доп. параметр F32 №2",
-                addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
             addr += 2;
 
             numEnd = this.variablesList.Count;
@@ -71,39 +71,39 @@ namespace CALRATOR.ModBus.SPISC
             {
                 numBeg = numEnd;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Diap[{0}].Min", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Diap[{0}].Max", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Diap[{0}].Dog", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableUInt32(String.Format("Ain[{0}].Type", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, false, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, false, false));
                 addr += 2;
 
                 for (int j = 0; j < 3; j++)
                 {
                     this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].ADCC[{1}].KA", i, j),
-                        addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                        addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                     addr += 2;
                     this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].ADCC[{1}].KB", i, j),
-                        addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                        addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                     addr += 2;
                 }
 
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].SC.KA", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].SC.KB", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].AdditionalCalibration", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].PowerVoltage", i),
-                    addr, ModBusMemSegment.hInputReg, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
                 addr += 2;
 
                 numEnd = this.variablesList.Count;
@@ -113,31 +113,31 @@ namespace CALRATOR.ModBus.SPISC
             // контроль
             numBeg = numEnd;
             this.variablesList.Add(new ModBusVariableUInt16("dTimeArhive",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("lengthRecArhive",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("CtrlAin",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("CtrlAout",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("CtrlDin",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("CtrlDout",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("CtrlUart1",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("CtrlUart2",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
             this.variablesList.Add(new ModBusVariableUInt16("EnergyMode",
-                addr, ModBusMemSegment.hInputReg, false, false));
+                addr, ModBusMemSegment.InputRegisters, false, false));
             addr += 1;
 
             numEnd = this.variablesList.Count;
@@ -145,22 +145,22 @@ namespace CALRATOR.ModBus.SPISC
 
             //время
             numBeg = numEnd;
-            this.variablesList.Add(new ModBusVariableDateAKO_00("TimeP", addr, ModBusMemSegment.hInputReg,
-                ModBusDateTimeViewMode.LocalTime, false));
+            this.variablesList.Add(new ModBusVariableDateAKO_00("TimeP", addr, ModBusMemSegment.InputRegisters,
+                ModBusDateTimeViewMode.DateAndTime, false));
             addr += 7;
             numEnd = this.variablesList.Count;
             base.MakeNewGroupAndAddToBuf(numBeg, numEnd, cp.GetNextColor(), "Время по прибору");
 
             numBeg = numEnd;
-            this.variablesList.Add(new ModBusVariableDateAKO_00("ArhDateHas", addr, ModBusMemSegment.hInputReg,
-                ModBusDateTimeViewMode.LocalTime, false));
+            this.variablesList.Add(new ModBusVariableDateAKO_00("ArhDateHas", addr, ModBusMemSegment.InputRegisters,
+                ModBusDateTimeViewMode.DateAndTime, false));
             addr += 7;
             numEnd = this.variablesList.Count;
             base.MakeNewGroupAndAddToBuf(numBeg, numEnd, cp.GetNextColor(), "Время архива");
 
             // AckNS
             numBeg = numEnd;
-            this.variablesList.Add(new ModBusVariableUInt32("NEvent", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt32("NEvent", addr, ModBusMemSegment.InputRegisters,
                bytesOrder, false, false));
             addr += 2;
             numEnd = this.variablesList.Count;
@@ -168,22 +168,22 @@ namespace CALRATOR.ModBus.SPISC
 
             // что-то связанное со временем
             numBeg = numEnd;
-            this.variablesList.Add(new ModBusVariableUInt16("StartTime.Second", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("StartTime.Second", addr, ModBusMemSegment.InputRegisters,
                true, false));
             addr += 1;
-            this.variablesList.Add(new ModBusVariableUInt16("StartTime.Minute", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("StartTime.Minute", addr, ModBusMemSegment.InputRegisters,
                true, false));
             addr += 1;
-            this.variablesList.Add(new ModBusVariableUInt16("StartTime.Hour", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("StartTime.Hour", addr, ModBusMemSegment.InputRegisters,
                true, false));
             addr += 1;
-            this.variablesList.Add(new ModBusVariableUInt16("FinishTime.Second", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("FinishTime.Second", addr, ModBusMemSegment.InputRegisters,
                true, false));
             addr += 1;
-            this.variablesList.Add(new ModBusVariableUInt16("FinishTime.Minute", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("FinishTime.Minute", addr, ModBusMemSegment.InputRegisters,
                true, false));
             addr += 1;
-            this.variablesList.Add(new ModBusVariableUInt16("FinishTime.Hour", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("FinishTime.Hour", addr, ModBusMemSegment.InputRegisters,
                true, false));
             addr += 1;
             numEnd = this.variablesList.Count;
@@ -192,28 +192,28 @@ namespace CALRATOR.ModBus.SPISC
 
             // что-то связанное со временем
             numBeg = numEnd;
-            this.variablesList.Add(new ModBusVariableDateAKO_00("AlarmTD", addr, ModBusMemSegment.hInputReg,
-                ModBusDateTimeViewMode.LocalTime, false));
+            this.variablesList.Add(new ModBusVariableDateAKO_00("AlarmTD", addr, ModBusMemSegment.InputRegisters,
+                ModBusDateTimeViewMode.DateAndTime, false));
             addr += 7;
             numEnd = this.variablesList.Count;
             base.MakeNewGroupAndAddToBuf(numBeg, numEnd, cp.GetNextColor(), "Дата/время неизвестно чего");
 
             // настройки подключения
             numBeg = numEnd;
-            this.variablesList.Add(new ModBusVariableTelefonAKO_00("Telephon", addr, ModBusMemSegment.hInputReg, false));
+            this.variablesList.Add(new ModBusVariableTelefonAKO_00("Telephon", addr, ModBusMemSegment.InputRegisters, false));
             addr += 10;
 
-            mvref = new ModBusVariableIPAddressAKO_00("Server.IP", addr, ModBusMemSegment.hInputReg,
+            mvref = new ModBusVariableIPAddressAKO_00("Server.IP", addr, ModBusMemSegment.InputRegisters,
                                                       bytesOrder, false);
             this.variablesList.Add(mvref);
             addr += 2;
 
-            this.variablesList.Add(new ModBusVariableUInt16("Server.Port", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("Server.Port", addr, ModBusMemSegment.InputRegisters,
                                                       false, false));
             addr += 1;
             addr += 1;
 
-            this.variablesList.Add(new ModBusVariableUInt16("Level DIN", addr, ModBusMemSegment.hInputReg,
+            this.variablesList.Add(new ModBusVariableUInt16("Level DIN", addr, ModBusMemSegment.InputRegisters,
                                                        false, false));
             addr += 1;
 
@@ -225,19 +225,19 @@ namespace CALRATOR.ModBus.SPISC
 
             numBeg = this.variablesList.Count;
             this.variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.BeginAdr", addr,
-                ModBusMemSegment.hHoldingReg, bytesOrder, false, false));
+                ModBusMemSegment.HoldingRegisters, bytesOrder, false, false));
             addr += 2;
             this.variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.EndAdr", addr,
-                 ModBusMemSegment.hHoldingReg, bytesOrder, false, false));
+                 ModBusMemSegment.HoldingRegisters, bytesOrder, false, false));
             addr += 2;
             this.variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.Cnt", addr,
-                 ModBusMemSegment.hHoldingReg, bytesOrder, false, false));
+                 ModBusMemSegment.HoldingRegisters, bytesOrder, false, false));
             addr += 2;
             this.variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.BeginTDT",
-                addr, ModBusMemSegment.hHoldingReg, ModBusDateTimeViewMode.LocalTime, false));
+                addr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             addr += 7;
             this.variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.EndTDT",
-                addr, ModBusMemSegment.hHoldingReg, ModBusDateTimeViewMode.LocalTime, false));
+                addr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             addr += 7;
             numEnd = this.variablesList.Count;
             base.MakeNewGroupAndAddToBuf(numBeg, numEnd, cp.GetNextColor(), "Состояние архива событий");

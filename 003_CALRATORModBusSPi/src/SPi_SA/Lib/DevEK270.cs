@@ -17,14 +17,14 @@ namespace CALRATOR.ModBus.SPISC
                  1)
         {
             ColorPicker colors = new ColorPicker();
-            ModBusBytesOrder bytesOrder = ModBusBytesOrder.MSWLSB;
+            ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_4321;
             bool asHex = false;
             int curpos;
             ushort addr = 0;
 
             #region Регистры HR
 
-            ModBusMemSegment hr = ModBusMemSegment.ReadAndWriteReg;
+            ModBusMemSegment hr = ModBusMemSegment.HoldingRegisters;
 
             #region Группа 0
 

@@ -1,7 +1,7 @@
 using System;
 using CALRATOR.ModBusAPI;
 
-namespace CALRATOR.ModBus.PRILETO
+namespace CALRATOR.ModBus.SPISC
 {
 	[Serializable]
 	class GFG_A_01 : ModBusSlaveDevice
@@ -11,11 +11,11 @@ namespace CALRATOR.ModBus.PRILETO
 		{
 			ModBusVariable			mbv;
 			ColorPicker				Color = new ColorPicker();
-			ModBusBytesOrder		mbo = ModBusBytesOrder.HgLg_LgHg;
+			ModBusBytesOrder		mbo = ModBusBytesOrder.BE_3412;
 			bool					Force10 = false;
 			int						GroupStart;
 			int						GroupEnd;
-			ModBusMemSegment		mbms = ModBusMemSegment.Input;
+			ModBusMemSegment		mbms = ModBusMemSegment.InputRegisters;
 			ushort					StartMemAdr = 0;
 			
 			//--- Input Register's
@@ -305,7 +305,7 @@ namespace CALRATOR.ModBus.PRILETO
 
 			//--Holding регистры (н.у.)
 
-			mbms = ModBusMemSegment.Holding;
+			mbms = ModBusMemSegment.HoldingRegisters;
 			StartMemAdr = 0;
 
 			//-- Идентификаторы

@@ -453,9 +453,9 @@ namespace CALRATOR.ModBus.SPISC
             //опрашиваем HRegs-регистры - установки
             regInfo = group.GetHRegistersInfo();
             if (regInfo.Item2 > 0) {
-              group.LastError = ModBusError.ok;
+              group.LastError = ModBusError.None;
               if (dev.ReadRegVariables(0, false, regInfo.Item1, regInfo.Item2, out readerr, pduTempl)) {
-                if (readerr == (ushort)ModBusError.ok) {
+                if (readerr == (ushort)ModBusError.None) {
                   for (int i = 0; i < regInfo.Item2; ++i) {
                     pduDataTempl[2 * i] = (byte)(pduTempl[i] >> 8);
                     pduDataTempl[2 * i + 1] = (byte)(pduTempl[i] & 0xff);
@@ -477,9 +477,9 @@ namespace CALRATOR.ModBus.SPISC
             //опрашиваем IRegs-регистры - состояния
             regInfo = group.GetIrRegistersInfo();
             if (regInfo.Item2 > 0) {
-              group.LastError = ModBusError.ok;
+              group.LastError = ModBusError.None;
               if (dev.ReadRegVariables(0, true, regInfo.Item1, regInfo.Item2, out readerr, pduTempl)) {
-                if (readerr == (ushort)ModBusError.ok) {
+                if (readerr == (ushort)ModBusError.None) {
                   for (int i = 0; i < regInfo.Item2; ++i) {
                     pduDataTempl[2 * i] = (byte)(pduTempl[i] >> 8);
                     pduDataTempl[2 * i + 1] = (byte)(pduTempl[i] & 0xff);
@@ -502,7 +502,7 @@ namespace CALRATOR.ModBus.SPISC
           foreach (var sVar in singleVarsList) {
             if (dev.ReadRegVariables(
                   /*devNum*/0,
-                  /*istrg*/sVar.Segment == ModBusMemSegment.G_Segment_IR,
+                  /*istrg*/sVar.Segment == ModBusMemSegment.InputRegisters,
                   /*startRegAdr*/sVar.MemAddress,
                   /*quantity*/sVar.Quantity,
                   /*errorcode*/out readerr,
@@ -586,7 +586,7 @@ namespace CALRATOR.ModBus.SPISC
             DataGridViewCheckBoxCell cb = dataGridViewWorkVariables[colIndex, dataGridRowIndex] as DataGridViewCheckBoxCell;
             if (!backgroundWorker1.IsBusy || (dataGridRowIndex >= 0 && cb != null && cb.Value != null &&
               (((bool)cb.EditingCellFormattedValue) || cb.Value.ToString() == "1"))) {
-              if (currGroup.LastError == ModBusError.ok) {
+              if (currGroup.LastError == ModBusError.None) {
                 dataGridViewWorkVariables[1, dataGridRowIndex].Value = currVar.StringValue;
               }
               else if (currGroup.LastError == ModBusError.noResponse_busy || currGroup.LastError == ModBusError.packageError_timeout) {
@@ -627,7 +627,7 @@ namespace CALRATOR.ModBus.SPISC
       var allVarsList = mdev.GetSlaveDeviceReferenceByNum(0).GetVariablesIList();
       int colIndex = dataGridViewWorkVariables.Columns["ColumnAutoRead"].Index;
 
-      var segSet = object.ReferenceEquals(sender, SelectIR_ToolStripMenuItem) ? ModBusMemSegment.G_Segment_IR : ModBusMemSegment.G_Segment_HR;
+      var segSet = object.ReferenceEquals(sender, SelectIR_ToolStripMenuItem) ? ModBusMemSegment.InputRegisters : ModBusMemSegment.HoldingRegisters;
       foreach (var row in dataGridViewWorkVariables.Rows.OfType<DataGridViewRow>()) {
         if (allVarsList[row.Index].Segment == segSet) {
           var cb = row.Cells[colIndex] as DataGridViewCheckBoxCell;

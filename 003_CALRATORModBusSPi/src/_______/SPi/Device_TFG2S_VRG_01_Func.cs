@@ -17,7 +17,7 @@ namespace CALRATOR.ModBus.SPISC
             return tm;
         }
 
-        internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.MSB_First;
+        internal static ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_3412;
 
         private static float GetFloatFromBuf(byte[] buf, int offset)
         {

@@ -8,7 +8,7 @@ namespace CALRATOR.ModBus.SPISC
 	[Serializable]
 	class AKO_00: ModBusSlaveDevice
 	{
-		static ModBusBytesOrder bytesOrder = ModBusBytesOrder.LittleEndian;
+		static ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_3412;
 
 		#region Класс - одна запись архива
 		internal class ArchiveSingleRecord
@@ -228,7 +228,7 @@ namespace CALRATOR.ModBus.SPISC
 			};
 			ModBusError merror;
 			bool writeRes = mdevref.WriteRegVariables(0, begAddr, (ushort)regsForWrite.Length, regsForWrite, out merror);
-			if (writeRes && merror != ModBusError.NoError)
+			if (writeRes && merror != ModBusError.None)
 			{
 				result = merror.ToString();
 			}
@@ -249,7 +249,7 @@ namespace CALRATOR.ModBus.SPISC
 			tempConvert.CopyDataToTwoModbusRegs(regsForWrite, 0, bytesOrder);
 			ModBusError merror;
 			bool writeRes = mdevref.WriteRegVariables(0, begAddr, (ushort)regsForWrite.Length, regsForWrite, out merror);
-			if (writeRes && merror != ModBusError.NoError)
+			if (writeRes && merror != ModBusError.None)
 			{
 				result = merror.ToString();
 			}
@@ -326,33 +326,33 @@ namespace CALRATOR.ModBus.SPISC
 			groupBeg = variablesList.Count;
 			for (int i = 1; i <= 12; i++)
 			{
-				variablesList.Add(new ModBusVariableFloat32("Аналоговый вход " + i.ToString(), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32("Аналоговый вход " + i.ToString(), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
 			}
-			variable = new ModBusVariableUInt16("НС", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false);
+			variable = new ModBusVariableUInt16("НС", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false);
 			variable.ShowHex = true;
 			variablesList.Add(variable);
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("Battery", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("Battery", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
 
 			//Ibonstate: *unsigned short;
-			variable = new ModBusVariableUInt16("Digital Inputs", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false);
+			variable = new ModBusVariableUInt16("Digital Inputs", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false);
 			variable.ShowHex = true;
 			variablesList.Add(variable);
 			++UInt16VariableAddr;
 			//Ibonchangebits
-			variable = new ModBusVariableUInt16("DI changes mask", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false);
+			variable = new ModBusVariableUInt16("DI changes mask", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false);
 			variable.ShowHex = true;
 			variablesList.Add(variable);
 			++UInt16VariableAddr;
 			//Ialarmbonbits;
-			variable = new ModBusVariableUInt16("Digital Alarm", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false);
+			variable = new ModBusVariableUInt16("Digital Alarm", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false);
 			variable.ShowHex = true;
 			variablesList.Add(variable);
 			++UInt16VariableAddr;
 			//Ialarmain;
-			variable = new ModBusVariableUInt16("Analog Alarm", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false);
+			variable = new ModBusVariableUInt16("Analog Alarm", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false);
 			variable.ShowHex = true;
 			variablesList.Add(variable);
 			++UInt16VariableAddr;
@@ -365,28 +365,28 @@ namespace CALRATOR.ModBus.SPISC
 			for (int i = 0; i < 12; ++i)
 			{
 				groupBeg = groupEnd;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Min", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Min", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Max", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Max", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Dog", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Dog", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableUInt32(string.Format("Ain[{0}].Type", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, false,false));
+				variablesList.Add(new ModBusVariableUInt32(string.Format("Ain[{0}].Type", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, false,false));
 				UInt16VariableAddr += 2;
 				for (int j = 0; j < 3; ++j)
 				{
-					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KA", i, j), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KA", i, j), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 					UInt16VariableAddr += 2;
-					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KB", i, j), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KB", i, j), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 					UInt16VariableAddr += 2;
 				}
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KA", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KA", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KB", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KB", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].AdditionalCalibration", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].AdditionalCalibration", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].PowerVoltage", i), UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].PowerVoltage", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
 				UInt16VariableAddr += 2;
 				groupEnd = variablesList.Count;
 
@@ -397,23 +397,23 @@ namespace CALRATOR.ModBus.SPISC
 
 			#region Настройки контроля
 			groupBeg = groupEnd;
-			variablesList.Add(new ModBusVariableUInt16("dTimeArhive", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("dTimeArhive", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("CtrlAin", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("CtrlAin", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("CtrlAout", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("CtrlAout", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("CtrlDin", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("CtrlDin", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("CtrlDout", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("CtrlDout", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("CtrlUart1", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("CtrlUart1", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("CtrlUart2", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("CtrlUart2", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("EnergyMode", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false,false));
+			variablesList.Add(new ModBusVariableUInt16("EnergyMode", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false,false));
 			++UInt16VariableAddr;
 			
 			groupEnd = variablesList.Count;
@@ -422,7 +422,7 @@ namespace CALRATOR.ModBus.SPISC
 
 			#region Время по прибору
 			groupBeg = groupEnd;
-			variablesList.Add(new ModBusVariableDateAKO_00("TimeP", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, ModBusDateTimeViewMode.Full, false));
+			variablesList.Add(new ModBusVariableDateAKO_00("TimeP", UInt16VariableAddr, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, false));
 			UInt16VariableAddr += 7;
 
 			groupEnd = variablesList.Count;
@@ -431,7 +431,7 @@ namespace CALRATOR.ModBus.SPISC
 
 			#region Время архива
 			groupBeg = groupEnd;
-			variablesList.Add(new ModBusVariableDateAKO_00("ArhDateHas", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, ModBusDateTimeViewMode.Full, false));
+			variablesList.Add(new ModBusVariableDateAKO_00("ArhDateHas", UInt16VariableAddr, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, false));
 			UInt16VariableAddr += 7;
 
 			groupEnd = variablesList.Count;
@@ -440,7 +440,7 @@ namespace CALRATOR.ModBus.SPISC
 
 			#region Номер события
 			groupBeg = groupEnd;
-			variablesList.Add(new ModBusVariableUInt32("NEvent", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, false, false));
+			variablesList.Add(new ModBusVariableUInt32("NEvent", UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, false, false));
 			UInt16VariableAddr += 2;
 
 			groupEnd = variablesList.Count;
@@ -448,17 +448,17 @@ namespace CALRATOR.ModBus.SPISC
 			#endregion
 			#region Какие-то интервалы времени
 			groupBeg = groupEnd;
-			variablesList.Add(new ModBusVariableUInt16("StartTime.Second", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, true, false));
+			variablesList.Add(new ModBusVariableUInt16("StartTime.Second", UInt16VariableAddr, ModBusMemSegment.InputRegisters, true, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("StartTime.Minute", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, true, false));
+			variablesList.Add(new ModBusVariableUInt16("StartTime.Minute", UInt16VariableAddr, ModBusMemSegment.InputRegisters, true, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("StartTime.Hour", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, true, false));
+			variablesList.Add(new ModBusVariableUInt16("StartTime.Hour", UInt16VariableAddr, ModBusMemSegment.InputRegisters, true, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("FinishTime.Second", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, true, false));
+			variablesList.Add(new ModBusVariableUInt16("FinishTime.Second", UInt16VariableAddr, ModBusMemSegment.InputRegisters, true, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("FinishTime.Minute", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, true, false));
+			variablesList.Add(new ModBusVariableUInt16("FinishTime.Minute", UInt16VariableAddr, ModBusMemSegment.InputRegisters, true, false));
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("FinishTime.Hour", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, true, false));
+			variablesList.Add(new ModBusVariableUInt16("FinishTime.Hour", UInt16VariableAddr, ModBusMemSegment.InputRegisters, true, false));
 			++UInt16VariableAddr;
 
 			groupEnd = variablesList.Count;
@@ -466,7 +466,7 @@ namespace CALRATOR.ModBus.SPISC
 			#endregion
 			#region Дата/время неизвестно чего
 			groupBeg = groupEnd;
-			variablesList.Add(new ModBusVariableDateAKO_00("AlarmTD", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, ModBusDateTimeViewMode.Full, false));
+			variablesList.Add(new ModBusVariableDateAKO_00("AlarmTD", UInt16VariableAddr, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, false));
 			UInt16VariableAddr += 7;
 
 			groupEnd = variablesList.Count;
@@ -475,16 +475,16 @@ namespace CALRATOR.ModBus.SPISC
 
 			#region Настройки подключения
 			groupBeg = groupEnd;
-			variablesList.Add(new ModBusVariableTelefonAKO_00("Telephon", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false));
+			variablesList.Add(new ModBusVariableTelefonAKO_00("Telephon", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false));
 			UInt16VariableAddr += 10;
-			ModBusVariable serverIpVariable = new ModBusVariableIPAddressAKO_00("Server.IP", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, bytesOrder, false);
+			ModBusVariable serverIpVariable = new ModBusVariableIPAddressAKO_00("Server.IP", UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, false);
 			variablesList.Add(serverIpVariable);
 			UInt16VariableAddr += 2;
-			variablesList.Add(new ModBusVariableUInt16("Server.Port", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("Server.Port", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
 
 			++UInt16VariableAddr;
-			variablesList.Add(new ModBusVariableUInt16("Level DIN", UInt16VariableAddr, ModBusMemSegment.ReadingRegisters, false, false));
+			variablesList.Add(new ModBusVariableUInt16("Level DIN", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false));
 			++UInt16VariableAddr;
 
 			groupEnd = variablesList.Count;
@@ -500,9 +500,9 @@ namespace CALRATOR.ModBus.SPISC
 			UInt16VariableAddr += 2;
 			variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.Cnt", UInt16VariableAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, false, false));
 			UInt16VariableAddr += 2;
-			variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.BeginTDT", UInt16VariableAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.Full, false));
+			variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.BeginTDT", UInt16VariableAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false));
 			UInt16VariableAddr += 7;
-			variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.EndTDT", UInt16VariableAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.Full, false));
+			variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.EndTDT", UInt16VariableAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false));
 			UInt16VariableAddr += 7;
 			groupEnd = variablesList.Count;
 			MakeNewGroupAndAddToBuf(groupBeg, groupEnd, cp.GetNextColor(), "Состояние архива событий");

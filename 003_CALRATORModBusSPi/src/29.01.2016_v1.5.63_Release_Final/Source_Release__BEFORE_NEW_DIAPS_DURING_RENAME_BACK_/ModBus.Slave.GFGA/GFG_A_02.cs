@@ -15,15 +15,15 @@ namespace CALRATOR.ModBus.SPISC
             ColorPicker lColorsList = new ColorPicker();
             ModBusVariable lVariable;
 
-            ModBusBytesOrder lTypeBytesValue = ModBusBytesOrder.B3B2B1B0;
+            ModBusBytesOrder lTypeBytesValue = ModBusBytesOrder.BE_3412;
             bool lIsUnsigned = false;
 
-            ModBusMemSegment lMemSeg = ModBusMemSegment.InputRegister_0x04ro;
+            ModBusMemSegment lMemSeg = ModBusMemSegment.InputRegisters;
             UInt16 lAddress = 0;
 
             #region // Input Register's
             // Следующий фрагмент
-            lMemSeg = ModBusMemSegment.InputRegister_0x04ro;
+            lMemSeg = ModBusMemSegment.InputRegisters;
             lAddress = 0x0000;
             lIndStart = variablesList.Count;
             variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", lAddress, lMemSeg, lTypeBytesValue, lIsUnsigned));
@@ -264,7 +264,7 @@ namespace CALRATOR.ModBus.SPISC
             // --------------------------------------------
 
             #region // HOLDING_REGISTER
-            lMemSeg = ModBusMemSegment.HoldingRegister_0x03;
+            lMemSeg = ModBusMemSegment.HoldingRegisters;
             lAddress = 0x0000;
             lIndStart = variablesList.Count;
 

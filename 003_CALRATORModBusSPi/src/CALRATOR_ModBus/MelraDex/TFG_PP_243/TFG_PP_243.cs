@@ -13,12 +13,12 @@ namespace CALRATOR.ModBus.SPISC
         {
             ColorPicker color_picker = new ColorPicker();
 
-            ModBusBytesOrder order = ModBusBytesOrder.HiLo_FF;
+            ModBusBytesOrder order = ModBusBytesOrder.BE_3412;
             bool read_only = false;
             int group_begin = 0;
             int group_end = 0;
             ushort addr = 0;
-            ModBusMemSegment ms = ModBusMemSegment.MEMORY_ANALOG_INPUTS_3XXXX;
+            ModBusMemSegment ms = ModBusMemSegment.InputRegisters;
 
             group_begin = variablesList.Count;
             variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", addr, ms, order, read_only));
@@ -323,7 +323,7 @@ namespace CALRATOR.ModBus.SPISC
             //
             // INTERNAL VARIABLES
             //
-            ms = ModBusMemSegment.MEMORY_HOLD_3XXXX;
+            ms = ModBusMemSegment.HoldingRegisters;
             ushort hold_addr = 0;
 
             group_begin = variablesList.Count;

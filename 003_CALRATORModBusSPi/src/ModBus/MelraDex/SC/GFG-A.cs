@@ -17,14 +17,14 @@ namespace CALRATOR.ModBus.SPISC
             : base(1, "Расходомер GFG-A (ПП)", 50, 1000, 1)
         {
             ColorPicker cPick = new ColorPicker();
-            ModBusBytesOrder order = ModBusBytesOrder.BE_BE;
+            ModBusBytesOrder order = ModBusBytesOrder.BE_3412;
             bool CastToInt16 = false;
             bool Cast_for_ignore = false;
             int indxBGN;
 
             #region Чтение из Хреновой Модели
 
-            ModBusMemSegment MSeg = ModBusMemSegment.Input_Registers;
+            ModBusMemSegment MSeg = ModBusMemSegment.InputRegisters;
             ushort V_start = 0x0000;
 
             #region Сопротивление датчика температуры, перв. парам. температуры, темп.усредн.
@@ -250,7 +250,7 @@ namespace CALRATOR.ModBus.SPISC
 
             #region Чтение из Хороших Моделей
 
-            MSeg = ModBusMemSegment.Holding_Registers;
+            MSeg = ModBusMemSegment.HoldingRegisters;
             V_start = 0x0000;
 
             #region Идентификаторы

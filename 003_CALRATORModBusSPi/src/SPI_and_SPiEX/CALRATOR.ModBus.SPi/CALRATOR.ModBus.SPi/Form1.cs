@@ -73,7 +73,7 @@ namespace CALRATOR.ModBus.SPISC
                                 if (mdev.ReadRegVariables(0, false, tupleData.Item1, tupleData.Item2, ref m_lastResult,
                                     intArray))
                                 {
-                                    if (m_lastResult == ModBusError.NoError)
+                                    if (m_lastResult == ModBusError.None)
                                     {
                                         for (int i = 0; i < tupleData.Item2; i++)
                                         {
@@ -100,7 +100,7 @@ namespace CALRATOR.ModBus.SPISC
                                 if (mdev.ReadRegVariables(0, true, tupleData.Item1, tupleData.Item2, ref m_lastResult,
                                     intArray))
                                 {
-                                    if (m_lastResult == ModBusError.NoError)
+                                    if (m_lastResult == ModBusError.None)
                                     {
                                         for (int i = 0; i < tupleData.Item2; i++)
                                         {
@@ -139,7 +139,7 @@ namespace CALRATOR.ModBus.SPISC
                     {
                         switch (lastResult)
                         {
-                            case ModBusError.NoError:
+                            case ModBusError.None:
                             case ModBusError.ConnectionTimedOut:
                             case ModBusError.InvalidCRCOrChecksum:
                                 dgv.Rows[e.RowIndex].Cells["ColumnVarValue"].Value = "НЕТ ОТВЕТА";
@@ -198,7 +198,7 @@ namespace CALRATOR.ModBus.SPISC
                     }
 
                     bool initialized = false, writeOk = false;
-                    ModBusError lastResult = ModBusError.NoError;
+                    ModBusError lastResult = ModBusError.None;
                     FormEditVariableValue form = new FormEditVariableValue(mbVariable);
                     // ReSharper disable once LocalizableElement
                     form.ShowDialog();
@@ -345,7 +345,7 @@ namespace CALRATOR.ModBus.SPISC
 
         private void buttonSlaveReport_Click(object sender, EventArgs e)
         {
-            ModBusError lastResult = ModBusError.NoError;
+            ModBusError lastResult = ModBusError.None;
             byte[] reportBytes = null;
             if (mdev.ReportSlaveID(0, ref reportBytes, ref lastResult))
             {
@@ -354,7 +354,7 @@ namespace CALRATOR.ModBus.SPISC
             }
             else
             {
-                if (lastResult == ModBusError.NoError)
+                if (lastResult == ModBusError.None)
                     MessageBox.Show("Не удалость получить информацию о приборе (нет ответа)", "Сбой получения данных",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
@@ -803,15 +803,15 @@ namespace CALRATOR.ModBus.SPISC
                 dout[17] = cb.Word0;
 
 
-                ModBusError mmerr = ModBusError.NoError;
+                ModBusError mmerr = ModBusError.None;
                 bool okWrite = mdev.WriteRegVariables(0, firstAdr, (ushort)dout.Length, dout, ref mmerr);
-                if (okWrite && mmerr == ModBusError.NoError)
+                if (okWrite && mmerr == ModBusError.None)
                 {
                     MessageBox.Show("Запись данных выполнена");
                 }
                 else
                 {
-                    MessageBox.Show((mmerr == ModBusError.NoError ? "Нет ответа или данные повреждены" :
+                    MessageBox.Show((mmerr == ModBusError.None ? "Нет ответа или данные повреждены" :
                         "Исключение " + mmerr), "Ошибка чтения",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }

@@ -59,9 +59,9 @@ namespace GALDELIX
 			get { return m_Status; }
 			set
 			{
-				if (m_Status == StateEnum.ModemOff && value != StateEnum.ModemOff) m_lastChangesType = 2;		// Обновляется и отправляется полная структура. После этого указатель сбрасывается
+				if (m_Status == StateEnum.NotConnected && value != StateEnum.NotConnected) m_lastChangesType = 2;		// Обновляется и отправляется полная структура. После этого указатель сбрасывается
 				m_Status = value;
-				if (m_Status == StateEnum.ModemOff && Manufacturer != null)
+				if (m_Status == StateEnum.NotConnected && Manufacturer != null)
 				{
 					Manufacturer = null;
 					FWVersion = null;
@@ -86,7 +86,7 @@ namespace GALDELIX
 		{
 			if (m_lastChangesType == 2) fullInfo = true;		// Принудительный запрос на информацию, что произошло выключения питания
 			string strRetVal = string.Format("\t<ModemInfo ModemID='{0}' TimeStampMS='{1}' Status='{2}'", ModemID, TimeStampMS, this.Status);
-			if (Status != StateEnum.ModemOff)
+			if (Status != StateEnum.NotConnected)
 			{
 				if (fullInfo) strRetVal += string.Format(" Manufacturer='{0}' FWVersion='{1}' TAModel='{2}' IMEI='{3}'",
 					Manufacturer, FWVersion, TAModel, IMEI);

@@ -15,7 +15,7 @@ namespace CALRATOR.ModBus.SPISC
 			#region Вспомогательные переменные
 
 			ColorPicker cp = new ColorPicker();
-			ModBusBytesOrder bytesOrder = ModBusBytesOrder.LSW_MSW;   // Старший регистр = младший байт, ...
+			ModBusBytesOrder bytesOrder = ModBusBytesOrder.LE_1234;   // Старший регистр = младший байт, ...
 			bool b_ReversForFloat = false;
 			int tmpBeginGroupNumber, tmpEndGroupNumber;
 
@@ -26,7 +26,7 @@ namespace CALRATOR.ModBus.SPISC
 			tmpBeginGroupNumber = variablesList.Count;
 
 			ushort adr = 0;
-			ModBusMemSegment mbms = ModBusMemSegment.IR;
+			ModBusMemSegment mbms = ModBusMemSegment.InputRegisters;
 
 			for (int j = 0; j < 20; j++)
 			{
@@ -54,7 +54,7 @@ namespace CALRATOR.ModBus.SPISC
 
 			#region Область регистров HR
 
-			mbms = ModBusMemSegment.HR;
+			mbms = ModBusMemSegment.HoldingRegisters;
 			tmpBeginGroupNumber = variablesList.Count;
 
 			for (int j = 0; j < 20; j++)
