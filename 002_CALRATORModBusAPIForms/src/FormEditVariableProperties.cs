@@ -28,31 +28,26 @@ namespace CALRATOR.ModBusAPI.Forms
                 textBoxVarName.Text         = item.Name;
                 textBoxVarDescription.Text  = item.Description;
                 numericUpDownVarAddress.Value = item.MemAddress;
-                checkBoxIsReadOnly.Checked  = item.ReadOnly;
-                checkBoxIsBCD.Checked       = item.IsBCD;
-
-                if(false == item.IsBCD)
-                    checkBoxViewHex.Checked = item.ShowHex;
 
                 SingleBitSettingsOnFormEnabled = false;
 
                 switch (item.Segment)
                 {
-                    case ModBusMemSegment.Coil:
+                    case ModBusMemSegment.Coils:
                         {
                             comboBoxMemSegment.SelectedIndex =
                                 (comboBoxMemSegment.Items.Count > 3) ? 3 : 1; break;
                         }
-                    case ModBusMemSegment.DiscreteInput:
+                    case ModBusMemSegment.Inputs:
                         {
                             comboBoxMemSegment.SelectedIndex =
                                 (comboBoxMemSegment.Items.Count > 2) ? 2 : 0; break;
                         }
-                    case ModBusMemSegment.HoldingRegister:
+                    case ModBusMemSegment.HoldingRegisters:
                         {
                             comboBoxMemSegment.SelectedIndex = 1; break;
                         }
-                    case ModBusMemSegment.InputRegister:
+                    case ModBusMemSegment.InputRegisters:
                         {
                             comboBoxMemSegment.SelectedIndex = 0; break;
                         }
@@ -60,6 +55,11 @@ namespace CALRATOR.ModBusAPI.Forms
 
                 comboBoxDataType.SelectedIndex = (int)item.ShortType;
                 comboBoxDataType_SelectedValueChanged(this.comboBoxDataType, null);
+                checkBoxIsReadOnly.Checked  = item.ReadOnly;
+                checkBoxIsBCD.Checked       = item.IsBCD;
+
+                if(false == item.IsBCD)
+                    checkBoxViewHex.Checked = item.ShowHex;
 
                 switch (item.Quantity)
                 {
@@ -148,13 +148,13 @@ namespace CALRATOR.ModBusAPI.Forms
 
             if (null == srcObjectListRef)
             {
-                item = new ModBusVariableUInt16(Text, 0, ModBusMemSegment.InputRegister, false, true);
+                item = new ModBusVariableUInt16(Text, 0, ModBusMemSegment.InputRegisters, false, true);
             }
             else
             {
                 if (0 == srcObjectListRef.Count)
                 {
-                    item = new ModBusVariableUInt16(Text, 0, ModBusMemSegment.InputRegister, false, true);
+                    item = new ModBusVariableUInt16(Text, 0, ModBusMemSegment.InputRegisters, false, true);
                 }
                 else
                 {
@@ -189,28 +189,28 @@ namespace CALRATOR.ModBusAPI.Forms
                        {
                            switch (srcObjectListRef[i].Segment)
                            {
-                               case ModBusMemSegment.HoldingRegister:
+                               case ModBusMemSegment.HoldingRegisters:
                                    {
                                        listBoxUsedAddresses.Items
                                            .Add(String.Format("HR:{0:X4}h",
                                                               (srcObjectListRef[i].MemAddress + j)));
                                        break;
                                    }
-                               case ModBusMemSegment.InputRegister:
+                               case ModBusMemSegment.InputRegisters:
                                    {
                                        listBoxUsedAddresses.Items
                                            .Add(String.Format("IR:{0:X4}h",
                                                               (srcObjectListRef[i].MemAddress + j)));
                                        break;
                                    }
-                               case ModBusMemSegment.Coil:
+                               case ModBusMemSegment.Coils:
                                    {
                                        listBoxUsedAddresses.Items
                                            .Add(String.Format("C:{0:X4}h",
                                                               (srcObjectListRef[i].MemAddress + j)));
                                        break;
                                    }
-                               case ModBusMemSegment.DiscreteInput:
+                               case ModBusMemSegment.Inputs:
                                    {
                                        listBoxUsedAddresses.Items
                                            .Add(String.Format("I:{0:X4}h",
@@ -232,23 +232,23 @@ namespace CALRATOR.ModBusAPI.Forms
 
         private ModBusMemSegment GetSegmentFromText(string text)
         {
-            if (text == Resources.sCoils) return ModBusMemSegment.Coil;
-            else if (text == Resources.sDiscreteInputs) return ModBusMemSegment.DiscreteInput;
-            else if (text == Resources.sHoldingRegisters) return ModBusMemSegment.HoldingRegister;
-            else if (text == Resources.sInputRegisters) return ModBusMemSegment.InputRegister;
+            if (text == Resources.sCoils) return ModBusMemSegment.Coils;
+            else if (text == Resources.sDiscreteInputs) return ModBusMemSegment.Inputs;
+            else if (text == Resources.sHoldingRegisters) return ModBusMemSegment.HoldingRegisters;
+            else if (text == Resources.sInputRegisters) return ModBusMemSegment.InputRegisters;
 
-            return ModBusMemSegment.None;
+            return ModBusMemSegment.Undefined;
         }
 
         private ModBusBytesOrder GetBytesOrderFromText(string text)
         {
             switch (text)
             {
-                default: return ModBusBytesOrder.BigEndian_4321;
-                case "BE 4321": return ModBusBytesOrder.BigEndian_4321;
-                case "BE 3412": return ModBusBytesOrder.BigEndian_3412;
-                case "LE 1234": return ModBusBytesOrder.LittleEndian_1234;
-                case "LE 2143": return ModBusBytesOrder.LittleEndian_2143;
+                default: return ModBusBytesOrder.BE_4321;
+                case "BE 4321": return ModBusBytesOrder.BE_4321;
+                case "BE 3412": return ModBusBytesOrder.BE_3412;
+                case "LE 1234": return ModBusBytesOrder.LE_1234;
+                case "LE 2143": return ModBusBytesOrder.LE_2143;
             }
         }
 
@@ -264,9 +264,9 @@ namespace CALRATOR.ModBusAPI.Forms
 
                 switch (value)
                 {
-                    case ModBusBytesOrder.BigEndian_3412: { index = 1; break; }
-                    case ModBusBytesOrder.LittleEndian_1234: { index = 2; break; }
-                    case ModBusBytesOrder.LittleEndian_2143: { index = 3; break; }
+                    case ModBusBytesOrder.BE_3412: { index = 1; break; }
+                    case ModBusBytesOrder.LE_1234: { index = 2; break; }
+                    case ModBusBytesOrder.LE_2143: { index = 3; break; }
                 }
 
                 if (index < comboBoxBytesOrder.Items.Count)
@@ -346,8 +346,8 @@ namespace CALRATOR.ModBusAPI.Forms
 
             SingleBitSettingsOnFormEnabled      = false;
 
-            if ((dataTypeIndex == (int)ModBusDataType.SignedByte)
-                || (dataTypeIndex == (int)ModBusDataType.UnsignedByte)
+            if ((dataTypeIndex == (int)ModBusDataType.SByte)
+                || (dataTypeIndex == (int)ModBusDataType.Byte)
                 || (dataTypeIndex == (int)ModBusDataType.Float32))
             {
                 checkBoxUseUpperByteOrFloatMicrochip.Enabled 
@@ -363,43 +363,43 @@ namespace CALRATOR.ModBusAPI.Forms
 
             switch ((ModBusDataType)dataTypeIndex)
             {
-                case ModBusDataType.OneBit:
+                case ModBusDataType.SingleBit:
                     {
                         SingleBitSettingsOnFormEnabled 
                             = true;
                         break;
                     }
-                case ModBusDataType.UnsignedByte:
-                case ModBusDataType.UnsignedWord:
+                case ModBusDataType.Byte:
+                case ModBusDataType.Word:
                     {
                         checkBoxIsBCD.Enabled
                             = checkBoxViewHex.Enabled = true;
                         break; 
                     }
-                case ModBusDataType.UnsignedDoubleWord:
+                case ModBusDataType.UInt32:
                     {
                         comboBoxBytesOrder.Enabled  = true;
                         checkBoxIsBCD.Enabled 
                             = checkBoxViewHex.Enabled = true;
                         break;
                     }
-                case ModBusDataType.SignedDoubleWord:
+                case ModBusDataType.Int32:
                 case ModBusDataType.Float32:
                 case ModBusDataType.Float64:
-                case ModBusDataType.TimeUNIX:
+                case ModBusDataType.DateUnix:
                 case ModBusDataType.IPAddressAKO_00:
                     {
                         comboBoxBytesOrder.Enabled  = true;
                         break;
                     }
-                case ModBusDataType.SignedByte:
-                case ModBusDataType.SignedWord:
-                case ModBusDataType.UnsignedQuadWord:
-                case ModBusDataType.SignedQuadWord:
+                case ModBusDataType.SByte:
+                case ModBusDataType.SWord:
+                case ModBusDataType.UInt64:
+                case ModBusDataType.Int64:
                 case ModBusDataType.TelefonAKO_00:
-                case ModBusDataType.TimeSPI_GrandA:
-                case ModBusDataType.TimeAKO_00:
-                case ModBusDataType.TimeTimeOLE:
+                case ModBusDataType.DateSPI_Grand:
+                case ModBusDataType.DateAKO_00:
+                case ModBusDataType.DateOLE:
                     { break; }
             }
 
@@ -415,8 +415,8 @@ namespace CALRATOR.ModBusAPI.Forms
             checkBoxIsReadOnly.Checked = false;
             checkBoxIsReadOnly.Enabled = !((strSelected == Resources.sInputRegisters)
                                             || (strSelected == Resources.sDiscreteInputs) 
-                                            || (comboBoxDataType.SelectedIndex == (int)ModBusDataType.UnsignedByte)
-                                            || (comboBoxDataType.SelectedIndex == (int)ModBusDataType.SignedByte));
+                                            || (comboBoxDataType.SelectedIndex == (int)ModBusDataType.Byte)
+                                            || (comboBoxDataType.SelectedIndex == (int)ModBusDataType.SByte));
         }
 
         private void buttonAccept_Click(object sender, EventArgs e)
@@ -429,46 +429,46 @@ namespace CALRATOR.ModBusAPI.Forms
 
             switch ((ModBusDataType)comboBoxDataType.SelectedIndex)
             {
-                case ModBusDataType.OneBit:
+                case ModBusDataType.SingleBit:
                     {
                         objectForResult = new ModBusVariableSingleBit(name, address, segment, readOnly,
                                                                       textBoxFlagIsFalse.Text,
                                                                       textBoxFlagIsTrue.Text);
                         break;
                     }
-                case ModBusDataType.UnsignedByte:
+                case ModBusDataType.Byte:
                     {
                         objectForResult = new ModBusVariableByte(name, address, segment, 
                                                                  checkBoxUseUpperByteOrFloatMicrochip.Checked,
                                                                  checkBoxIsBCD.Checked);
                         break;
                     }
-                case ModBusDataType.SignedByte:
+                case ModBusDataType.SByte:
                     {
                         objectForResult = new ModBusVariableSByte(name, address, segment, 
                                                                   checkBoxUseUpperByteOrFloatMicrochip.Checked);
                         break;
                     }
-                case ModBusDataType.UnsignedWord:
+                case ModBusDataType.Word:
                     {
                         objectForResult = new ModBusVariableUInt16(name, address, segment,
                                                                    checkBoxIsBCD.Checked, readOnly);
                         break;
                     }
-                case ModBusDataType.SignedWord:
+                case ModBusDataType.SWord:
                     {
                         objectForResult = new ModBusVariableInt16(name, address, segment,
                                                                   readOnly);
                         break;
                     }
-                case ModBusDataType.UnsignedDoubleWord:
+                case ModBusDataType.UInt32:
                     {
                         objectForResult = new ModBusVariableUInt32(name, address, segment,
                                                                    GetBytesOrderFromText(comboBoxBytesOrder.Text),
                                                                    checkBoxIsBCD.Checked, readOnly);
                         break;
                     }
-                case ModBusDataType.SignedDoubleWord:
+                case ModBusDataType.Int32:
                     {
                         objectForResult = new ModBusVariableInt32(name, address, segment,
                                                                   GetBytesOrderFromText(comboBoxBytesOrder.Text),
@@ -483,14 +483,14 @@ namespace CALRATOR.ModBusAPI.Forms
                                                                     readOnly);
                         break;
                     }
-                case ModBusDataType.UnsignedQuadWord:
+                case ModBusDataType.UInt64:
                     {
                         objectForResult = new ModBusVariableUInt64(name, address, segment,
                                                                    GetBytesOrderFromText(comboBoxBytesOrder.Text),
                                                                     readOnly);
                         break;
                     }
-                case ModBusDataType.SignedQuadWord:
+                case ModBusDataType.Int64:
                     {
                         objectForResult = new ModBusVariableInt64(name, address, segment,
                                                                   GetBytesOrderFromText(comboBoxBytesOrder.Text),
@@ -504,30 +504,30 @@ namespace CALRATOR.ModBusAPI.Forms
                                                                     readOnly);
                         break;
                     }
-                case ModBusDataType.TimeUNIX:
+                case ModBusDataType.DateUnix:
                     {
                         objectForResult = new ModBusVariableDateUNIX(name, address, segment,
                                                                      GetBytesOrderFromText(comboBoxBytesOrder.Text),
-                                                                        ModBusDateTimeViewMode.Both, readOnly);
+                                                                        ModBusDateTimeViewMode.DateAndTime, readOnly);
                         break;
                     }
-                case ModBusDataType.TimeTimeOLE:
+                case ModBusDataType.DateOLE:
                     {
                         objectForResult = new ModBusVariableDateOLE(name, address, segment,
                                                                     GetBytesOrderFromText(comboBoxBytesOrder.Text),
-                                                                        ModBusDateTimeViewMode.Both, readOnly);
+                                                                        ModBusDateTimeViewMode.DateAndTime, readOnly);
                         break;
                     }
-                case ModBusDataType.TimeAKO_00:
+                case ModBusDataType.DateAKO_00:
                     {
                         objectForResult = new ModBusVariableDateAKO_00(name, address, segment,
-                                                                       ModBusDateTimeViewMode.Both, readOnly);
+                                                                       ModBusDateTimeViewMode.DateAndTime, readOnly);
                         break;
                     }
-                case ModBusDataType.TimeSPI_GrandA:
+                case ModBusDataType.DateSPI_Grand:
                     {
                         objectForResult = new ModBusVariableDateSPIGrand(name, address, segment,
-                                                                         ModBusDateTimeViewMode.Both, readOnly);
+                                                                         ModBusDateTimeViewMode.DateAndTime, readOnly);
                         break;
                     }
                 case ModBusDataType.IPAddressAKO_00:

@@ -38,7 +38,7 @@ namespace CALRATOR.ModBusAPI.Forms
                     return;
                 }
 
-                var masterSettings = srcMasterSettingsSrcList[index];
+                var masterSettings = srcMasterSettingsSrcList[srcIndex];
                 ((ISerialPortSettings)comPortSettingsUserControl).LoadSerialPortIOSettings(masterSettings.PortSettings, !srcIsEditMode);
                 this.numericUpDownPauseTime.Value = masterSettings.PauseBetweenRequestsMS / 1000.0m;
                 this.numericUpDownTransactionRepeats.Value = masterSettings.RepeatRequests;

@@ -371,6 +371,7 @@ namespace CALRATOR.ModBusAPI.Forms
 
         private void buttonAccept_Click(object sender, EventArgs e)
         {
+            masterDeviceRefRTU.PortSettings = ((ISerialPortSettings)comPortSettingsUserControl).GetSerialPortIOSettings();
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)

@@ -138,15 +138,15 @@ namespace CALRATOR.ModBus.SPISC
                 textBoxVarText.Visible = false;
                 switch (modBusIDate.ViewMode)
                 {
-                    case ModBusDateTimeViewMode.Date:
+                    case ModBusDateTimeViewMode.OnlyDate:
                         dateTimePicker.Format = DateTimePickerFormat.Long;
                         
                         break;
-                    case ModBusDateTimeViewMode.DateTime:
+                    case ModBusDateTimeViewMode.DateAndTime:
                         dateTimePicker.Format = DateTimePickerFormat.Custom;
                         dateTimePicker.CustomFormat = "HH:mm:ss - dd MMMM yyyy";
                         break;
-                    case ModBusDateTimeViewMode.Time:
+                    case ModBusDateTimeViewMode.OnlyTime:
                         dateTimePicker.Format = DateTimePickerFormat.Time;
                         break;
                 }

@@ -51,6 +51,12 @@ namespace CALRATOR.ModBusAPI.Forms.Properties {
             }
         }
         
+        internal static string FormEditVariableValue_сompareSettings {
+            get {
+                return ResourceManager.GetString("FormEditVariableValue_сompareSettings", resourceCulture);
+            }
+        }
+        
         internal static string sAccept {
             get {
                 return ResourceManager.GetString("sAccept", resourceCulture);
