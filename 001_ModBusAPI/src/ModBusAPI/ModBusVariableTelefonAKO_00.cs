@@ -27,9 +27,7 @@ namespace CALRATOR.ModBusAPI {
           textBytes[2 * index + 1] = ioBuffer[dataVarOffset + 2 * index];
         }
         int textLength = Array.IndexOf<byte>(textBytes, 0);
-        if(textLength > 0) {
-          Value = Encoding.GetEncoding(1251).GetString(textBytes, 0, textLength);
-        }
+        Value = Encoding.GetEncoding(1251).GetString(textBytes, 0, textLength < 0 ? textBytes.Length : textLength);
       } catch {
         Value = string.Empty;
       }
