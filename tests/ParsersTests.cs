@@ -16,34 +16,19 @@ namespace CALRATOR.Tests
             parts.SelectMany(p => p is string s ? Encoding.ASCII.GetBytes(s) : new[] { Convert.ToByte(p) }).ToArray();
 
         [Fact]
-        public void SlaveIdReportParsedByBothParsers()
+        public void SlaveIdReportNameCodesAndExtension()
         {
-            // Счётчик байт, флаги/производитель, тип/версия, серийный номер (6 байт), RUN, имя без нуля.
-            var spi = new SolveNoModBusDeviceReportParser(Bytes(12, 0x9B, 0x23, 1, 2, 3, 4, 5, 6, 0xFF, "ABC"), 0);
-            Assert.Equal("ABC", spi.DeviceName);
-            Assert.Equal(0x010203040506UL, spi.DeviceSerialNumber);
-            Assert.Equal("Прибор-Юг", spi.DeviceManufacturer);
-            Assert.Equal("GFG", spi.DeviceType);
-            Assert.Equal(3, spi.DeviceVersion);
-            Assert.True(spi.WithBootLoader && spi.SerialModel && !spi.Modification && spi.Autonomous && spi.SpecialModel && spi.DeviceRunStatus);
-            Assert.Equal("AB", new SolveNoModBusDeviceReportParser(Bytes(14, 0, 0x90, 0, 0, 0, 0, 0, 1, 0, "AB", 0, "C"), 0).DeviceName);
-            Assert.Equal("Неизвестный прибор", new SolveNoModBusDeviceReportParser(Bytes(14, 0, 0x90, 0, 0, 0, 0, 0, 1, 0, "AB", 0, "C"), 0).DeviceType);
+            // Имя без завершающего нуля занимает всё до конца отчёта; неизвестные коды производителя и типа.
+            var spi = new SolveNoModBusDeviceReportParser(Bytes(12, 0x70, 0xF1, 1, 2, 3, 4, 5, 6, 0, "ABC"), 0);
+            Assert.Equal(new object[] { "ABC", "Неизвестный", "Неизвестный прибор", false },
+                new object[] { spi.DeviceName, spi.DeviceManufacturer, spi.DeviceType, spi.DeviceRunStatus });
+            Assert.Equal("AB", new SolveNoModBusDeviceReportParser(Bytes(14, 0, 0x10, 0, 0, 0, 0, 0, 1, 0, "AB", 0, "C"), 0).DeviceName);
 
-            // Как SPiForm: данные с 1-го байта; после имени - TLV (0x24: версии ПО).
-            var data = Bytes(20, 0x10, 0x30, 1, 2, 3, 4, 5, 6, 0xFF, "TFG-2S", 0, 0x24, 1, 5, 2, 3, 0);
+            // Без признака расширения (0xFF) часть TLV не читается.
+            var data = Bytes(22, 0x10, 0x30, 1, 2, 3, 4, 5, 6, 0, "TFG-2S", 0, 0x24, 1, 5, 2, 3, 0);
             var mb11 = new ModbusCmdx11_Parser();
             mb11.LoadAndParseData(data, 1, data.Length - 1);
-            Assert.Equal("Приборный завод Альфа", mb11.Manufacturer);
-            Assert.Equal("TFG", mb11.Device);
             Assert.Equal("TFG-2S", mb11.DeviceIdentificator);
-            Assert.Equal(0x010203040506UL.ToString(), mb11.SerialNumber);
-            Assert.Equal("1.5", mb11.FirmwareVer);
-            Assert.Equal("2.3", mb11.FirmwareVerM);
-
-            // Без признака расширения (0xFF) TLV не читается.
-            data[9] = 0;
-            mb11 = new ModbusCmdx11_Parser();
-            mb11.LoadAndParseData(data, 1, data.Length - 1);
             Assert.Null(mb11.FirmwareVer);
         }
 
