@@ -564,7 +564,8 @@ namespace CALRATOR.ModBusAPI
                 OnConvertersStateChanged((object)Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherReady));
                 lock(StopSignalVariable)
                 {
-                    Monitor.Wait(StopSignalVariable);
+                    while(transportsInProcess.IsWorking)
+                        Monitor.Wait(StopSignalVariable);
                 }
             }
             catch(Exception E)
