@@ -15,17 +15,19 @@ namespace CALRATOR.Tests
     public class GatewayTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "gw" + Guid.NewGuid().ToString("N"));
+        readonly string cfgHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
         Process socat;
 
         public GatewayTests()
         {
             Directory.CreateDirectory(dir);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "cfg"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(dir, "cfg")); // файлы настроек: во временную папку
         }
 
         public void Dispose()
         {
             if (socat != null && !socat.HasExited) socat.Kill();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", cfgHome);
             Directory.Delete(dir, true);
         }
 
