@@ -381,7 +381,7 @@ void button12_Click(object sender, EventArgs e)
                     };
 
     ModBusError er = default(ModBusError);
-    if (!mdev.WriteRegVariables(0, 16729, (ushort)buff.Length, buff, ref er))
+    if (!mdev.WriteRegVariables(0, 16729, (ushort)buff.Length, buff, out er))
     {
         MessageBox.Show(
             "Запись не выполнена: " + (er == ModBusError.None ? "сбой при обмене данными" : er.ToString()),
@@ -706,12 +706,12 @@ void backgroundWorkerPrint_DoWork(object sender, DoWorkEventArgs e)
         ushort[] outBuff = new ushort[10];
         ModBusError outErr = default(ModBusError);
 
-        if (rct == 0 && mdev.ReadRegVariables(0, false, selReportType, 1, ref outErr, outBuff) && outErr == ModBusError.None)
+        if (rct == 0 && mdev.ReadRegVariables(0, false, selReportType, 1, out outErr, outBuff) && outErr == ModBusError.None)
         {
             dstDate = (ushort)(outBuff[0] < 0 || outBuff[0] >= 24 ? 0 : outBuff[0]);
         }
 
-        if (rct == 1 && mdev.ReadRegVariables(0, false, selReportType, 1, ref outErr, outBuff) && outErr == ModBusError.None)
+        if (rct == 1 && mdev.ReadRegVariables(0, false, selReportType, 1, out outErr, outBuff) && outErr == ModBusError.None)
         {
             dstDate = (ushort)(outBuff[0] <= 0 || outBuff[0] > 31 ? 1 : outBuff[0]);
         }

@@ -10,7 +10,7 @@ namespace CALRATOR.ModBus.SPISC
 {
     public partial class Form1 : Form
     {
-        private static string[] SPi_EX_HeaderText = { "Дата", "Vприв., м³", "Vраб., м³", "Тср, °С", "Pср, МПа", "Код НС", "Длит. НС", "Длит. записи", "Час начала записи" };
+        private static string[] SPi_EX_HeaderText = { "Дата", "Vприв., м³", "Vраб., м³", "Тср, °С", "Pср, МПа", "Код НС", "Длит. НС", "Час начала записи", "Длит. записи" };
         private static string[] TFG_S_HeaderText = { "Час", "Qприв., м³", null, "Тср, °С", "Pср, МПа", "Код НС", "Длит. НС", null, null };
 
         void unselectGrpMenuItem_Click(object sender, EventArgs e)
@@ -148,7 +148,7 @@ namespace CALRATOR.ModBus.SPISC
 
 
                         ModBusError er = new ModBusError();
-                        if (mdev.WriteRegVariables(0, info.Item1, info.Item2, data, ref er))
+                        if (mdev.WriteRegVariables(0, info.Item1, info.Item2, data, out er))
                         {
                             for (Int32 i = 0; i < indexes.Count; i++)
                             {

@@ -256,7 +256,7 @@ namespace CALRATOR.ModBus.SPISC
                     case 5:
                         {
                             slaveDev = ObjToStr.DeserializeFromString(Properties.Settings.Default.SlaveSettingsStr)
-                                     as GFG_A_02;
+                                     as GFG_A_03;
                             if (slaveDev == null)
                             {
                                 slaveDev = new GFG_A_03();

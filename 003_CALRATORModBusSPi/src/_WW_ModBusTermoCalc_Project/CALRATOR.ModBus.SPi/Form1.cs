@@ -445,7 +445,7 @@ namespace CALRATOR.ModBus.SPISC
 
         ushort[] pduTempl = new ushort[125];
         byte[] pduDataTempl = new byte[250];
-        ushort readerr;
+        ModBusError readerr;
         Tuple<ushort, ushort> regInfo;
         for (int passNum = arg.Item3; passNum > 0 && !bw.CancellationPending; --passNum) {
 

@@ -70,7 +70,7 @@ namespace CALRATOR.ModBus.SPISC
 
                             if (tupleData.Item2 > 0)
                             {
-                                if (mdev.ReadRegVariables(0, false, tupleData.Item1, tupleData.Item2, ref m_lastResult,
+                                if (mdev.ReadRegVariables(0, false, tupleData.Item1, tupleData.Item2, out m_lastResult,
                                     intArray))
                                 {
                                     if (m_lastResult == ModBusError.None)
@@ -97,7 +97,7 @@ namespace CALRATOR.ModBus.SPISC
                             tupleData = mbGroup.GetIrRegistersInfo();
                             if (tupleData.Item2 > 0)
                             {
-                                if (mdev.ReadRegVariables(0, true, tupleData.Item1, tupleData.Item2, ref m_lastResult,
+                                if (mdev.ReadRegVariables(0, true, tupleData.Item1, tupleData.Item2, out m_lastResult,
                                     intArray))
                                 {
                                     if (m_lastResult == ModBusError.None)
@@ -804,7 +804,7 @@ namespace CALRATOR.ModBus.SPISC
 
 
                 ModBusError mmerr = ModBusError.None;
-                bool okWrite = mdev.WriteRegVariables(0, firstAdr, (ushort)dout.Length, dout, ref mmerr);
+                bool okWrite = mdev.WriteRegVariables(0, firstAdr, (ushort)dout.Length, dout, out mmerr);
                 if (okWrite && mmerr == ModBusError.None)
                 {
                     MessageBox.Show("Запись данных выполнена");
