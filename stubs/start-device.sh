@@ -2,7 +2,7 @@
 # Заглушка прибора на COM-порту: создает пару псевдотерминалов (socat), запускает на одном конце
 # DeviceStandIn.exe с файлом данных и печатает путь другого конца - его открывает программа
 # (под Mono программе тоже нужен LD_PRELOAD=stubs/ptyshim.so).
-# Запуск: bash stubs/start-device.sh ФАЙЛ_ДАННЫХ [КАТАЛОГ_ДЛЯ_ССЫЛОК]; Ctrl+C останавливает.
+# Запуск: bash stubs/start-device.sh ФАЙЛ_ДАННЫХ [КАТАЛОГ_ДЛЯ_ССЫЛОК [modem НОМЕР]]; Ctrl+C останавливает.
 set -e
 cd "$(dirname "$0")"
 data="$(realpath "$1")"
@@ -14,6 +14,6 @@ pids=$!
 trap 'kill $pids 2>/dev/null' EXIT
 while [ ! -e "$dir/master" ] || [ ! -e "$dir/device" ]; do sleep 0.1; done
 echo "port: $dir/master"
-LD_PRELOAD="$PWD/ptyshim.so" mono DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe "$dir/device" "$data" &
+LD_PRELOAD="$PWD/ptyshim.so" mono DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe "$dir/device" "$data" "${@:3}" &
 pids="$pids $!"
 wait

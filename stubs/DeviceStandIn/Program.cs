@@ -1,12 +1,16 @@
 // Заглушка: прибор (ведомое устройство ModBus RTU) на последовательной линии.
 // Открывает порт (дальний конец пары псевдотерминалов socat; под Mono нужен LD_PRELOAD=ptyshim.so)
 // и отвечает на запросы к своему адресу из памяти, загруженной из файла данных; записи хранит в памяти.
-// Запуск: mono DeviceStandIn.exe ПОРТ ФАЙЛ_ДАННЫХ.  Формат файла данных - в README.md.
+// Запуск: mono DeviceStandIn.exe ПОРТ ФАЙЛ_ДАННЫХ [modem НОМЕР].  Формат файла данных - в README.md.
+// С "modem НОМЕР" это ещё и AT-модем перед прибором: в командном режиме отвечает на AT, ATE0/ATE1, AT+CBST,
+// ATD<номер> (CONNECT <скорость> на свой номер, иначе NO CARRIER), ATH; в режиме данных (после CONNECT)
+// отвечает прибор из той же памяти, пока пауза, "+++", пауза не вернут модем в командный режим.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Text;
 
 namespace CALRATOR.Stubs {
 
@@ -20,13 +24,19 @@ namespace CALRATOR.Stubs {
         readonly Dictionary<int, bool> coils = new Dictionary<int, bool>(), di = new Dictionary<int, bool>();
         // Функции: код -> обработчик PDU запроса, возвращающий PDU ответа. Новые функции добавляются сюда.
         readonly Dictionary<byte, Func<byte[], byte[]>> functions = new Dictionary<byte, Func<byte[], byte[]>>();
+        // Модем: свой номер (null - модема нет), режим данных, эхо, скорость канала по коду AT+CBST
+        string modemNumber, atLine = "";
+        bool dataMode, echo = true;
+        int speed = 9600;
+        static readonly Dictionary<string, int> cbstSpeeds = new Dictionary<string, int> { { "0", 9600 }, { "4", 2400 }, { "6", 4800 }, { "7", 9600 }, { "14", 14400 } };
 
         static int Main(string[] args) {
             if (args.Length < 2) {
-                Console.Error.WriteLine("usage: mono DeviceStandIn.exe PORT DATAFILE");
+                Console.Error.WriteLine("usage: mono DeviceStandIn.exe PORT DATAFILE [modem NUMBER]");
                 return (2);
             }
             DeviceStandIn dev = new DeviceStandIn(File.ReadAllLines(args[1]));
+            if (args.Length > 3 && args[2] == "modem") dev.modemNumber = args[3];
             using (SerialPort port = new SerialPort(args[0], 9600)) {
                 port.Open();
                 Console.WriteLine("ready " + args[0] + " unit " + dev.unit);
@@ -124,8 +134,19 @@ namespace CALRATOR.Stubs {
             while (true) {
                 int n;
                 try { n = port.Read(chunk, 0, chunk.Length); }
-                catch (TimeoutException) { rx.Clear(); continue; }
+                catch (TimeoutException) {
+                    if (dataMode && Encoding.ASCII.GetString(rx.ToArray()) == "+++") {
+                        dataMode = false;
+                        port.Write("\r\nOK\r\n");
+                    }
+                    rx.Clear();
+                    continue;
+                }
                 if (n <= 0) return;                 // линия закрыта (ошибка чтения тоже завершает работу)
+                if (modemNumber != null && !dataMode) {
+                    Modem(port, Encoding.ASCII.GetString(chunk, 0, n));
+                    continue;
+                }
                 rx.AddRange(chunk.Take(n));
                 for (int start = 0; start + 4 <= rx.Count; start ++) {
                     byte[] adu = rx.Skip(start).ToArray();
@@ -137,6 +158,30 @@ namespace CALRATOR.Stubs {
                     if (reply != null) port.Write(reply, 0, reply.Length);
                     break;
                 }
+            }
+        }
+
+        // Командный режим модема: строка до CR с начала "AT", ответы словами
+        void Modem(SerialPort port, string text) {
+            if (echo) port.Write(text);
+            foreach (char c in text) {
+                if (c != '\r') { atLine += c; continue; }
+                int at = atLine.ToUpperInvariant().IndexOf("AT");
+                string cmd = at < 0 ? null : atLine.Substring(at + 2).Trim().ToUpperInvariant(), reply = "ERROR";
+                atLine = "";
+                if (cmd == null) continue;
+                Console.WriteLine("AT" + cmd);
+                if (cmd == "" || cmd == "H" || cmd == "H0") reply = "OK";
+                else if (cmd == "E0" || cmd == "E1") { echo = cmd == "E1"; reply = "OK"; }
+                else if (cmd.StartsWith("+CBST=") && cbstSpeeds.TryGetValue(cmd.Substring(6).Split(',')[0], out int cbst)) {
+                    speed = cbst;
+                    reply = "OK";
+                }
+                else if (cmd.StartsWith("D")) {
+                    dataMode = cmd.Substring(1).TrimStart('T', 'P') == modemNumber;
+                    reply = dataMode ? "CONNECT " + speed : "NO CARRIER";
+                }
+                port.Write("\r\n" + reply + "\r\n");
             }
         }
 
