@@ -8,7 +8,6 @@ using System.IO.Ports;
 
 using CALRATOR.ModBusAPI;
 using CALRATOR.ModBusAPI.Forms;
-using Microsoft.VisualBasic.FileIO;
 using CALRATOR.ModBus.SPI_SC_Logic;
 
 namespace CALRATOR.ModBus.SPISC
