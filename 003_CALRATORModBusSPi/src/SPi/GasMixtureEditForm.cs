@@ -23,11 +23,11 @@ namespace SPUDBClient {
         Controls.Add(textBoxes[i]);
       }
       int top = 12 + x.Length * 26;
-      labelError.SetBounds(12, top, 203, 40);
+      labelError.SetBounds(12, top, 203, 52);
       labelError.ForeColor = System.Drawing.Color.Red;
-      Button buttonOK = new Button { Text = "OK", Left = 12, Top = top + 45, Width = 98 };
+      Button buttonOK = new Button { Text = "OK", Left = 12, Top = top + 57, Width = 98 };
       buttonOK.Click += buttonOK_Click;
-      Button buttonCancel = new Button { Text = "Отмена", Left = 117, Top = top + 45, Width = 98, DialogResult = DialogResult.Cancel };
+      Button buttonCancel = new Button { Text = "Отмена", Left = 117, Top = top + 57, Width = 98, DialogResult = DialogResult.Cancel };
       Controls.AddRange(new Control[] { labelError, buttonOK, buttonCancel });
       AcceptButton = buttonOK;
       CancelButton = buttonCancel;
@@ -36,7 +36,7 @@ namespace SPUDBClient {
       MaximizeBox = false;
       MinimizeBox = false;
       StartPosition = FormStartPosition.CenterParent;
-      ClientSize = new System.Drawing.Size(227, top + 80);
+      ClientSize = new System.Drawing.Size(227, top + 92);
     }
 
     // Состав принимается через LoadMixture (нормирует); отказ оставляет окно открытым с его сообщением
