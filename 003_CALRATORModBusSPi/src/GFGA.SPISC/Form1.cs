@@ -214,6 +214,7 @@ namespace CALRATOR.ModBus.SPISC
             DateTime t0 = dateTimePickerJournal.Value.Date;
             t0 = t0.AddHours(dateTimePickerJournal.Value.Hour);
             byte stAddress = (radioButtonJournalMessages.Checked ? (byte)50 : (byte)53);
+            FormReadSPiJournal.AddRowToJournalTable = AddRowToJournalTable;
             FormReadSPiJournal f = new FormReadSPiJournal(mdev, 0, t0, stAddress,
                 (int)numericUpDownJournalRecords.Value, dataGridViewJournal);
             DialogResult = f.ShowDialog();
