@@ -723,6 +723,33 @@ void backgroundWorkerPrint_DoWork(object sender, DoWorkEventArgs e)
         e.Result = "Не удалось прочитать информацию от прибора: " + err.ToString();
     }
 }
+
+void backgroundWorkerPrint_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+{
+    Tuple<ModbusCmdx11_Parser, ushort, int> rep = e.Error == null ? e.Result as Tuple<ModbusCmdx11_Parser, ushort, int> : null;
+    if (rep == null)
+    {
+        MessageBox.Show(e.Error != null ? e.Error.Message : e.Result as string, "Ошибка при чтении данных", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        return;
+    }
+    m_mb11Parser = rep.Item1;
+    labelRep_Device.Text = rep.Item1.DeviceIdentificator;
+    labelRep_Serial.Text = rep.Item1.SerialNumber;
+    labelRep_FWVer.Text = rep.Item1.FirmwareVer;
+    labelRep_MFWVer.Text = rep.Item1.FirmwareVerM;
+    labelRep_Nach.Text = rep.Item2.ToString();
+    if (rep.Item3 > 1)
+        return;
+    // архив за период отчёта: часовой за сутки с расчётного часа или суточный за месяц
+    DateTime dt = dateTimePickerReport.Value.Date;
+    dateTimePicker2.Value = rep.Item3 == 0 ? dt : dt.AddDays(1 - dt.Day);
+    numericUpDown4.Value = rep.Item3 == 0 ? rep.Item2 : 0;
+    numericUpDown1.Value = rep.Item3 == 0 ? 24 : DateTime.DaysInMonth(dt.Year, dt.Month);
+    radioButton1.Checked = rep.Item3 == 0;
+    radioButton2.Checked = rep.Item3 == 1;
+    m_ReportId = rep.Item3;
+    buttonReadArhiveGFGA_KO_Click(buttonMakeReport, EventArgs.Empty);
+}
 #endregion 
 
 }  // class Form1
