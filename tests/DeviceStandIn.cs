@@ -12,6 +12,7 @@ namespace CALRATOR.Tests
     public sealed class DeviceStandIn : IDisposable
     {
         public readonly string PortPath;
+        public readonly System.Collections.Concurrent.ConcurrentQueue<string> Log = new System.Collections.Concurrent.ConcurrentQueue<string>(); // строки журнала прибора
         private readonly string dir = Path.Combine(Path.GetTempPath(), "calrator-" + Guid.NewGuid().ToString("N"));
         private readonly Process socat, device;
 
@@ -27,7 +28,7 @@ namespace CALRATOR.Tests
             var ready = new ManualResetEvent(false);
             device = Start("mono", new[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe"),
                 devicePath, dataFile }.Concat(extraArgs).ToArray());
-            device.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.StartsWith("ready")) ready.Set(); };
+            device.OutputDataReceived += (s, e) => { if (e.Data != null) Log.Enqueue(e.Data); if (e.Data != null && e.Data.StartsWith("ready")) ready.Set(); };
             device.BeginOutputReadLine();
             for (int i = 0; i < 300 && !device.HasExited && !ready.WaitOne(100); i++) { }
             if (!ready.WaitOne(0))

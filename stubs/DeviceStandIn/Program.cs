@@ -139,6 +139,7 @@ namespace CALRATOR.Stubs {
                         dataMode = false;
                         port.Write("\r\nOK\r\n");
                     }
+                    else if (rx.Count > 0) Console.WriteLine("<? " + BitConverter.ToString(rx.ToArray()));  // байты без кадра
                     rx.Clear();
                     continue;
                 }

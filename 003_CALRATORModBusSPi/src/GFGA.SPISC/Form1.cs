@@ -382,12 +382,12 @@ namespace CALRATOR.ModBus.SPISC
                 Thread.Sleep(500);
             } while (--to > 0 && port.BytesToRead == 0);
             int idx = 0, bytes;
-            do
+            while (port.BytesToRead > 0) // без ответа: Read(..., 0) под Mono ждёт и падает по таймауту
             {
                 bytes = port.Read(buf, idx, port.BytesToRead);
                 idx += bytes;
                 Thread.Sleep(1000);
-            } while (port.BytesToRead > 0);
+            }
             listBoxErrors.AppendText(BitConverter.ToString(buf, 0, idx) + "\r\n");
             listBoxErrors.ScrollToCaret();
         }

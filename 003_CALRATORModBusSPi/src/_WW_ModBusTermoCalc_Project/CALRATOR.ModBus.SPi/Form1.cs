@@ -354,8 +354,8 @@ namespace CALRATOR.ModBus.SPISC
       var cb = checkBoxAutoUpdate;
       try {
         cb.Text = (cb.Checked) ? "ВЫКЛ" : "Включить";
+        buttonFirmwareWriter.Enabled = !cb.Checked;
         if (cb.Checked) {
-          buttonFirmwareWriter.Enabled = !cb.Checked;
           //собираем список полей для автообновления только
           SortedSet<int> arg1 = new SortedSet<int>();
           int colIndex = dataGridViewWorkVariables.Columns["ColumnAutoRead"].Index;

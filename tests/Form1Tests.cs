@@ -1,0 +1,312 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CALRATOR.ModBus.SPISC;
+using CALRATOR.ModBus.SPISC.Properties;
+using CALRATOR.ModBusAPI;
+using CALRATOR.ModBusAPI.Forms;
+using Xunit;
+
+namespace CALRATOR.Tests
+{
+    // Главное окно программы (Form1) под Xvfb с прибором-заглушкой: задания окна через его же обработчики.
+    public class Form1Tests
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        static T Ctl<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
+        }
+
+        static void Call(Form1 form, string handler, object sender, EventArgs e = null)
+        {
+            typeof(Form1).GetMethod(handler, Any).Invoke(form, new[] { sender, e ?? EventArgs.Empty });
+        }
+
+        // Фоновые задания окна отчитываются через цикл сообщений: он крутится, пока условие не выполнится.
+        static void WaitFor(Func<bool> done, int ms = 30000, Func<string> what = null)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.ElapsedMilliseconds < ms, "не дождались " + what?.Invoke());
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        // Модальное окно (ShowDialog, MessageBox, файловый диалог) обслуживается таймером, пока его цикл сообщений идёт.
+        static void WhenShown(Func<Form, bool> match, Action<Form> act)
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && match(x));
+                if (f == null) return;
+                timer.Stop();
+                act(f);
+            };
+            timer.Start();
+        }
+
+        // Файловый диалог Mono: имя файла в его поле, затем его кнопка "Сохранить"/"Открыть".
+        static void AnswerFileDialog(FileDialog dialog, string path)
+        {
+            dialog.InitialDirectory = Path.GetDirectoryName(path);     // без неё Mono открывает ~/Desktop (его может не быть)
+            WhenShown(f => f.GetType().Name == "DialogForm", f =>
+            {
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+            });
+        }
+
+        // Прибор получил n запросов, начинающихся с start (его журнал приходит со своей задержкой).
+        static void Saw(DeviceStandIn dev, string start, int n = 1)
+        {
+            Func<int> count = () => dev.Log.Count(l => l.StartsWith(start));
+            WaitFor(() => count() >= n, 5000, () => start + ": " + string.Join(" | ", dev.Log.Reverse().Take(4)));
+            Assert.Equal(n, count());
+        }
+
+        // Окно с прибором device, порт открыт кнопкой "Открыть порт" на заглушке.
+        static Form1 Open(DeviceStandIn dev, int device)
+        {
+            Settings.Default.LastUsedCOMPort = "";          // без попытки открыть прошлый порт при запуске
+            var form = new Form1();
+            form.Show();
+            Application.DoEvents();
+            Ctl<ComboBox>(form, "comboBoxDevice").SelectedIndex = device;
+            ((ISerialPortSettings)Ctl<Control>(form, "comPortSettingsUserControl")).SetSerialPortName(dev.PortPath);
+            Ctl<Button>(form, "buttonOpenPort").PerformClick();
+            Assert.True(Ctl<ModBusMasterDevice>(form, "mdev").IsConnected);
+            return form;
+        }
+
+        // Кнопка нажимается, как пользователем: сначала открывается её вкладка.
+        static void Press(Form1 form, string button)
+        {
+            var b = Ctl<Button>(form, button);
+            for (Control c = b; c != null; c = c.Parent)
+                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+            Application.DoEvents();
+            Assert.True(b.CanSelect, button);
+            b.PerformClick();
+        }
+
+        static void Close(Form1 form)
+        {
+            Ctl<Button>(form, "buttonClosePort").PerformClick();
+            form.Dispose();
+        }
+
+        static void ReadRow(Form1 form, int row)
+        {
+            var grid = Ctl<DataGridView>(form, "dataGridViewWorkVariables");
+            Call(form, "dataGridViewWorkVariables_CellContentClick", grid,
+                new DataGridViewCellEventArgs(grid.Columns["ColumnActionButtons"].Index, row));
+        }
+
+        static string Value(Form1 form, int row)
+        {
+            return Convert.ToString(Ctl<DataGridView>(form, "dataGridViewWorkVariables")[1, row].Value);
+        }
+
+        static string Data(string name)
+        {
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", name));
+        }
+
+        [Fact]
+        public void OpensPicksDeviceOpensPortAndReadsGrid()
+        {
+            using (var dev = new DeviceStandIn(Data("gfga-dp4.txt")))
+            {
+                var form = new Form1();
+                Settings.Default.LastUsedCOMPort = "";
+                form.Show();
+                Application.DoEvents();
+                var tabs = Ctl<TabControl>(form, "tabControl1").TabPages.Cast<TabPage>().Select(t => t.Text).ToArray();
+                Assert.Equal(new[] { "Переменные", "Информация о приборе", "Архив GFG-A dP4", "Журнал событий GFG-A dP4", "Отчёт" }, tabs);
+                var devices = Ctl<ComboBox>(form, "comboBoxDevice");
+                Assert.Equal(21, devices.Items.Count);
+
+                devices.SelectedIndex = 9;                  // АКО-00, затем снова GFG-A dP4
+                var grid = Ctl<DataGridView>(form, "dataGridViewWorkVariables");
+                var mdev = Ctl<ModBusMasterDevice>(form, "mdev");
+                Assert.IsType<AKO_00>(mdev.GetSlaveDeviceReferenceByNum(0));
+                devices.SelectedIndex = 8;
+                Assert.IsType<Device_GFG_A_dP4_VRG_01>(mdev.GetSlaveDeviceReferenceByNum(0));
+                Assert.Equal(mdev.GetSlaveDeviceReferenceByNum(0).GetVariablesIList().Count, grid.RowCount);
+                Assert.Equal("Расход приведенный к стандартным условиям", grid[0, 0].Value);
+
+                ((ISerialPortSettings)Ctl<Control>(form, "comPortSettingsUserControl")).SetSerialPortName(dev.PortPath);
+                Ctl<Button>(form, "buttonOpenPort").PerformClick();
+                ReadRow(form, 0);                           // группа входных регистров 0x5000
+                ReadRow(form, 12);                          // группа уставок 0x4000
+                Assert.Equal(new[] { "125.5", "-5.5", "0.25", "0x00000004", "0.0625", "1.5" },
+                    new[] { 0, 1, 2, 11, 12, 13 }.Select(r => Value(form, r)).ToArray());
+                Close(form);
+            }
+        }
+
+        // Задания таблицы переменных: автоопрос на два прохода, запись переменной и группы,
+        // значения в файл и из файла, карта регистров в файл и из файла.
+        [Fact]
+        public void GridJobs()
+        {
+            using (var dev = new DeviceStandIn(Data("gfga-dp4.txt")))
+            {
+                Form1 form = Open(dev, 8);
+                var grid = Ctl<DataGridView>(form, "dataGridViewWorkVariables");
+                int auto = grid.Columns["ColumnAutoRead"].Index;
+                grid[auto, 0].Value = grid[auto, 12].Value = grid[auto, 13].Value = "1";
+                Ctl<NumericUpDown>(form, "numericUpDownAllPasses").Value = 2;
+                var autoUpdate = Ctl<CheckBox>(form, "checkBoxAutoUpdate");
+                autoUpdate.Checked = true;
+                WaitFor(() => !autoUpdate.Checked);
+                Saw(dev, "<- 01-04-50-00", 2);
+                Assert.Equal(new[] { "125.5", "0.0625", "1.5" }, new[] { 0, 12, 13 }.Select(r => Value(form, r)).ToArray());
+
+                WhenShown(f => f is FormEditVariableValue, f =>
+                {
+                    ((FormEditVariableValue)f).numericUpDown.Value = 2.75m;
+                    Ctl<Button>(f, "buttonWrite").PerformClick();
+                });
+                Call(form, "dataGridViewWorkVariables_CellBeginEdit", grid, new DataGridViewCellCancelEventArgs(1, 13));
+                Saw(dev, "<- 01-10-40-02-00-02-04-40-30-00-00");
+
+                ReadRow(form, 12);                          // группа уставок целиком, 0x4000 = 0.5
+                grid[1, 12].Value = "0.5";
+                grid.CurrentCell = grid[1, 12];
+                // меню таблицы, открытое на ней (Mono помнит таблицу при открытии правой кнопкой)
+                typeof(ContextMenuStrip).GetField("source_control", Any).SetValue(Ctl<ContextMenuStrip>(form, "contextMenuStrip2"), grid);
+                Ctl<ToolStripMenuItem>(form, "WriteGroupToolStripMenuItem").PerformClick();
+                Saw(dev, "<- 01-10-40-00-00-16-2C-3F-00-00-00-40-30-00-00");
+
+                string values = Path.GetTempFileName() + ".csv", map = Path.GetTempFileName() + ".rmap";
+                try
+                {
+                    AnswerFileDialog(Ctl<SaveFileDialog>(form, "saveFileDialog1"), values);
+                    Call(form, "сохранитьЗначенияВФайлToolStripMenuItem_Click", null);
+                    Assert.Equal(new[] { "4000 0.5 Минимальное давление, МПа", "4002 2.75 Максимальное давление, МПа" }, File.ReadAllLines(values));
+                    Call(form, "очиститьЯчейкиToolStripMenuItem_Click", null);
+                    AnswerFileDialog(Ctl<OpenFileDialog>(form, "openFileDialog1"), values);
+                    Call(form, "загрузитьЗначенияИзФайлаToolStripMenuItem_Click", null);
+                    Assert.Equal(new[] { "", "0.5", "2.75" }, new[] { 0, 12, 13 }.Select(r => Value(form, r)).ToArray());
+
+                    var mdev = Ctl<ModBusMasterDevice>(form, "mdev");
+                    mdev.GetSlaveDeviceReferenceByNum(0).GetVariableReference(0).Name = "Расход Qс";
+                    AnswerFileDialog(Ctl<SaveFileDialog>(form, "saveFileDialog1"), map);
+                    Call(form, "сохранитьКартуРегистровToolStripMenuItem_Click", null);
+                    Ctl<ComboBox>(form, "comboBoxDevice").SelectedIndex = 9;
+                    AnswerFileDialog(Ctl<OpenFileDialog>(form, "openFileDialog1"), map);
+                    Call(form, "загрузитьКартуРегистровToolStripMenuItem_Click", null);
+                    Assert.IsType<Device_GFG_A_dP4_VRG_01>(mdev.GetSlaveDeviceReferenceByNum(0));
+                    Assert.Equal("Расход Qс", grid[0, 0].Value);
+                }
+                finally
+                {
+                    File.Delete(values);
+                    File.Delete(map);
+                }
+                Close(form);
+            }
+        }
+        // Задания прибора GFG-A dP4: отчёт о приборе, архив и журнал событий (вкладки 5 и 7), отчёт (вкладка 8),
+        // отладка и преамбула хаба датчиков, команда 0xFE (button4).
+        [Fact]
+        public void DeviceJobs()
+        {
+            using (var dev = new DeviceStandIn(Data("gfga-dp4.txt")))
+            {
+                Form1 form = Open(dev, 8);
+                Press(form, "buttonSlaveReport");
+                Assert.Equal(new[] { "GFG-A-dP4", "010203040506" },
+                    new[] { Ctl<TextBox>(form, "textBoxDeviceName").Text, Ctl<TextBox>(form, "textBoxDeviceSerialNumber").Text });
+
+                var worker = Ctl<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1");
+                Ctl<NumericUpDown>(form, "numericUpDown1").Value = 2;
+                Press(form, "button5");
+                WaitFor(() => !worker.IsBusy && !Ctl<ProgressBar>(form, "progressBar1").Visible);
+                var arc = Ctl<DataGridView>(form, "dataGridView1");
+                Assert.Equal(new object[] { 3, 100.5, 95.25 }, new object[] { arc.ColumnCount, arc[1, 2].Value, arc[2, 3].Value });
+
+                Ctl<NumericUpDown>(form, "numericUpDown7").Value = 2;
+                Press(form, "button8");
+                var events = Ctl<DataGridView>(form, "dataGridView4");
+                WaitFor(() => !worker.IsBusy && events.RowCount == 2);
+                Assert.Equal((ushort)3, Convert.ToUInt16(events[2, 1].Value));
+
+                Ctl<ComboBox>(form, "comboBoxReport").SelectedIndex = 0;     // часовой отчёт за сутки с расчётного часа
+                Press(form, "buttonMakeReport");
+                WaitFor(() => Ctl<Button>(form, "buttonPrint").Enabled);
+                Assert.Equal(new[] { "GFG-A-dP4", "1.5", "10", (24 * 100.5).ToString("N2") },
+                    new[] { "labelRep_Device", "labelRep_FWVer", "labelRep_Nach", "labelRep_Vr" }.Select(l => Ctl<Label>(form, l).Text).ToArray());
+                Assert.Equal(24, Ctl<DataGridView>(form, "dataGridViewReport").RowCount);
+                Saw(dev, "<- 01-10-40-36-00-08-10-00-00-00-00-00-00-00-0A");       // поиск архива с 10 часов
+
+                Ctl<CheckBox>(form, "checkBoxDebugMode").Checked = true;
+                Ctl<NumericUpDown>(form, "numericUpDown3").Value = 0x55;
+                Ctl<CheckBox>(form, "checkBox2").Checked = true;
+                ReadRow(form, 0);
+                Saw(dev, "<- 55-01-04-50-00");
+                Assert.True(Ctl<ModBusMasterDevice>(form, "mdev").DebugMode);
+
+                Press(form, "button4");
+                Saw(dev, "<? 01-01-FE");
+                Close(form);
+            }
+        }
+
+        // АКО-00: сводка журнала событий и часы прибора (groupBox12).
+        [Fact]
+        public void AkoJournalSummaryAndClock()
+        {
+            using (var dev = new DeviceStandIn(Data("ako00.txt") + "\nhr 0x4159 0 0 0 0 0 0 0\n"))
+            {
+                Form1 form = Open(dev, 9);
+                Press(form, "button9");
+                Assert.Equal(new[] { "0x000010", "0x002000", "300", new DateTime(2016, 1, 1).ToString() },
+                    new[] { "label33", "label35", "label41", "label37" }.Select(l => Ctl<Label>(form, l).Text).ToArray());
+
+                Press(form, "button13");
+                DateTime t = Ctl<DateTimePicker>(form, "dateTimePicker3").Value;
+                Assert.InRange((t - DateTime.Now).TotalSeconds, 1, 4);
+                Press(form, "button12");
+                Saw(dev, "<- 01-10-41-59-00-07-0E-" + string.Join("-", new[] { t.Second, t.Minute, t.Hour, 0, t.Day, t.Month, t.Year - 2000 }
+                    .Select(v => "00-" + v.ToString("X2"))));
+                Close(form);
+            }
+        }
+
+        // Коэффициенты GFG-A (вкладка 6): эталон / измерено; меньше 10 коэффициентов прибору не пишутся.
+        [Fact]
+        public void GfgaCoefficients()
+        {
+            using (var dev = new DeviceStandIn("unit 1"))
+            {
+                Form1 form = Open(dev, 3);
+                Ctl<TabControl>(form, "tabControl1").SelectedTab = Ctl<TabPage>(form, "tabPage6");
+                var k = Ctl<DataGridView>(form, "dataGridView2");
+                Assert.Equal(16, k.RowCount);
+                for (int i = 0; i < 9; i++)
+                {
+                    k[0, i].Value = 2f;
+                    k[1, i].Value = i + 1f;
+                }
+                Assert.Equal(Enumerable.Range(1, 9).Select(i => i / 2f), Enumerable.Range(0, 9).Select(i => (float)k[2, i].Value));
+                bool refused = false;
+                WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => { refused = true; f.Close(); });
+                Press(form, "button7");
+                Assert.True(refused);                       // "Недостаточное количество коэффициентов"
+                Assert.Equal(1, dev.Log.Count);             // только "ready": прибору ничего не ушло
+                Close(form);
+            }
+        }
+    }
+}
