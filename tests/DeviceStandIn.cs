@@ -12,6 +12,7 @@ namespace CALRATOR.Tests
     public sealed class DeviceStandIn : IDisposable
     {
         public readonly string PortPath;
+        public string DataFile { get { return Path.Combine(dir, "device.txt"); } }
         private readonly string dir = Path.Combine(Path.GetTempPath(), "calrator-" + Guid.NewGuid().ToString("N"));
         private readonly Process socat, device;
 

@@ -14,12 +14,12 @@ namespace CALRATOR.Tests
     // Диалоги 002 под Xvfb: значения ставятся в их же контролы, приём - их же кнопками.
     public class FormsTests
     {
-        static T Ctl<T>(object owner, string name)
+        internal static T Ctl<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }
 
-        static void Click(Form form, string button)
+        internal static void Click(Form form, string button)
         {
             Ctl<Button>(form, button).PerformClick();
         }

@@ -10,7 +10,7 @@ namespace CALRATOR.Tests
     {
         const string Data = "unit 1\nslaveid 01 FF 43 41 4C  # номер, признак работы, \"CAL\"\nhr 0 100 200 300\nir 10 7 8 9\n";
 
-        static ModBusMasterDeviceRTU Connect(DeviceStandIn dev, params ModBusSlaveDevice[] maps)
+        internal static ModBusMasterDeviceRTU Connect(DeviceStandIn dev, params ModBusSlaveDevice[] maps)
         {
             var master = new ModBusMasterDeviceRTU();
             master.PortSettings = new SerialPortIOSettings(dev.PortPath, 9600, Parity.None, StopBits.One);

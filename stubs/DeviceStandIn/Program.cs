@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace CALRATOR.Stubs {
 
-    class DeviceStandIn {
+    partial class DeviceStandIn {
         // Исключение ModBus: код ошибки уходит в ответе [функция | 0x80][код]
         class ModBusException : Exception { public readonly byte Code; public ModBusException(byte code) { Code = code; } }
 
@@ -26,7 +26,7 @@ namespace CALRATOR.Stubs {
                 Console.Error.WriteLine("usage: mono DeviceStandIn.exe PORT DATAFILE");
                 return (2);
             }
-            DeviceStandIn dev = new DeviceStandIn(File.ReadAllLines(args[1]));
+            DeviceStandIn dev = new DeviceStandIn(File.ReadAllLines(args[1])) { dataFile = args[1] };
             using (SerialPort port = new SerialPort(args[0], 9600)) {
                 port.Open();
                 Console.WriteLine("ready " + args[0] + " unit " + dev.unit);
@@ -78,6 +78,7 @@ namespace CALRATOR.Stubs {
                 return (pdu.Take(5).ToArray());
             };
             functions[0x11] = pdu => new byte[] { 0x11, (byte)slaveId.Length }.Concat(slaveId).ToArray();
+            AddFileFunctions();
         }
 
         static int Num(string s) {

@@ -90,11 +90,15 @@ namespace CALRATOR.ModBus.SPISC
       buttonFlushDevice.Enabled = buttonCheckDevice.Enabled = firmwareBlocks.Count > 0;
     }
 
-    // Строка :LLAAAATT[данные]CC
+    // Строка :LLAAAATT[данные]CC; строки короче 11 символов или без ':' пропускаются (NoneRec)
     private static HexTypeRec ParseSingleStringLine(int lineNumber, string lineForParsing, out int offset, out byte[] byteData)
     {
       byte[] rec = null;
-      if (lineForParsing.Length >= 11 && lineForParsing.Length % 2 == 1 && lineForParsing[0] == ':')
+      offset = 0;
+      byteData = null;
+      if (lineForParsing.Length < 11 || lineForParsing[0] != ':')
+        return HexTypeRec.NoneRec;
+      if (lineForParsing.Length % 2 == 1)
         try { rec = Enumerable.Range(0, lineForParsing.Length / 2).Select(i => Convert.ToByte(lineForParsing.Substring(1 + 2 * i, 2), 16)).ToArray(); }
         catch (FormatException) { }
       if (rec == null || rec[0] + 5 != rec.Length)
