@@ -4,9 +4,10 @@
 # (под Mono программе тоже нужен LD_PRELOAD=stubs/ptyshim.so).
 # Запуск: bash stubs/start-device.sh ФАЙЛ_ДАННЫХ [КАТАЛОГ_ДЛЯ_ССЫЛОК [modem НОМЕР]]; Ctrl+C останавливает.
 set -e
-cd "$(dirname "$0")"
 data="$(realpath "$1")"
 dir="$(realpath "${2:-$(mktemp -d)}")"
+mkdir -p "$dir"
+cd "$(dirname "$0")"
 [ -f ptyshim.so ] || gcc -shared -fPIC -o ptyshim.so ptyshim.c -ldl
 [ -f DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe ] || dotnet build DeviceStandIn/DeviceStandIn.csproj >/dev/null
 socat pty,raw,echo=0,link="$dir/master" pty,raw,echo=0,link="$dir/device" &
