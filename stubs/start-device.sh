@@ -6,6 +6,7 @@
 set -e
 data="$(realpath "$1")"
 dir="$(realpath "${2:-$(mktemp -d)}")"
+mkdir -p "$dir"
 cd "$(dirname "$0")"
 [ -f ptyshim.so ] || gcc -shared -fPIC -o ptyshim.so ptyshim.c -ldl
 [ -f DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe ] || dotnet build DeviceStandIn/DeviceStandIn.csproj >/dev/null

@@ -13,6 +13,7 @@ namespace CALRATOR.Tests
     {
         public readonly string PortPath;
         public readonly System.Collections.Concurrent.ConcurrentQueue<string> Log = new System.Collections.Concurrent.ConcurrentQueue<string>(); // строки журнала прибора
+        public string DataFile { get { return Path.Combine(dir, "device.txt"); } }
         private readonly string dir = Path.Combine(Path.GetTempPath(), "calrator-" + Guid.NewGuid().ToString("N"));
         private readonly Process socat, device;
 

@@ -14,7 +14,7 @@ using System.Text;
 
 namespace CALRATOR.Stubs {
 
-    class DeviceStandIn {
+    partial class DeviceStandIn {
         // Исключение ModBus: код ошибки уходит в ответе [функция | 0x80][код]
         class ModBusException : Exception { public readonly byte Code; public ModBusException(byte code) { Code = code; } }
 
@@ -35,7 +35,7 @@ namespace CALRATOR.Stubs {
                 Console.Error.WriteLine("usage: mono DeviceStandIn.exe PORT DATAFILE [modem NUMBER]");
                 return (2);
             }
-            DeviceStandIn dev = new DeviceStandIn(File.ReadAllLines(args[1]));
+            DeviceStandIn dev = new DeviceStandIn(File.ReadAllLines(args[1])) { dataFile = args[1] };
             if (args.Length > 3 && args[2] == "modem") dev.modemNumber = args[3];
             using (SerialPort port = new SerialPort(args[0], 9600)) {
                 port.Open();
@@ -88,6 +88,7 @@ namespace CALRATOR.Stubs {
                 return (pdu.Take(5).ToArray());
             };
             functions[0x11] = pdu => new byte[] { 0x11, (byte)slaveId.Length }.Concat(slaveId).ToArray();
+            AddFileFunctions();
         }
 
         static int Num(string s) {
