@@ -174,7 +174,19 @@ namespace CALRATOR.ModBus.SPISC
             if (result != DialogResult.OK)
                 return;
 
-            string colSeparator = (saveFileDialog1.FilterIndex == 1 ? ";" : "\t");
+            SaveGridToFile(dw, saveFileDialog1.FileName, saveFileDialog1.FilterIndex);
+        }
+
+        private void buttonGFGAReportSaveToFile_Click(object sender, EventArgs e)
+        {
+            saveFileDialog2.FileName = String.Format("{0} {1}", comboBoxReport.Text, DateTime.Now.ToString("ddMMMyyyy"));
+            if (saveFileDialog2.ShowDialog() == DialogResult.OK)
+                SaveGridToFile(dataGridViewReport, saveFileDialog2.FileName, saveFileDialog2.FilterIndex);
+        }
+
+        private void SaveGridToFile(DataGridView dw, string fileName, int filterIndex)
+        {
+            string colSeparator = (filterIndex == 1 ? ";" : "\t");
 
             StringWriter sw = new StringWriter();
             bool firstcol = false;
@@ -202,7 +214,7 @@ namespace CALRATOR.ModBus.SPISC
             }
             try
             {
-                File.WriteAllText(saveFileDialog1.FileName, sw.ToString(), Encoding.Default);
+                File.WriteAllText(fileName, sw.ToString(), Encoding.Default);
             }
             catch (Exception ex)
             { MessageBox.Show(ex.Message, "Ошибка сохранения в файл", MessageBoxButtons.OK, MessageBoxIcon.Error); }

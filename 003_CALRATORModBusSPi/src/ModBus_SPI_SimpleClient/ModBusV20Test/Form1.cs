@@ -22,6 +22,13 @@ namespace CALRATOR.ModBus.SPISC
         public Form1()
         {
             InitializeComponent();
+            foreach (string prn in System.Drawing.Printing.PrinterSettings.InstalledPrinters)
+            {
+                comboBoxPrinter.Items.Add(prn);
+                comboBoxSPiPRn.Items.Add(prn);
+            }
+            m_GFGA_PrintPageEventHandler = (s, e) => PrintReportPage(e,
+                comboBoxReport.Text + " " + dateTimePickerReport.Text, groupBox14, dataGridViewReport);
         }
 
         private bool UserControlsEnabled

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using CALRATOR.ModBusAPI;
 using CALRATOR.ModBusAPI.Forms;
@@ -628,6 +629,79 @@ namespace CALRATOR.ModBus.SPISC
                 label16.Text = "Считывание прервано";
             }
             buttonGetRecord.Enabled = true;
+        }
+
+        /// <summary>
+        /// Отчёт SPi: записи из таблицы архива, печатается кнопкой buttonPrintReportSPi
+        /// </summary>
+        private void buttonMakeReportSPi_Click(object sender, EventArgs e)
+        {
+            string title = String.Format("{0} {1}: {2}", groupBox16.Text, comboBoxDevice.Text, groupBox2.Text);
+            m_SPiEx_PrintPageEventHandler = (s, pe) => PrintReportPage(pe, title, null, dataGridViewArcData);
+            buttonPrintReportSPi.Enabled = dataGridViewArcData.RowCount > 0;
+        }
+
+        int m_PrintRow;
+
+        /// <summary>
+        /// Печать отчёта (buttonPrint - ГФГ-А/КО, buttonPrintReportSPi - SPi) на выбранный принтер
+        /// </summary>
+        private void buttonPrint_Click(object sender, EventArgs e)
+        {
+            bool bGFGA = ReferenceEquals(sender, buttonPrint);
+            ComboBox prn = bGFGA ? comboBoxPrinter : comboBoxSPiPRn;
+            PrintPageEventHandler handler = bGFGA ? m_GFGA_PrintPageEventHandler : m_SPiEx_PrintPageEventHandler;
+            if (prn.SelectedIndex < 0)
+            {
+                MessageBox.Show("Выберите принтер и повторите попытку", "Ошибка печати", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            m_PrintRow = 0;
+            printDocument1.PrintPage += handler;
+            try
+            {
+                printDocument1.PrinterSettings.PrinterName = prn.Text;
+                printDocument1.Print();
+            }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message, "Ошибка печати", MessageBoxButtons.OK, MessageBoxIcon.Error); }
+            printDocument1.PrintPage -= handler;
+        }
+
+        /// <summary>
+        /// Страница отчёта: заголовок, надписи группы сведений (на первой странице) и строки таблицы с m_PrintRow
+        /// </summary>
+        private void PrintReportPage(PrintPageEventArgs e, string title, Control info, DataGridView grid)
+        {
+            float x = e.MarginBounds.Left, y = e.MarginBounds.Top, h = Font.GetHeight(e.Graphics) + 2, w = 0;
+            foreach (DataGridViewColumn col in grid.Columns)
+                w += col.Visible ? col.Width : 0;
+            float k = Math.Min(1f, e.MarginBounds.Width / w);
+            if (m_PrintRow == 0)
+            {
+                e.Graphics.DrawString(title, Font, Brushes.Black, x, y);
+                y += 2 * h;
+                if (info != null)
+                {
+                    foreach (Control c in info.Controls)
+                        if (c is Label)
+                            e.Graphics.DrawString(c.Text, Font, Brushes.Black, x + c.Left, y + c.Top);
+                    y += info.Height;
+                }
+            }
+            int first = m_PrintRow;
+            for (int r = first - 1; r < grid.RowCount && y + h < e.MarginBounds.Bottom; r++, y += h, m_PrintRow = r)
+            {
+                float cx = x;
+                foreach (DataGridViewColumn col in grid.Columns)
+                    if (col.Visible)
+                    {
+                        e.Graphics.DrawString(r < first ? col.HeaderText : Convert.ToString(grid[col.Index, r].FormattedValue),
+                            Font, Brushes.Black, new RectangleF(cx, y, col.Width * k, h));
+                        cx += col.Width * k;
+                    }
+            }
+            e.HasMorePages = m_PrintRow < grid.RowCount;
         }
 
         private void buttonReadArc_Click(object sender, EventArgs e)
