@@ -21,7 +21,7 @@ namespace CALRATOR.Tests
 
         // Действие формы, пока таймер обслуживает её модальные окна: диалогу открытия файла дает path, окна сообщений
         // закрывает; результат - их заголовки.
-        static List<string> Modal(Action act, string path = null)
+        internal static List<string> Modal(Action act, string path = null)
         {
             var captions = new List<string>();
             var timer = new Timer { Interval = 100 };

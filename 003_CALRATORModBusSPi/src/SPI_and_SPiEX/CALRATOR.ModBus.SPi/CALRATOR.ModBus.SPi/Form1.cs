@@ -673,19 +673,20 @@ namespace CALRATOR.ModBus.SPISC
         /// </summary>
         private void PrintReportPage(PrintPageEventArgs e, string title, Control info, DataGridView grid)
         {
-            float x = e.MarginBounds.Left, y = e.MarginBounds.Top, h = Font.GetHeight(e.Graphics) + 2, w = 0;
+            Font font = new Font("Arial", 8.25f); // шрифт окна (Microsoft Sans Serif) под Mono печатается с пропусками букв
+            float x = e.MarginBounds.Left, y = e.MarginBounds.Top, h = font.GetHeight(e.Graphics) + 2, w = 0;
             foreach (DataGridViewColumn col in grid.Columns)
                 w += col.Visible ? col.Width : 0;
             float k = Math.Min(1f, e.MarginBounds.Width / w);
             if (m_PrintRow == 0)
             {
-                e.Graphics.DrawString(title, Font, Brushes.Black, x, y);
+                e.Graphics.DrawString(title, font, Brushes.Black, x, y);
                 y += 2 * h;
                 if (info != null)
                 {
                     foreach (Control c in info.Controls)
                         if (c is Label)
-                            e.Graphics.DrawString(c.Text, Font, Brushes.Black, x + c.Left, y + c.Top);
+                            e.Graphics.DrawString(c.Text, font, Brushes.Black, x + c.Left, y + c.Top);
                     y += info.Height;
                 }
             }
@@ -697,7 +698,7 @@ namespace CALRATOR.ModBus.SPISC
                     if (col.Visible)
                     {
                         e.Graphics.DrawString(r < first ? col.HeaderText : Convert.ToString(grid[col.Index, r].FormattedValue),
-                            Font, Brushes.Black, new RectangleF(cx, y, col.Width * k, h));
+                            font, Brushes.Black, cx, y);
                         cx += col.Width * k;
                     }
             }
