@@ -10,6 +10,7 @@ using CALRATOR.ModBus.SPISC.Properties;
 using CALRATOR.ModBusAPI;
 using CALRATOR.ModBusAPI.Forms;
 using Xunit;
+using static CALRATOR.Tests.FormsTests;
 
 namespace CALRATOR.Tests
 {
@@ -17,11 +18,6 @@ namespace CALRATOR.Tests
     public class Form1Tests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        static T Ctl<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Any).GetValue(owner);
-        }
 
         static void Call(Form1 form, string handler, object sender, EventArgs e = null)
         {
@@ -38,20 +34,6 @@ namespace CALRATOR.Tests
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
-        }
-
-        // Модальное окно (ShowDialog, MessageBox, файловый диалог) обслуживается таймером, пока его цикл сообщений идёт.
-        static void WhenShown(Func<Form, bool> match, Action<Form> act)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && match(x));
-                if (f == null) return;
-                timer.Stop();
-                act(f);
-            };
-            timer.Start();
         }
 
         // Файловый диалог Mono: имя файла в его поле, затем его кнопка "Сохранить"/"Открыть".

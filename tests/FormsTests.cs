@@ -25,7 +25,7 @@ namespace CALRATOR.Tests
         }
 
         // Модальное окно (ShowDialog, MessageBox) обслуживается таймером, пока его цикл сообщений идёт.
-        static void WhenShown(Func<Form, bool> match, Action<Form> act)
+        internal static void WhenShown(Func<Form, bool> match, Action<Form> act)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>

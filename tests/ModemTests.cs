@@ -7,6 +7,7 @@ using CALRATOR.ModBusAPI;
 using GALDELIX;
 using TFG_GFG_OldProto;
 using Xunit;
+using static CALRATOR.Tests.FormsTests;
 
 namespace CALRATOR.Tests
 {
@@ -15,9 +16,6 @@ namespace CALRATOR.Tests
     public class ModemTests
     {
         const string Number = "5551234";
-
-        static T Ctl<T>(object owner, string name) =>
-            (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
         static ModBusMasterDeviceRTU Connect(DeviceStandIn dev)
         {
