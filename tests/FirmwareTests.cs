@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CALRATOR.ModBus.SPISC;
 using Xunit;
@@ -91,7 +92,8 @@ namespace CALRATOR.Tests
                     "Блок 08002000 прошел проверку", "Прошивка проверена" }, state.Cast<string>());
 
                 LoadHex(form, dev.DataFile + ".hex", UniHex.Replace("DEADBEEFA4", "DEADBEEEA5"));
-                Click(form, "buttonCheckDevice");
+                // проверка блоков, которой заканчивается "Прошить": прибор хранит иной блок
+                typeof(FormUniFWReflash).GetMethod("ProcessBlocks", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { false });
                 Assert.Equal("Блок 08002000 не прошел проверку: MemoryParityError", state[state.Count - 1]);
             }
         }
@@ -114,7 +116,7 @@ namespace CALRATOR.Tests
                 {
                     LoadHex(form, path, UniHex.Replace(bad[0], bad[1]));
                     Assert.Equal(new[] { "Ошибка загрузки файла: " + bad[2] }, state.Cast<string>());
-                    Assert.False(Ctl<Button>(form, "buttonFlushDevice").Enabled || Ctl<Button>(form, "buttonCheckDevice").Enabled);
+                    Assert.False(Ctl<Button>(form, "buttonFlushDevice").Enabled);
                 }
             }
             File.Delete(path);

@@ -14,7 +14,7 @@ namespace CALRATOR.ModBus.SPISC
   // на блоки по BlockSize = 128 байт с адресами, кратными 128; байты блока, которых нет в файле, = 0xFF.
   // Блок уходит одним запросом: флаги = 0, адрес = линейный адрес начала блока, длина = 128, данные блока.
   // "Прошить" записывает все блоки, затем проверяет каждый: устройство сравнивает присланный блок с записанным.
-  // "Проверить" только сравнивает. Отчет - о первом неудачном блоке или об успехе.
+  // Отчет - о первом неудачном блоке или об успехе.
   public class FormUniFWReflash : Form
   {
     private const int BlockSize = 128;
@@ -26,7 +26,6 @@ namespace CALRATOR.ModBus.SPISC
     private readonly FlowLayoutPanel panelButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
     private readonly Button buttonSelectFirmwareFile = new Button { Text = "Загрузить файл", AutoSize = true };
     private readonly Button buttonFlushDevice = new Button { Text = "Прошить", AutoSize = true, Enabled = false };
-    private readonly Button buttonCheckDevice = new Button { Text = "Проверить", AutoSize = true, Enabled = false };
     private event FWUniReflasherProgressChangedDlg ProgressChanged;
 
     public FormUniFWReflash(ModBusMasterDevice masterDeviceRef)
@@ -34,11 +33,10 @@ namespace CALRATOR.ModBus.SPISC
       this.masterDeviceRef = masterDeviceRef;
       Text = "Запись прошивки";
       ClientSize = new System.Drawing.Size(400, 390);
-      panelButtons.Controls.AddRange(new Control[] { buttonSelectFirmwareFile, buttonFlushDevice, buttonCheckDevice });
+      panelButtons.Controls.AddRange(new Control[] { buttonSelectFirmwareFile, buttonFlushDevice });
       Controls.AddRange(new Control[] { listBoxCurrentState, progressBarFlushingProgress, panelButtons });
       buttonSelectFirmwareFile.Click += buttonSelectFirmwareFile_Click;
       buttonFlushDevice.Click += (s, e) => { if (ProcessBlocks(true)) ProcessBlocks(false); };
-      buttonCheckDevice.Click += (s, e) => ProcessBlocks(false);
       ProgressChanged += (s, progress, info) =>
       {
         progressBarFlushingProgress.Value = progress;
@@ -87,7 +85,7 @@ namespace CALRATOR.ModBus.SPISC
         firmwareBlocks.Clear();
         listBoxCurrentState.Items.Add("Ошибка загрузки файла: " + F.Message);
       }
-      buttonFlushDevice.Enabled = buttonCheckDevice.Enabled = firmwareBlocks.Count > 0;
+      buttonFlushDevice.Enabled = firmwareBlocks.Count > 0;
     }
 
     // Строка :LLAAAATT[данные]CC; строки короче 11 символов или без ':' пропускаются (NoneRec)
