@@ -8,6 +8,7 @@ using CALRATOR.ModBus.SPISC;
 using CALRATOR.ModBusAPI;
 using SPIAPI;
 using Xunit;
+using static CALRATOR.Tests.ModBusMasterDeviceRTUTests;
 
 namespace CALRATOR.Tests
 {
@@ -19,15 +20,6 @@ namespace CALRATOR.Tests
 
         static DeviceStandIn Device(string dataFile) =>
             new DeviceStandIn(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", dataFile)));
-
-        static ModBusMasterDeviceRTU Connect(DeviceStandIn dev)
-        {
-            var master = new ModBusMasterDeviceRTU();
-            master.PortSettings = new SerialPortIOSettings(dev.PortPath, 9600, Parity.None, StopBits.One);
-            Assert.True(master.Connect(), master.ErrorMessage);
-            master.AddSlaveDevice(new Device_SPISC());
-            return master;
-        }
 
         static Button Button(Form form) => form.Controls.OfType<Button>().Single();
 
@@ -52,7 +44,7 @@ namespace CALRATOR.Tests
         {
             using (var dev = Device("spi.txt"))
             {
-                var master = Connect(dev);
+                var master = Connect(dev, new Device_SPISC());
                 using (var f = Run(new FormReadSPiArchieves(master, 0, Day, FormReadSPiArchieves.ReadMode.SpiFULL, -1, 1)))
                 {
                     Assert.Equal(DialogResult.OK, f.DialogResult);
@@ -87,7 +79,7 @@ namespace CALRATOR.Tests
         {
             using (var dev = Device("tfgs.txt"))
             {
-                var master = Connect(dev);
+                var master = Connect(dev, new Device_SPISC());
                 using (var f = Run(new FormReadSPiArchieves(master, 0, Day, FormReadSPiArchieves.ReadMode.TfgConv, 7, 1)))
                 {
                     Assert.Equal(DialogResult.OK, f.DialogResult);
@@ -114,7 +106,7 @@ namespace CALRATOR.Tests
             {
                 grid.Columns.Add("time", "Время");
                 grid.Columns.Add("msg", "Сообщение");
-                var master = Connect(dev);
+                var master = Connect(dev, new Device_SPISC());
                 using (var f = Run(new FormReadSPiJournal(master, 0, Day.AddHours(2), 50, 10, grid)))
                     Assert.Equal(DialogResult.OK, f.DialogResult);
                 Assert.Equal(new[] { "01.03 05:00 10010002", "01.03 09:00 D0010003" },
@@ -134,7 +126,7 @@ namespace CALRATOR.Tests
                 " 0x2001 0x001E 0 0" + string.Concat(Enumerable.Repeat(" 0", 15)) + " 0 0 0 0";
             using (var dev = new DeviceStandIn(empty))
             {
-                var master = Connect(dev);
+                var master = Connect(dev, new Device_SPISC());
                 using (var f = Run(new FormReadSPiArchieves(master, 0, Day, FormReadSPiArchieves.ReadMode.SpiFULL, -1, 1)))
                 {
                     Assert.Equal("Архив пуст", f.labelState.Text);
@@ -146,7 +138,7 @@ namespace CALRATOR.Tests
             }
             using (var dev = Device("spi.txt"))
             {
-                var master = Connect(dev);
+                var master = Connect(dev, new Device_SPISC());
                 // "Отмена" нажата, пока идёт первый запрос: других запросов нет.
                 int replies = 0;
                 var f = new FormReadSPiArchieves(master, 0, Day, FormReadSPiArchieves.ReadMode.SpiFULL, -1, 1);
@@ -164,7 +156,7 @@ namespace CALRATOR.Tests
             }
             using (var dev = new DeviceStandIn("unit 2\nhr 0x3F00 0 0 0 0"))
             {
-                var master = Connect(dev);
+                var master = Connect(dev, new Device_SPISC());
                 using (var f = Run(new FormReadSPiArchieves(master, 0, Day, FormReadSPiArchieves.ReadMode.SpiFULL, -1, 1)))
                 {
                     Assert.Equal("Нет ответа от устройства", f.labelState.Text);

@@ -5,6 +5,7 @@ using System.Linq;
 using CALRATOR.ModBus.SPISC;
 using CALRATOR.ModBusAPI;
 using Xunit;
+using static CALRATOR.Tests.ModBusMasterDeviceRTUTests;
 
 namespace CALRATOR.Tests
 {
@@ -13,15 +14,6 @@ namespace CALRATOR.Tests
     {
         static DeviceStandIn Device(string dataFile) =>
             new DeviceStandIn(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", dataFile)));
-
-        static ModBusMasterDeviceRTU Connect(DeviceStandIn dev, ModBusSlaveDevice map)
-        {
-            var master = new ModBusMasterDeviceRTU();
-            master.PortSettings = new SerialPortIOSettings(dev.PortPath, 9600, Parity.None, StopBits.One);
-            Assert.True(master.Connect(), master.ErrorMessage);
-            master.AddSlaveDevice(map);
-            return master;
-        }
 
         // Как окно программы: карта прибора у мастера, переменная читается по номеру в карте.
         static T Read<T>(ModBusMasterDevice master, ModBusSlaveDevice map, string name) where T : ModBusVariable

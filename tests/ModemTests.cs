@@ -7,6 +7,7 @@ using CALRATOR.ModBusAPI;
 using GALDELIX;
 using TFG_GFG_OldProto;
 using Xunit;
+using static CALRATOR.Tests.ModBusMasterDeviceRTUTests;
 using static CALRATOR.Tests.FormsTests;
 
 namespace CALRATOR.Tests
@@ -16,15 +17,6 @@ namespace CALRATOR.Tests
     public class ModemTests
     {
         const string Number = "5551234";
-
-        static ModBusMasterDeviceRTU Connect(DeviceStandIn dev)
-        {
-            var master = new ModBusMasterDeviceRTU();
-            master.PortSettings = new SerialPortIOSettings(dev.PortPath, 9600, Parity.None, StopBits.One);
-            Assert.True(master.Connect(), master.ErrorMessage);
-            master.AddSlaveDevice(new ModBusSlaveDevice(1, "Прибор", 0, 500, 0));
-            return master;
-        }
 
         static bool Read(ModBusMasterDevice master, ushort[] regs)
         {

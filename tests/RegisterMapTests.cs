@@ -49,10 +49,7 @@ namespace CALRATOR.Tests
                 map.AddVariable(new ModBusVariableUInt16("HR50", 50, ModBusMemSegment.HoldingRegisters));
             map.AddVariable(new ModBusVariableUInt16("HR4", 4, ModBusMemSegment.HoldingRegisters) { Value = 104 });
 
-            var master = new ModBusMasterDeviceRTU();
-            master.PortSettings = new SerialPortIOSettings(dev.PortPath, 9600, Parity.None, StopBits.One);
-            Assert.True(master.Connect(), master.ErrorMessage);
-            master.AddSlaveDevice(map);
+            var master = ModBusMasterDeviceRTUTests.Connect(dev, map);
             int failed;
             using (var form = new FormWriteVariables(master, addrs))
             {
