@@ -132,6 +132,9 @@ namespace CALRATOR.Tests
                 ReadRow(form, 12);                          // группа уставок 0x4000
                 Assert.Equal(new[] { "125.5", "-5.5", "0.25", "0x00000004", "0.0625", "1.5" },
                     new[] { 0, 1, 2, 11, 12, 13 }.Select(r => Value(form, r)).ToArray());
+                Saw(dev, "<- 01-0", 2);                    // отправленные чтения считаются
+                Application.DoEvents();
+                Assert.Equal(2, Ctl<NumericUpDown>(form, "numericUpDownPSended").Value);
                 Close(form);
             }
         }
@@ -146,7 +149,11 @@ namespace CALRATOR.Tests
                 Form1 form = Open(dev, 8);
                 var grid = Ctl<DataGridView>(form, "dataGridViewWorkVariables");
                 int auto = grid.Columns["ColumnAutoRead"].Index;
-                grid[auto, 0].Value = grid[auto, 12].Value = grid[auto, 13].Value = "1";
+                grid[auto, 0].Value = grid[auto, 12].Value = "1";
+                var box = grid.GetCellDisplayRectangle(auto, 13, false);     // строка 13 отмечается щелчком мыши
+                foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    typeof(Control).GetMethod(m, Any).Invoke(grid,
+                        new object[] { new MouseEventArgs(MouseButtons.Left, 1, box.X + box.Width / 2, box.Y + box.Height / 2, 0) });
                 Ctl<NumericUpDown>(form, "numericUpDownAllPasses").Value = 2;
                 var autoUpdate = Ctl<CheckBox>(form, "checkBoxAutoUpdate");
                 autoUpdate.Checked = true;
@@ -176,6 +183,8 @@ namespace CALRATOR.Tests
                     AnswerFileDialog(Ctl<SaveFileDialog>(form, "saveFileDialog1"), values);
                     Call(form, "сохранитьЗначенияВФайлToolStripMenuItem_Click", null);
                     Assert.Equal(new[] { "4000 0.5 Минимальное давление, МПа", "4002 2.75 Максимальное давление, МПа" }, File.ReadAllLines(values));
+                    Call(form, "записатьОтмеченныеHRToolStripMenuItem_Click", null);
+                    Saw(dev, "<- 01-10-40-02-00-02-04-40-30-00-00", 2);
                     Call(form, "очиститьЯчейкиToolStripMenuItem_Click", null);
                     AnswerFileDialog(Ctl<OpenFileDialog>(form, "openFileDialog1"), values);
                     Call(form, "загрузитьЗначенияИзФайлаToolStripMenuItem_Click", null);
@@ -190,6 +199,18 @@ namespace CALRATOR.Tests
                     Call(form, "загрузитьКартуРегистровToolStripMenuItem_Click", null);
                     Assert.IsType<Device_GFG_A_dP4_VRG_01>(mdev.GetSlaveDeviceReferenceByNum(0));
                     Assert.Equal("Расход Qс", grid[0, 0].Value);
+
+                    WhenShown(f => f is FormEditVariableProperties, f =>     // F2 на имени: свойства переменной
+                    {
+                        Ctl<TextBox>(f, "textBoxVarName").Text = "Pбар";
+                        Ctl<NumericUpDown>(f, "numericUpDownVarAddress").Value = 0x4004;
+                        Ctl<Button>(f, "buttonAccept").PerformClick();
+                    });
+                    grid.CurrentCell = grid[0, 13];
+                    grid.BeginEdit(false);
+                    Assert.Equal("Pбар", grid[0, 13].Value);
+                    ReadRow(form, 13);
+                    Assert.Equal("0.1015625", Value(form, 13));
                 }
                 finally
                 {
@@ -232,12 +253,19 @@ namespace CALRATOR.Tests
                 Assert.Equal(24, Ctl<DataGridView>(form, "dataGridViewReport").RowCount);
                 Saw(dev, "<- 01-10-40-36-00-08-10-00-00-00-00-00-00-00-0A");       // поиск архива с 10 часов
 
+                var log = Ctl<TextBoxBase>(form, "listBoxErrors");
+                ReadRow(form, 0);
+                Saw(dev, "<- 01-04-50-00");
+                Application.DoEvents();
+                Assert.DoesNotContain("01-04-50-00", log.Text);     // без отладки кадров в журнале нет
                 Ctl<CheckBox>(form, "checkBoxDebugMode").Checked = true;
                 Ctl<NumericUpDown>(form, "numericUpDown3").Value = 0x55;
                 Ctl<CheckBox>(form, "checkBox2").Checked = true;
                 ReadRow(form, 0);
                 Saw(dev, "<- 55-01-04-50-00");
-                Assert.True(Ctl<ModBusMasterDevice>(form, "mdev").DebugMode);
+                Application.DoEvents();
+                Assert.Contains("Запрос: 01-04-50-00", log.Text);
+                Assert.Contains("Ответ: " + dev.Log.Last(l => l.StartsWith("-> 01-04")).Substring(3), log.Text);
 
                 Press(form, "button4");
                 Saw(dev, "<? 01-01-FE");

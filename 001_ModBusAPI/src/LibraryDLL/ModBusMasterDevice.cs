@@ -111,6 +111,7 @@ namespace CALRATOR.ModBusAPI {
 
                 int tranLen = ModBusPDU.ReadVariable_Make(var, ioBuffer, PDUOffset, ref sendAndRecvPDUSize);
                 if (tranLen == 5 && MakeADUAndSend(device.UnitID, tranLen)) {
+                    commEventCounters.SendedPackets ++;
                     Thread.Sleep(device.DOT);
                     if (DoWork && ReceiveADU(device.UnitID, ref sendAndRecvPDUSize, device.ResponseTimeOut)) {
                         mbError = ModBusPDU.ReadVariable_Parse(var, ioBuffer, PDUOffset, sendAndRecvPDUSize);
@@ -423,6 +424,7 @@ namespace CALRATOR.ModBusAPI {
                 int sendAndRecvPDUSize  = 0;
                 int tranLen = ModBusPDU.ReadRegVariables_Make(useROsegment, begAddr, quantity, ioBuffer, PDUOffset, ref sendAndRecvPDUSize);
                 if( tranLen == 5 && MakeADUAndSend(slaveDevice.UnitID, tranLen) ) {
+                    commEventCounters.SendedPackets ++;
                     Thread.Sleep(slaveDevice.DOT);
                     if (DoWork && ReceiveADU(slaveDevice.UnitID, ref sendAndRecvPDUSize, slaveDevice.ResponseTimeOut)) {
                         mbError = ModBusPDU.ReadRegVariables_Parse(useROsegment, quantity, ioBuffer, PDUOffset, sendAndRecvPDUSize );

@@ -51,6 +51,7 @@ namespace CALRATOR.ModBusAPI {
             ushort crc = CRC16(ioBuffer, 0, PDUOffset + sendingPDUSize);
             ioBuffer[PDUOffset + sendingPDUSize] = (byte)(crc & 0xFF);
             ioBuffer[PDUOffset + sendingPDUSize + 1] = (byte)(crc >> 8);
+            DebugFrame("Запрос: ", PDUOffset + sendingPDUSize + 2);
             return (serialPortIO.Write(ioBuffer, PDUOffset + sendingPDUSize + 2) || SendError());
         }
 
@@ -81,8 +82,16 @@ namespace CALRATOR.ModBusAPI {
                 return (false);
             }
             receivedPDUSize = aduSize - PDUOffset - 2;
+            DebugFrame("Ответ: ", aduSize);
             OnConnectionStateChangedEvent(new StateChangedEventArgs(ModBusMasterState.Done));
             return (true);
+        }
+
+        // В режиме отладки кадр (байты в hex) уходит сообщением события счетчиков, окно пишет его в журнал.
+        private void DebugFrame(string what, int frameSize) {
+            if (internalDebugModeFlag)
+                OnConnectionStateChangedEvent(new StateChangedEventArgs(ModBusMasterState.EventCountersChanged,
+                        commEventCounters, what + BitConverter.ToString(ioBuffer, 0, frameSize)));
         }
 
         private bool SendError() {

@@ -294,7 +294,7 @@ void сохранитьЗначенияВФайлToolStripMenuItem_Click(object 
         {
 
             DataGridViewCheckBoxCell cell = dr.Cells[autoReadColumnIndex] as DataGridViewCheckBoxCell;
-            if (cell.Value == cell.TrueValue)
+            if (cell.Value != null && ((bool)cell.EditingCellFormattedValue || cell.Value.ToString() == "1"))
             {
                 ModBusVariable mbv = varsList[dr.Index];
                 if (mbv.Segment == ModBusMemSegment.HoldingRegisters && !mbv.ReadOnly)
@@ -453,7 +453,7 @@ void записатьОтмеченныеHRToolStripMenuItem_Click(object sender
     {
 
         DataGridViewCheckBoxCell cell = dr.Cells[autoReadColumnIndex] as DataGridViewCheckBoxCell;
-        if (cell.Value == cell.TrueValue && currList[cell.RowIndex].Segment == ModBusMemSegment.HoldingRegisters)
+        if (cell.Value != null && ((bool)cell.EditingCellFormattedValue || cell.Value.ToString() == "1") && currList[cell.RowIndex].Segment == ModBusMemSegment.HoldingRegisters)
         {
             addrs.Add(currList[cell.RowIndex].MemAddress);
         }

@@ -168,6 +168,7 @@ namespace CALRATOR.ModBus.SPISC
                 e.RowIndex >= 0)
             //Редактирование переменных (сейчас возможно только при отключенном автоматическом чтении)
             {
+                e.Cancel = true;
                 m_selRowNumber = dataGridViewWorkVariables.FirstDisplayedScrollingRowIndex;
 
                 IList<ModBusVariable> mbVarIList = mdev.GetSlaveDeviceReferenceByNum(0).GetVariablesIList();
