@@ -63,8 +63,8 @@ namespace CALRATOR.Tests
             using (var form = new FormWriteFirmware(ModBusMasterDeviceRTUTests.Connect(dev, new Device_SPISC())))
             {
                 form.Show();
-                Assert.Equal(new[] { "Ошибка загрузки файла" },
-                    LoadHex(form, dev.DataFile + ".bad.hex", SpiscHex.Replace("3200DE", "3200DF")));
+                Assert.Equal(new[] { "Ошибка загрузки файла" },     // контрольная сумма в строке 4, после строк с данными
+                    LoadHex(form, dev.DataFile + ".bad.hex", SpiscHex.Replace("1E1F48", "1E1F49")));
                 Assert.False(Ctl<Button>(form, "buttonFlushDevice").Enabled);
 
                 Assert.Empty(LoadHex(form, dev.DataFile + ".hex", SpiscHex));

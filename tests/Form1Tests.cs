@@ -266,13 +266,14 @@ namespace CALRATOR.Tests
             }
         }
 
-        // Коэффициенты GFG-A (вкладка 6): эталон / измерено; меньше 10 коэффициентов прибору не пишутся.
+        // Коэффициенты GFG-A (вкладка 6): эталон / измерено; меньше 10 коэффициентов прибору не пишутся,
+        // полная таблица пишется в регистры хранения с адреса numericUpDown5.
         [Fact]
         public void GfgaCoefficients()
         {
-            using (var dev = new DeviceStandIn("unit 1"))
+            using (var dev = new DeviceStandIn("unit 1\nhr 0x5B2" + string.Concat(Enumerable.Repeat(" 0", 32))))
             {
-                Form1 form = Open(dev, 3);
+                Form1 form = Open(dev, 5);
                 Ctl<TabControl>(form, "tabControl1").SelectedTab = Ctl<TabPage>(form, "tabPage6");
                 var k = Ctl<DataGridView>(form, "dataGridView2");
                 Assert.Equal(16, k.RowCount);
@@ -287,6 +288,16 @@ namespace CALRATOR.Tests
                 Press(form, "button7");
                 Assert.True(refused);                       // "Недостаточное количество коэффициентов"
                 Assert.Equal(1, dev.Log.Count);             // только "ready": прибору ничего не ушло
+
+                for (int i = 9; i < 16; i++)
+                {
+                    k[0, i].Value = 2f;
+                    k[1, i].Value = i + 1f;
+                }
+                Ctl<NumericUpDown>(form, "numericUpDown5").Value = 0x5B2;       // Param5_0: таблица "Перепад на GFG"
+                Press(form, "button7");
+                Saw(dev, "<- FF-01-10-05-", 16);                                 // по записи на коэффициент, с преамбулой хаба
+                Saw(dev, "<- FF-01-10-05-D0-00-02-04-41-00-00-00");             // 16-й: 16 / 2 = 8 в 0x5D0
                 Close(form);
             }
         }

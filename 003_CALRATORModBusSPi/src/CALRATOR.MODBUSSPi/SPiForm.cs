@@ -73,7 +73,7 @@ void button7_Click(object sender, EventArgs e)
         ModBusVariable baseAddr = null;
         foreach (ModBusVariable mbv in currList)
         {
-            if (mbv.Segment == ModBusMemSegment.InputRegisters && mbv.MemAddress == numericUpDown5.Value)
+            if (mbv.Segment == ModBusMemSegment.HoldingRegisters && mbv.MemAddress == numericUpDown5.Value)
             {
                 baseAddr = mbv;
                 break;

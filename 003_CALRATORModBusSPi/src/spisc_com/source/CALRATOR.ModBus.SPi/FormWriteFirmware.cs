@@ -124,6 +124,7 @@ namespace CALRATOR.ModBus.SPISC
         }
         catch (Exception F)
         {
+          firmwareData.Clear();
           MessageBox.Show(F.Message, "Ошибка загрузки файла", MessageBoxButtons.OK, MessageBoxIcon.Hand);
         }
       }
