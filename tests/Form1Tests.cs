@@ -245,11 +245,12 @@ namespace CALRATOR.Tests
             }
         }
 
-        // АКО-00: сводка журнала событий и часы прибора (groupBox12).
+        // АКО-00: сводка журнала событий, часы прибора (groupBox12), суточный архив (вкладка 5) и его таблица в файл.
         [Fact]
         public void AkoJournalSummaryAndClock()
         {
-            using (var dev = new DeviceStandIn(Data("ako00.txt") + "\nhr 0x4159 0 0 0 0 0 0 0\n"))
+            // архивная запись прибора - суточная (0x2000)
+            using (var dev = new DeviceStandIn(Data("ako00.txt").Replace("hr 0x10", "hr 0x20") + "\nhr 0x4159 0 0 0 0 0 0 0\n"))
             {
                 Form1 form = Open(dev, 9);
                 Press(form, "button9");
@@ -262,6 +263,41 @@ namespace CALRATOR.Tests
                 Press(form, "button12");
                 Saw(dev, "<- 01-10-41-59-00-07-0E-" + string.Join("-", new[] { t.Second, t.Minute, t.Hour, 0, t.Day, t.Month, t.Year - 2000 }
                     .Select(v => "00-" + v.ToString("X2"))));
+
+                Ctl<DateTimePicker>(form, "dateTimePicker2").Value = new DateTime(2016, 1, 29);
+                Ctl<NumericUpDown>(form, "numericUpDown4").Value = 9;
+                Ctl<RadioButton>(form, "radioButton2").Checked = true;
+                Ctl<NumericUpDown>(form, "numericUpDown1").Value = 2;
+                Press(form, "button5");
+                var arc = Ctl<DataGridView>(form, "dataGridView1");
+                WaitFor(() => !Ctl<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1").IsBusy && arc.ColumnCount == 3);
+                Saw(dev, "<- 01-10-41-60-00-07-0E-00-00-00-00-00-09-00-00-00-1E-00-01-00-10");    // вторая запись - 30.01 09:00
+
+                string file = Path.Combine(Path.GetDirectoryName(dev.DataFile), "arc.csv");
+                typeof(ContextMenuStrip).GetField("source_control", Any).SetValue(Ctl<ContextMenuStrip>(form, "contextMenuStrip1"), arc);
+                string desktop = Environment.GetEnvironmentVariable("XDG_DESKTOP_DIR");
+                Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetDirectoryName(file));   // окно начинает с "Рабочего стола" (здесь его нет)
+                AnswerFileDialog(Ctl<SaveFileDialog>(form, "saveFileDialog1"), file);
+                Ctl<ToolStripMenuItem>(form, "сохранитьВФавToolStripMenuItem").PerformClick();
+                Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop);
+                Assert.StartsWith("Параметры", File.ReadAllText(file));
+                Close(form);
+            }
+        }
+
+        // Архивы SPi (вкладка 3): после чтения всего архива поиск записи в нём повторяется.
+        [Fact]
+        public void SPiArchiveSearchAfterWholeArchive()
+        {
+            using (var dev = new DeviceStandIn(Data("spi.txt")))
+            {
+                Form1 form = Open(dev, 0);
+                Press(form, "buttonReadArc");
+                Ctl<DateTimePicker>(form, "dateTimePicker1").Value = new DateTime(2024, 3, 2);
+                Press(form, "buttonGetRecord");
+                Press(form, "buttonGetRecord");
+                var grid = Ctl<DataGridView>(form, "dataGridViewArcData");
+                Assert.Equal(new object[] { 1, 31f }, new object[] { grid.RowCount, grid[1, 0].Value });
                 Close(form);
             }
         }

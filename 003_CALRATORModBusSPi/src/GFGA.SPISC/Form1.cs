@@ -152,17 +152,8 @@ namespace CALRATOR.ModBus.SPISC
 
         private void сохранитьВФавToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridView dw; bool bArhive;
-            if (ReferenceEquals(sender, this.сохранитьВФавToolStripMenuItem))
-            {
-                dw = dataGridViewArcData;
-                bArhive = true;
-            }
-            else
-            {
-                dw = dataGridViewJournal;
-                bArhive = false;
-            }
+            DataGridView dw = contextMenuStrip1.SourceControl as DataGridView;
+            bool bArhive = !ReferenceEquals(dw, dataGridViewJournal);
 
             saveFileDialog1.InitialDirectory = Environment.GetFolderPath(
                 Environment.SpecialFolder.DesktopDirectory);

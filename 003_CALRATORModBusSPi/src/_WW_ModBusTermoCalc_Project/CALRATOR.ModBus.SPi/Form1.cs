@@ -33,7 +33,11 @@ namespace CALRATOR.ModBus.SPISC
             bw.ReportProgress(-1, "Отправка запроса с данными...");
             err = AKO_00.SetTimeOfSearchRecord(mdev, setTS, arg.Item3);
             if (err == null) {
-              setTS = setTS.AddHours(1);
+              switch (arg.Item4) {
+                case 0x1000: setTS = setTS.AddHours(1); break;
+                case 0x2000: setTS = setTS.AddDays(1); break;
+                case 0x3000: setTS = setTS.AddMonths(1); break;
+              }
               Thread.Sleep(100);
               var recordInfo = AKO_00.ReadSingleRecord(mdev, out string readErr, arg.Item4);
               bw.ReportProgress(i * 100 / arg.Item2, recordInfo);

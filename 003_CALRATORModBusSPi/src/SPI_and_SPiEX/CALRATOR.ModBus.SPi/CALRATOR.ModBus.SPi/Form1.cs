@@ -421,6 +421,7 @@ namespace CALRATOR.ModBus.SPISC
                     if (radioButtonReadAll.Checked)
                     {
                         ReadSPi_Ex_Archives();
+                        buttonGetRecord.Enabled = true;
                     }
                     else if (radioButtonReadRec.Checked)
                     {
