@@ -422,6 +422,7 @@ namespace CALRATOR.ModBus.SPISC
                     if (radioButtonReadAll.Checked)
                     {
                         ReadSPi_Ex_Archives();
+                        buttonGetRecord.Enabled = true;
                     }
                     else if (radioButtonReadRec.Checked)
                     {
