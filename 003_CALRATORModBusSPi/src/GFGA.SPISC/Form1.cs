@@ -152,8 +152,17 @@ namespace CALRATOR.ModBus.SPISC
 
         private void сохранитьВФавToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridView dw = contextMenuStrip1.SourceControl as DataGridView;
-            bool bArhive = !ReferenceEquals(dw, dataGridViewJournal);
+            DataGridView dw; bool bArhive;
+            if (!ReferenceEquals(contextMenuStrip1.SourceControl, dataGridViewJournal))
+            {
+                dw = contextMenuStrip1.SourceControl as DataGridView;
+                bArhive = true;
+            }
+            else
+            {
+                dw = dataGridViewJournal;
+                bArhive = false;
+            }
 
             saveFileDialog1.InitialDirectory = Environment.GetFolderPath(
                 Environment.SpecialFolder.DesktopDirectory);
