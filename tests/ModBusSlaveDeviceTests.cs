@@ -34,6 +34,10 @@ namespace CALRATOR.Tests
             Assert.Same(b2, dev.GetVariableReference(1));
             Assert.Same(settings, dev.GetGroupByVariableRef(b2));
             Assert.Null(dev.GetGroupByVariableRef(b));
+            // и остаётся на своём месте в группе
+            var a2 = new ModBusVariableInt16("a2", 0, ModBusMemSegment.HoldingRegisters, false);
+            dev.ChangeVariableSettings(0, a2);
+            Assert.Equal(new ModBusVariable[] { a2, b2 }, settings.Variables);
         }
     }
 }

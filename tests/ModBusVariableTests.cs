@@ -98,6 +98,13 @@ namespace CALRATOR.Tests
             var text = new ModBusVariableTelefonAKO_00("t", 0, HR, false);
             RoundTrip(tel, text, "Корректор СПГ-742 №1");
             RoundTrip(tel, text, "");
+            // Строка длиннее поля пишется только в его 10 регистров
+            byte[] pdu = new byte[22];
+            pdu[20] = pdu[21] = 0xEE;
+            tel.StringValue = "+7916123456789012345678";
+            tel.WriteValueToPDUData(pdu, 0);
+            Assert.Equal("37-2B-31-39", BitConverter.ToString(pdu, 0, 4));
+            Assert.Equal("EE-EE", BitConverter.ToString(pdu, 20));
         }
 
         [Fact]

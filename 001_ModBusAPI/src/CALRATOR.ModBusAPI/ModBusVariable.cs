@@ -639,7 +639,7 @@ namespace CALRATOR.ModBusAPI
             }
             set
             {
-                block8Bytes.Double0 = value.ToOADate();
+                if (!ReadOnly) block8Bytes.Double0 = value.ToOADate();
             }
         }
 

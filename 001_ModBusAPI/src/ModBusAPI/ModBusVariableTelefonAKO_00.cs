@@ -34,7 +34,7 @@ namespace CALRATOR.ModBusAPI {
     }
 
     public override void WriteValueToPDUData(byte[] ioBuffer, int dataVarOffset) {
-      int bytesCount = Encoding.GetEncoding(1251).GetBytes(Value, 0, Value.Length, ioBuffer, dataVarOffset);
+      int bytesCount = Encoding.GetEncoding(1251).GetBytes(Value, 0, Math.Min(Value.Length, 2 * Quantity), ioBuffer, dataVarOffset);
       for(int index = bytesCount; index < 2 * Quantity; index++) {
         ioBuffer[dataVarOffset + index] = 0;
       }

@@ -106,8 +106,7 @@ namespace CALRATOR.ModBusAPI
             ModbusVariablesGroup vg = GetGroupByVariableRef(variablesList[variableNum]);
             if(vg != null)
             {
-                vg.Variables.Remove(variablesList[variableNum]);
-                vg.Variables.Add(newVariableSettings);
+                vg.Variables[vg.Variables.IndexOf(variablesList[variableNum])] = newVariableSettings;
             }
             variablesList[variableNum] = newVariableSettings;
         }
