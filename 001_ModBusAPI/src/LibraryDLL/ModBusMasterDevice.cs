@@ -148,24 +148,24 @@ namespace CALRATOR.ModBusAPI {
         public bool WriteFileRecord(int slaveDeviceNum, ushort fileNumber, ushort recordNumber, byte[] dataRec, int startIndex, int dataLendth, ref ModBusError mbError, bool useFullCheck) {
             bool result = false;
 
-            int retryCount = GetSlaveDeviceReferenceByNum(slaveDeviceNum).MaxRetries;
+            int retryCount = GetSlaveDeviceReferenceByNum(slaveDeviceNum)?.MaxRetries ?? 0;
             mbError = ModBusError.None;
             do {
                 result = WriteFileRecordSingleRequest(slaveDeviceNum, fileNumber, recordNumber, dataRec, startIndex, dataLendth, ref mbError, useFullCheck);
-                if (!result && retryCount >= 0) Thread.Sleep(100);
-            } while (DoWork && !result && retryCount -- >= 0 && mbError == ModBusError.None);
+                if (!result && retryCount > 0) Thread.Sleep(100);
+            } while (DoWork && !result && retryCount -- > 0 && mbError == ModBusError.None);
             return (result);
         }
 
         public bool WriteFileRecord_4K(int slaveDeviceNum, UInt32 flags, UInt32 address, byte[] dataRec, int startIndex, int dataLendth, ref ModBusError mbError) {
             bool result = false;
 
-            int retryCount = GetSlaveDeviceReferenceByNum(slaveDeviceNum).MaxRetries;
+            int retryCount = GetSlaveDeviceReferenceByNum(slaveDeviceNum)?.MaxRetries ?? 0;
             mbError = ModBusError.None;
             do {
                 result = WriteFileRecordSingleRequest_4K(slaveDeviceNum, flags, address, dataRec, startIndex, dataLendth, ref mbError);
-                if (!result && retryCount >= 0) Thread.Sleep(100);
-            } while (DoWork && !result && retryCount -- >= 0 && mbError == ModBusError.None);
+                if (!result && retryCount > 0) Thread.Sleep(100);
+            } while (DoWork && !result && retryCount -- > 0 && mbError == ModBusError.None);
             return (result);
         }
 
@@ -272,7 +272,7 @@ namespace CALRATOR.ModBusAPI {
                             if (ioBuffer[PDUOffset] == 0xD5)  //recvPDU = ExceptionPDU
                                 mbError = (ModBusError)ioBuffer[PDUOffset + 1];
                             else {
-                                commEventCounters.BadPackets ++;
+                                commEventCounters.BadPackets ++; badPkt = true;
                             }
                         }
                     }
@@ -339,7 +339,7 @@ namespace CALRATOR.ModBusAPI {
                             if (ioBuffer[PDUOffset] == 0xD4)  //recvPDU = ExceptionPDU
                                 mbError = (ModBusError)ioBuffer[PDUOffset + 1];
                             else {
-                                commEventCounters.BadPackets ++;
+                                commEventCounters.BadPackets ++; badPkt = true;
                             }
                         }
                     }
