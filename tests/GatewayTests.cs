@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -111,6 +112,8 @@ namespace CALRATOR.Tests
                 Assert.Equal(new byte[] { 6, 0, 2, 0x04, 0xD2 }, Ask(s, 5, 6, 0, 2, 0x04, 0xD2));
                 Assert.Equal(new byte[] { 16, 0, 7, 0, 2 }, Ask(s, 5, 16, 0, 7, 0, 2, 4, 0, 7, 0, 8));
                 Assert.True(WaitFor(() => { var h = Regs(Ask(s, 5, 3, 0, 0, 0, 10)); return h[2] == 1234 && h[7] == 7 && h[8] == 8; }));
+                // Запись нескольких регистров без счётчика байт и данных не подтверждается
+                Assert.Equal(new byte[] { 0x90, 3 }, Ask(s, 5, 16, 0, 3, 0, 2));
 
                 Assert.Equal(new byte[] { 0x81, 1 }, Ask(s, 5, 1, 0, 0, 0, 1));
                 Assert.Equal(new byte[] { 0x83, 2 }, Ask(s, 5, 3, 0, 8, 0, 5));
@@ -125,6 +128,31 @@ namespace CALRATOR.Tests
             Assert.Equal(GatewayStateMode.NotStarted, gwModes[gwModes.Count - 1]);
             var e = Assert.Throws<SocketException>(() => new TcpClient().Connect(IPAddress.Loopback, port));
             Assert.Equal(SocketError.ConnectionRefused, e.SocketErrorCode);
+        }
+
+        [Fact]
+        public void TransportWaitsForFirstByteOfSlowDevice()
+        {
+            string a = Path.Combine(dir, "A"), b = Path.Combine(dir, "B");
+            socat = Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={a} pty,raw,echo=0,link={b}") { UseShellExecute = false });
+            Assert.True(WaitFor(() => File.Exists(a) && File.Exists(b)));
+
+            var io = new ModBusRTUSerialPortIO(new SerialPortIOSettings(a, 9600, Parity.None, StopBits.One));
+            using (var device = new SerialPort(b, 9600))
+            {
+                Assert.True(io.Connect());
+                device.Open();
+                // Прибор отвечает через 150 мс: позже десяти символов (29 мс), но раньше времени ожидания первого байта
+                byte[] reply = { 1, 3, 2, 0x12, 0x34, 0xB5, 0x33 }, buf = new byte[16];
+                var answer = new Thread(() => { Thread.Sleep(150); device.Write(reply, 0, reply.Length); });
+                answer.Start();
+                int n = 0, offset = 0;
+                Assert.True(io.ReadAndAutoSync(buf, 1000, reply.Length, ref n, ref offset,
+                    (byte[] data, int len, int off, ref int size) => len - off >= reply.Length && data[off] == 1));
+                answer.Join();
+                Assert.Equal(reply, buf.Take(n));
+                io.Disconnect();
+            }
         }
 
         [Fact]

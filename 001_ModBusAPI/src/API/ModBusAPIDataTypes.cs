@@ -306,6 +306,8 @@ namespace CALRATOR.ModBusAPI
                     }
                 }
             }
+            else
+                bRes = true;
             return bRes;
         }
 

@@ -71,7 +71,8 @@ namespace CALRATOR.ModBusAPI {
     private static int MakeModBusWriteRegsAnswerPDU(ushort[] regsCache, UInt16 startAddress, UInt16 quantity,
       byte[] ioBuffer, int recvPDULength, int pduOffset) {
       int answerPDUlength = 0;
-      if(recvPDULength == 5 || (quantity > 0 && quantity <= 125 && ((2 * quantity) == ioBuffer[pduOffset + 5]))) {
+      if((recvPDULength == 5 && ioBuffer[pduOffset] == (byte)ModBusFunction.WriteSingleRegister) ||
+        (quantity > 0 && quantity <= 125 && ((2 * quantity) == ioBuffer[pduOffset + 5]) && recvPDULength >= 6 + 2 * quantity)) {
         if(((recvPDULength > 5) && ((quantity + startAddress) <= regsCache.Length)) ||
           ((recvPDULength <= 5) && (startAddress < regsCache.Length))) {
           ioBuffer[pduOffset + 1] = (byte)((int)startAddress >> 8);
@@ -142,6 +143,7 @@ namespace CALRATOR.ModBusAPI {
           if(!funcCodeSupported) answerPDUlength = MakeModBusErrorPDU(ModBusError.IllegalFunction, ioBuffer, PDUOffset);
         } else answerPDUlength = MakeModBusErrorPDU(ModBusError.GatewayPathUnavailable, ioBuffer, PDUOffset);
       } catch(Exception) {
+        answerPDUlength = MakeModBusErrorPDU(ModBusError.SlaveDeviceFailure, ioBuffer, PDUOffset);
       } finally {
         Monitor.Exit(devicesMemMaps);
       }

@@ -56,12 +56,12 @@ namespace CALRATOR.ModBusAPI
             {
                 try
                 {
+                    gatewayMainLoopsInProcess = true;
                     connectionDispatcherThread =
                         new Thread(new ThreadStart(ConnectionDispatcherThreadImpl));
                     connectionDispatcherThread.Start();
-                    gatewayMainLoopsInProcess = true;
                 }
-                catch(Exception) { }
+                catch(Exception) { gatewayMainLoopsInProcess = false; }
             }
         }
 
@@ -332,8 +332,7 @@ namespace CALRATOR.ModBusAPI
                 OnGatewayStateChanged(Thread.CurrentThread.ManagedThreadId, new GatewayState(GatewayStateMode.StoppingBegin));
                 if (listeningSocket != null)
                 {
-                    if(listeningSocket.IsBound)
-                        listeningSocket.Close();
+                    listeningSocket.Close();
                 }
                 if (handlersThreads != null)
                 {
@@ -370,12 +369,12 @@ namespace CALRATOR.ModBusAPI
             {
                 try
                 {
+                    transportsInProcess.IsWorking = true;
                     transportDispatcherThread =
                         new Thread(new ThreadStart(TransportDispatcherThreadImpl));
                     transportDispatcherThread.Start();
-                    transportsInProcess.IsWorking = true;
                 }
-                catch(Exception) { }
+                catch(Exception) { transportsInProcess.IsWorking = false; }
             }
         }
 
@@ -443,9 +442,9 @@ namespace CALRATOR.ModBusAPI
             List<byte> unitIDBuf = null;
             try
             {
+                threadId = converterSerialPortConnectionSettings.SerialPortName;
                 OnConvertersStateChanged(threadId, new ConvertersState(ConvertersStateMode.SingleTransportStartBegin));
 
-                threadId = converterSerialPortConnectionSettings.SerialPortName;
                 converterDevices = new ADeviceIOConverter[transportParams.SlaveDevices.Count];
                 for(int i = 0; i < converterDevices.Length; i++)
                 {

@@ -109,6 +109,7 @@ namespace CALRATOR.ModBusAPI
                 System.Xml.XmlReaderSettings readerSettings = new System.Xml.XmlReaderSettings();
                 readerSettings.DtdProcessing = System.Xml.DtdProcessing.Prohibit;
                 readerSettings.XmlResolver = null;
+                readerSettings.CloseInput = true;
                 using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(fileIn, readerSettings))
                     retVal = (ModBusGatewaySettings)xmlSerializer.Deserialize(reader);
 

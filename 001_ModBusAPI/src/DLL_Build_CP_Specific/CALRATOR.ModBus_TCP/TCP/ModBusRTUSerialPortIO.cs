@@ -365,6 +365,9 @@ namespace CALRATOR.ModBusAPI
             }
 
             goodDataOffset = -1;
+            // ожидание первого символа ответа не дольше firstReceivedSymbolTimeout мс
+            for (int tStart = Environment.TickCount; Environment.TickCount - tStart < firstReceivedSymbolTimeout && ioPort.BytesToRead == 0; )
+                System.Threading.Thread.Sleep(1);
             if (Read(ioBuffer, tenSymbolTimeOut, bytesForRead, ref readedBytes1))
             {
                 int goodBlockSize = bytesForRead;
