@@ -25,7 +25,7 @@ namespace CALRATOR.Tests
         }
 
         // Модальное окно (ShowDialog, MessageBox) обслуживается таймером, пока его цикл сообщений идёт.
-        internal static void WhenShown(Func<Form, bool> match, Action<Form> act)
+        internal static Timer WhenShown(Func<Form, bool> match, Action<Form> act)
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -36,11 +36,12 @@ namespace CALRATOR.Tests
                 act(f);
             };
             timer.Start();
+            return timer;
         }
 
-        static void CloseMessageBox()
+        static Timer CloseMessageBox()
         {
-            WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => f.Close());
+            return WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => f.Close());
         }
 
         [Fact]
@@ -74,6 +75,18 @@ namespace CALRATOR.Tests
                     Assert.Equal(new[] { list[n].ReadOnly, list[n].IsBCD, list[n].ShowHex },
                         new[] { edited.ReadOnly, edited.IsBCD, edited.ShowHex });
                 }
+
+            // Порядок байт 64-битной переменной выбирается при добавлении
+            using (var form = new FormEditVariableProperties(list, 0, false))
+            {
+                form.Show();
+                Ctl<ComboBox>(form, "comboBoxDataType").SelectedIndex = (int)ModBusDataType.UInt64;
+                var order = Ctl<ComboBox>(form, "comboBoxBytesOrder");
+                Assert.True(order.Enabled);
+                order.SelectedIndex = 2;
+                Click(form, "buttonAccept");
+                Assert.Equal(ModBusBytesOrder.LE_1234, Assert.IsType<ModBusVariableUInt64>(form.UserVariableSettings).BytesOrder);
+            }
         }
 
         [Fact]
@@ -106,6 +119,14 @@ namespace CALRATOR.Tests
                 Click(form, "buttonWrite");
                 Assert.Equal(new DateTime(2024, 5, 17, 10, 20, 30), ((IModBusVariableDate)date).DateTimeValue);
             }
+            // BCD в четырёх регистрах: шестнадцать десятичных цифр
+            var bcd64 = new ModBusVariableUInt64("Объём", 0, ModBusMemSegment.HoldingRegisters, ModBusBytesOrder.BE_3412) { IsBCD = true, Value = 1234567890123456 };
+            using (var form = new FormEditVariableValue(bcd64))
+            {
+                form.Show();
+                Click(form, "buttonWrite");
+                Assert.Equal(1234567890123456UL, bcd64.Value);
+            }
         }
 
         [Fact]
@@ -131,6 +152,45 @@ namespace CALRATOR.Tests
                 Click(form, "buttonAccept");
                 Assert.Null(form.SlaveDevice);
                 Assert.True(form.Visible);
+            }
+            // Новое устройство без образца: адреса других устройств тоже заняты
+            using (var form = new FormEditSlaveSettings(null, new List<int> { 1 }, false))
+            {
+                form.Show();
+                CloseMessageBox();
+                Click(form, "buttonAccept");
+                Assert.Null(form.SlaveDevice);
+            }
+        }
+
+        [Fact]
+        public void SlaveSettingsReloadedForAnotherDevice()
+        {
+            var first = new ModBusSlaveDevice(3, "Счётчик", 200, 500, 1);
+            first.AddVariable(new ModBusVariableUInt16("Давление", 0x10, ModBusMemSegment.HoldingRegisters));
+            var second = new ModBusSlaveDevice(4, "Корректор", 200, 500, 1);
+            second.AddVariable(new ModBusVariableUInt16("Температура", 0x20, ModBusMemSegment.HoldingRegisters));
+            var ids = new List<int> { 3, 4 };
+            using (var form = new FormEditSlaveSettings(first, ids, true))
+            {
+                WhenShown(f => f is FormEditSlaveSettings, f => Click(f, "buttonAccept"));
+                Assert.Equal(DialogResult.Yes, form.ShowDialog());
+
+                // Тот же диалог для другого устройства: добавить переменную и принять свой адрес
+                form.LoadSlaveSettings(second, ids, true);
+                WhenShown(f => f is FormEditSlaveSettings, f =>
+                {
+                    WhenShown(v => v is FormEditVariableProperties, v => Click(v, "buttonAccept"));
+                    Click(f, "buttonAdd");
+                    Timer refusal = CloseMessageBox();
+                    Click(f, "buttonAccept");
+                    refusal.Stop();
+                    if (f.Visible) f.Close();
+                });
+                form.ShowDialog();
+                Assert.NotNull(form.SlaveDevice);
+                Assert.Equal(new[] { 4, 2, 2 }, new[] { form.SlaveDevice.UnitID, form.SlaveDevice.VariablesCount,
+                    Ctl<DataGridView>(form, "dataGridViewVariables").Rows.Count });
             }
         }
 

@@ -385,6 +385,8 @@ namespace CALRATOR.ModBusAPI.Forms
                     }
                 case ModBusDataType.Int32:
                 case ModBusDataType.Float32:
+                case ModBusDataType.UInt64:
+                case ModBusDataType.Int64:
                 case ModBusDataType.Float64:
                 case ModBusDataType.DateUnix:
                 case ModBusDataType.IPAddressAKO_00:
@@ -394,8 +396,6 @@ namespace CALRATOR.ModBusAPI.Forms
                     }
                 case ModBusDataType.SByte:
                 case ModBusDataType.SWord:
-                case ModBusDataType.UInt64:
-                case ModBusDataType.Int64:
                 case ModBusDataType.TelefonAKO_00:
                 case ModBusDataType.DateSPI_Grand:
                 case ModBusDataType.DateAKO_00:

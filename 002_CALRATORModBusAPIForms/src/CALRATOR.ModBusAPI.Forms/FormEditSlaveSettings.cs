@@ -35,6 +35,8 @@ namespace CALRATOR.ModBusAPI.Forms
                 numericUpDownSlaveAddress.Value = ValueChecker.CheckDecimalValue(value.UnitID, numericUpDownSlaveAddress.Minimum, numericUpDownSlaveAddress.Maximum);
                 numericUpDownTimeToTransaction.Value = ValueChecker.CheckDecimalValue(value.DOT / 1000M, numericUpDownTimeToTransaction.Minimum, numericUpDownTimeToTransaction.Maximum);
                 numericUpDownFirstByteTimeOut.Value = ValueChecker.CheckDecimalValue(value.ResponseTimeOut/1000M , numericUpDownFirstByteTimeOut.Minimum, numericUpDownFirstByteTimeOut.Maximum);
+                modBusVariables.Clear();
+                dataGridViewVariables.Rows.Clear();
                 modBusVariables.AddRange(value.GetVariablesIEnumerator());
                 if (modBusVariables.Count > 0)
                 {
@@ -77,7 +79,11 @@ namespace CALRATOR.ModBusAPI.Forms
                 return;
             }
 
-            if (srcSlaveDevice != null)
+            if (newVariableForm.IsDisposed)
+                newVariableForm = new FormEditVariableProperties();
+
+            UsedSlaveDevicesID.Clear();
+            if (srcSlaveDevicesID != null)
                 for (int i = 0; i < srcSlaveDevicesID.Count; i++)
                     if (!isForEdit || (srcSlaveDevice != null && srcSlaveDevice.UnitID != srcSlaveDevicesID[i]))
                         UsedSlaveDevicesID.Add(srcSlaveDevicesID[i]);

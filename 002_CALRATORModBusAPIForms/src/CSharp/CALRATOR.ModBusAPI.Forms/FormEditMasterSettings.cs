@@ -365,6 +365,7 @@ namespace CALRATOR.ModBusAPI.Forms
             if (dataGridViewSlaveDevices.Rows.Count == 0)
             {
                 (sender as Button).Enabled = false;
+                buttonAccept.Enabled = false;
                 groupBoxSlaveDevices.Text = Resources.sTableOfSlaveDevices;
             }
         }

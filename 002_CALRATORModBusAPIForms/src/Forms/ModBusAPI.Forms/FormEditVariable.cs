@@ -229,7 +229,7 @@ namespace CALRATOR.ModBus.SPISC
                     checkBoxIsHex.Enabled = !modBusVariableUInt64.IsBCD;
                     if (checkBoxIsHex.Enabled)
                         checkBoxIsHex.Checked = loadVariable.ShowHex;
-                    numericUpDown.Maximum = modBusVariableUInt64.IsBCD ? 99999999 : ulong.MaxValue;
+                    numericUpDown.Maximum = modBusVariableUInt64.IsBCD ? 9999999999999999 : ulong.MaxValue;
                     numericUpDown.Minimum = 0;
                     val = (decimal)modBusVariableUInt64.Value;
                     numericUpDown.Value = (val > numericUpDown.Maximum) ? numericUpDown.Maximum : ((val < numericUpDown.Minimum) ? numericUpDown.Minimum : val);
