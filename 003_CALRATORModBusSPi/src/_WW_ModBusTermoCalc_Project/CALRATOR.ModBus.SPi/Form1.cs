@@ -19,7 +19,7 @@ namespace CALRATOR.ModBus.SPISC
       
       try {
         DateTime setTS = arg.Item1; 
-        string err;
+        string err = null;
         
         if (arg.Item6 && !arg.Item5) {
           bw.ReportProgress(-1, "Отправка запроса с данными...");
@@ -38,10 +38,12 @@ namespace CALRATOR.ModBus.SPISC
                 case 0x2000: setTS = setTS.AddDays(1); break;
                 case 0x3000: setTS = setTS.AddMonths(1); break;
               }
+            }
+          }
+          if (err == null) {
               Thread.Sleep(100);
               var recordInfo = AKO_00.ReadSingleRecord(mdev, out string readErr, arg.Item4);
               bw.ReportProgress(i * 100 / arg.Item2, recordInfo);
-            }
           }
       }
       bw.ReportProgress(-1, "Чтение данных архива завершено...");
@@ -269,6 +271,10 @@ namespace CALRATOR.ModBus.SPISC
         string err = null;
         DateTime searchTime = arg.Item1;
         mdev.GetSlaveDeviceReferenceByNum(0).ResponseTimeOut = 60000;
+        if (arg.Item6 && !arg.Item5) {
+          bw.ReportProgress(-1, "Отправка запроса с данными...");
+          err = Device_TFG2S_VRG_01.SetTimeOfSearchArcRecord(mdev, searchTime, arg.Item3);
+        }
         bw.ReportProgress(-1, "Чтение данных архива...");
         for (int i = 0; String.IsNullOrEmpty(err) && i < arg.Item2 && !bw.CancellationPending; ++i) {          
           Thread.Sleep(100);
