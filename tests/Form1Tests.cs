@@ -251,6 +251,7 @@ namespace CALRATOR.Tests
                 Assert.Equal(new[] { "GFG-A-dP4", "1.5", "10", (24 * 100.5).ToString("N2") },
                     new[] { "labelRep_Device", "labelRep_FWVer", "labelRep_Nach", "labelRep_Vr" }.Select(l => Ctl<Label>(form, l).Text).ToArray());
                 Assert.Equal(24, Ctl<DataGridView>(form, "dataGridViewReport").RowCount);
+                Assert.Equal(TimeSpan.FromSeconds(24 * 13).ToString(), Ctl<Label>(form, "labelRep_NSTime").Text);   // время НС всех 24 записей
                 Saw(dev, "<- 01-10-40-36-00-08-10-00-00-00-00-00-00-00-0A");       // поиск архива с 10 часов
 
                 var log = Ctl<TextBoxBase>(form, "listBoxErrors");
@@ -362,6 +363,25 @@ namespace CALRATOR.Tests
                 Press(form, "button7");
                 Saw(dev, "<- FF-01-10-05-", 16);                                 // по записи на коэффициент, с преамбулой хаба
                 Saw(dev, "<- FF-01-10-05-D0-00-02-04-41-00-00-00");             // 16-й: 16 / 2 = 8 в 0x5D0
+                Close(form);
+            }
+        }
+
+        // Часовой отчёт TFG-2S (вкладка 8): время НС за период считает и первую запись.
+        [Fact]
+        public void Tfg2sHourReportNSTime()
+        {
+            // запись архива с временем НС 7 с; ответ ReportSlaveID и расчётный час 0 (0x4000)
+            using (var dev = new DeviceStandIn(Data("tfg2s.txt") + "\nhr 0x1028 7\nhr 0x4000 0\n" +
+                "slaveid 1B 33 01 02 03 04 05 06 FF 54 46 47 2D 32 53 00 24 01 05 02 03 00\n"))
+            {
+                Form1 form = Open(dev, 13);
+                Ctl<ComboBox>(form, "comboBoxReport").SelectedIndex = 0;
+                Ctl<DateTimePicker>(form, "dateTimePickerReport").Value = new DateTime(2016, 3, 1);
+                Press(form, "buttonMakeReport");
+                WaitFor(() => Ctl<Button>(form, "buttonPrint").Enabled, 60000);
+                Assert.Equal(24, Ctl<DataGridView>(form, "dataGridViewReport").RowCount);
+                Assert.Equal(TimeSpan.FromSeconds(24 * 7).ToString(), Ctl<Label>(form, "labelRep_NSTime").Text);
                 Close(form);
             }
         }

@@ -36,7 +36,7 @@ namespace CALRATOR.Tests
         [Fact]
         public void GfgaReportIsSavedAndPrinted()
         {
-            using (var dev = new DeviceStandIn(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "gfga.txt"))))
+            using (var dev = new DeviceStandIn(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "gfga.txt")) + "\nhr 0x1071 7\n"))   // время НС записи 7 с
             {
                 Settings.Default.LastUsedCOMPort = dev.PortPath;
                 Settings.Default.LastCOMPortSpeed = 9600;
@@ -52,6 +52,7 @@ namespace CALRATOR.Tests
                     var grid = Ctl<DataGridView>(form, "dataGridViewReport");
                     Assert.Equal(24, grid.RowCount);
                     Assert.Equal(100.5, Convert.ToDouble(grid[1, 0].Value), 3);
+                    Assert.Equal(TimeSpan.FromSeconds(24 * 7).ToString(), Ctl<Label>(form, "labelRep_NSTime").Text);
 
                     string file = dev.DataFile + ".csv";
                     Ctl<SaveFileDialog>(form, "saveFileDialog2").InitialDirectory = Path.GetDirectoryName(file);

@@ -131,7 +131,7 @@ namespace CALRATOR.ModBus.SPISC
 			    m_Rep_V[3] = newRecord.Vn;
 			    m_Rep_V[4] = newRecord.Vvost_n;
 			    m_Rep_V[5] = newRecord.Vsum_n;
-			    m_Rep_NSTime = new TimeSpan(0);
+			    m_Rep_NSTime = new TimeSpan(0, 0, (int)newRecord.timeNS[timeNSPos - 1]);
 		    }
 		    else
 		    {
@@ -497,7 +497,7 @@ namespace CALRATOR.ModBus.SPISC
 			    m_Rep_V[3] = newRecord.Vn;
                 m_Rep_V[4] = newRecord.Vvost_n;
 			    m_Rep_V[5] = newRecord.Vsum_n;
-			    m_Rep_NSTime = new TimeSpan(0);
+			    m_Rep_NSTime = new TimeSpan(0, 0, (int)newRecord.timeNS[newRecord.timeNS.Length - 1]);
 		    }
 		    else
 		    {
