@@ -367,6 +367,23 @@ namespace CALRATOR.Tests
             }
         }
 
+        // Журнал событий GFG-A dP4 (вкладка 7): прибор не принял номер первого события - окно сообщает об ошибке.
+        [Fact]
+        public void EventJournalPositionNotSetIsReported()
+        {
+            using (var dev = new DeviceStandIn("unit 2\n"))    // прибор с другим адресом не отвечает
+            {
+                Form1 form = Open(dev, 8);
+                var shown = new System.Collections.Generic.List<string>();
+                WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => { shown.Add(Ctl<string>(f, "msgbox_text")); f.Close(); });
+                Press(form, "button8");
+                WaitFor(() => !Ctl<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1").IsBusy && !Ctl<Label>(form, "label24").Visible);
+                Assert.Equal(new[] { "Ошибка чтения данных: НЕТ ОТВЕТА" }, shown);
+                Assert.Equal(0, Ctl<DataGridView>(form, "dataGridView4").RowCount);
+                Close(form);
+            }
+        }
+
         // Часовой отчёт TFG-2S (вкладка 8): время НС за период считает и первую запись.
         [Fact]
         public void Tfg2sHourReportNSTime()

@@ -689,9 +689,13 @@ namespace CALRATOR.ModBus.SPISC
                                     AKO_00.SetNumberOfEventRecord(this.mdev, i + 1, (ushort)args.Item1);     
                                 }
                             }
+                            else
+                                worker.ReportProgress(-2, "Ошибка чтения данных: " + resSetPos);
                         }                        
                     }
                 }
+                else
+                    worker.ReportProgress(-2, "Ошибка чтения данных: " + resSetPos);
                 worker.ReportProgress(-1, "Чтение данных завершено...");
             }
             catch (Exception ex)

@@ -113,9 +113,15 @@ namespace CALRATOR.ModBus.SPISC
                   AKO_00.SetNumberOfEventRecord(mdev, i + (uint)1, (ushort)arg.Item1);
                 }
               }
+              else {
+                bw.ReportProgress(-2, "Ошибка чтения данных: " + err);
+              }
             }
           }
         }        
+        else {
+          bw.ReportProgress(-2, "Ошибка чтения данных: " + err);
+        }
         bw.ReportProgress(-1, "Чтение данных завершено...");
       }
       catch (Exception exc) {
