@@ -367,6 +367,40 @@ namespace CALRATOR.Tests
             }
         }
 
+        // Автоопрос (вкладка 1): переменная вне групп, на чтение которой прибор ответил исключением, показывает ошибку;
+        // после остановки автоопроса пользователем архив читается; автоопрос, не запущенный при занятом обработчике
+        // команд, чтение архива не прерывает.
+        [Fact]
+        public void AutoUpdateStopAndBusyWorker()
+        {
+            // у прибора нет регистров 0x4022-0x4025: минимальная и максимальная температура (строки 26 и 27, вне групп)
+            using (var dev = new DeviceStandIn(Data("gfga-dp4.txt").Replace(" 0xC220 0 0x4270 0", "")))
+            {
+                Form1 form = Open(dev, 8);
+                var grid = Ctl<DataGridView>(form, "dataGridViewWorkVariables");
+                grid[grid.Columns["ColumnAutoRead"].Index, 26].Value = "1";
+                Ctl<NumericUpDown>(form, "numericUpDownAllPasses").Value = 100;
+                var autoUpdate = Ctl<CheckBox>(form, "checkBoxAutoUpdate");
+                var worker = Ctl<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1");
+                autoUpdate.Checked = true;
+                WaitFor(() => Value(form, 26) == "IllegalDataAddress", 10000, () => Value(form, 26));
+                autoUpdate.Checked = false;                 // автоопрос останавливает пользователь
+                WaitFor(() => !worker.IsBusy);
+
+                Ctl<NumericUpDown>(form, "numericUpDown1").Value = 5;
+                Press(form, "button5");
+                bool refused = false;
+                WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => { refused = true; f.Close(); });
+                autoUpdate.Checked = true;                  // "Обработчик команд занят"
+                Assert.True(refused);
+                WaitFor(() => !worker.IsBusy && !Ctl<ProgressBar>(form, "progressBar1").Visible);
+                var arc = Ctl<DataGridView>(form, "dataGridView1");
+                Assert.Equal(6, arc.ColumnCount);          // все 5 записей
+                Assert.Equal(100.5, arc[5, 2].Value);
+                Close(form);
+            }
+        }
+
         // Журнал событий GFG-A dP4 (вкладка 7): прибор не принял номер первого события - окно сообщает об ошибке.
         [Fact]
         public void EventJournalPositionNotSetIsReported()

@@ -411,7 +411,7 @@ namespace CALRATOR.ModBus.SPISC
           mdev.DebugMode = this.checkBoxDebugMode.Checked;
         }
         else {
-          if (backgroundWorker1.IsBusy) {
+          if (backgroundWorker1.IsBusy && m_workerEventHandler_DoWork == Autoread_DoWork) {
             mdev.DoWork = false;
             backgroundWorker1.CancelAsync();
           }          
@@ -483,7 +483,7 @@ namespace CALRATOR.ModBus.SPISC
                 }
               }
               else {
-                group.LastError = ModBusError.noResponse_busy;
+                group.LastError = readerr != ModBusError.None ? readerr : ModBusError.noResponse_busy;
               }
               bw.ReportProgress(0, group);
             }
@@ -507,7 +507,7 @@ namespace CALRATOR.ModBus.SPISC
                 }
               }
               else {
-                group.LastError = ModBusError.noResponse_busy;
+                group.LastError = readerr != ModBusError.None ? readerr : ModBusError.noResponse_busy;
               }
               bw.ReportProgress(0, group);
             }
@@ -529,6 +529,9 @@ namespace CALRATOR.ModBus.SPISC
               }
               sVar.SetValueFromPDUData(pduDataTempl, 0);
               bw.ReportProgress(0, sVar);
+            }
+            else {
+              bw.ReportProgress(0, new Tuple<ModBusVariable, ModBusError>(sVar, readerr));
             }
 
             if (bw.CancellationPending) break;
@@ -622,6 +625,12 @@ namespace CALRATOR.ModBus.SPISC
           }
         }
       }
+      else if (e.UserState is Tuple<ModBusVariable, ModBusError> failed) {
+        int dataGridRowIndex = mdev.GetSlaveDeviceReferenceByNum(0).GetVariablesIList().IndexOf(failed.Item1);
+        if (dataGridRowIndex >= 0) {
+          dataGridViewWorkVariables[1, dataGridRowIndex].Value = failed.Item2 == ModBusError.None ? "НЕТ ОТВЕТА" : failed.Item2.ToString();
+        }
+      }
     }
     
     private void Autoread_RunWorkerComplete(object sender, RunWorkerCompletedEventArgs e) {
@@ -636,6 +645,7 @@ namespace CALRATOR.ModBus.SPISC
       if (e.Result is string) {
         MessageBox.Show((string)e.Result, "Ошибка при чтении данных", MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
+      mdev.DoWork = true;
       checkBoxAutoUpdate.Checked = false;
     }
     
