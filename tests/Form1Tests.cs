@@ -252,7 +252,8 @@ namespace CALRATOR.Tests
                     new[] { "labelRep_Device", "labelRep_FWVer", "labelRep_Nach", "labelRep_Vr" }.Select(l => Ctl<Label>(form, l).Text).ToArray());
                 Assert.Equal(24, Ctl<DataGridView>(form, "dataGridViewReport").RowCount);
                 Assert.Equal(TimeSpan.FromSeconds(24 * 13).ToString(), Ctl<Label>(form, "labelRep_NSTime").Text);   // время НС всех 24 записей
-                Saw(dev, "<- 01-10-40-36-00-08-10-00-00-00-00-00-00-00-0A");       // поиск архива с 10 часов
+                // поиск архива с 10 часов, затем записи за 10 часов: каждый поиск с номером архива
+                Saw(dev, "<- 01-10-40-36-00-08-10-00-00-00-00-00-00-00-0A", 2);
 
                 var log = Ctl<TextBoxBase>(form, "listBoxErrors");
                 ReadRow(form, 0);

@@ -545,7 +545,7 @@ namespace CALRATOR.ModBus.SPISC
 				    if (args.Item6 && args.Item5)
 				    {
 					    worker.ReportProgress(-1, "Отправка запроса с данными...");
-					    resSetTime = Device_GFG_A_dP4_VRG_01.SetTimeOfSearchArcRecord(this.mdev, startTime, args.Item3);
+					    resSetTime = Device_GFG_A_dP4_VRG_01.SetTimeOfSearchArcRecord(this.mdev, startTime, (ushort)((int)args.Item3 - 1), mv_ArcNumber);
 					    switch (args.Item4)
 					    {
 						    case 0x1000:
