@@ -157,7 +157,7 @@ namespace CALRATOR.ModBus.SPISC
                         }
                         else
                         {
-                            varsGroup.LastError = ModBusError.CannotConnectToSlaveDevice;
+                            varsGroup.LastError = er != ModBusError.None ? er : ModBusError.CannotConnectToSlaveDevice;
                             for (Int32 i = 0; i < indexes.Count; i++)
                             {
                                 srcObject[ColumnVarValue.Index, indexes[i]].Style.BackColor = Color.Magenta;
