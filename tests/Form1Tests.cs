@@ -251,7 +251,9 @@ namespace CALRATOR.Tests
                 Assert.Equal(new[] { "GFG-A-dP4", "1.5", "10", (24 * 100.5).ToString("N2") },
                     new[] { "labelRep_Device", "labelRep_FWVer", "labelRep_Nach", "labelRep_Vr" }.Select(l => Ctl<Label>(form, l).Text).ToArray());
                 Assert.Equal(24, Ctl<DataGridView>(form, "dataGridViewReport").RowCount);
-                Saw(dev, "<- 01-10-40-36-00-08-10-00-00-00-00-00-00-00-0A");       // поиск архива с 10 часов
+                Assert.Equal(TimeSpan.FromSeconds(24 * 13).ToString(), Ctl<Label>(form, "labelRep_NSTime").Text);   // время НС всех 24 записей
+                // поиск архива с 10 часов, затем записи за 10 часов: каждый поиск с номером архива
+                Saw(dev, "<- 01-10-40-36-00-08-10-00-00-00-00-00-00-00-0A", 2);
 
                 var log = Ctl<TextBoxBase>(form, "listBoxErrors");
                 ReadRow(form, 0);
@@ -362,6 +364,76 @@ namespace CALRATOR.Tests
                 Press(form, "button7");
                 Saw(dev, "<- FF-01-10-05-", 16);                                 // по записи на коэффициент, с преамбулой хаба
                 Saw(dev, "<- FF-01-10-05-D0-00-02-04-41-00-00-00");             // 16-й: 16 / 2 = 8 в 0x5D0
+                Close(form);
+            }
+        }
+
+        // Автоопрос (вкладка 1): переменная вне групп, на чтение которой прибор ответил исключением, показывает ошибку;
+        // после остановки автоопроса пользователем архив читается; автоопрос, не запущенный при занятом обработчике
+        // команд, чтение архива не прерывает.
+        [Fact]
+        public void AutoUpdateStopAndBusyWorker()
+        {
+            // у прибора нет регистров 0x4022-0x4025: минимальная и максимальная температура (строки 26 и 27, вне групп)
+            using (var dev = new DeviceStandIn(Data("gfga-dp4.txt").Replace(" 0xC220 0 0x4270 0", "")))
+            {
+                Form1 form = Open(dev, 8);
+                var grid = Ctl<DataGridView>(form, "dataGridViewWorkVariables");
+                grid[grid.Columns["ColumnAutoRead"].Index, 26].Value = "1";
+                Ctl<NumericUpDown>(form, "numericUpDownAllPasses").Value = 100;
+                var autoUpdate = Ctl<CheckBox>(form, "checkBoxAutoUpdate");
+                var worker = Ctl<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1");
+                autoUpdate.Checked = true;
+                WaitFor(() => Value(form, 26) == "IllegalDataAddress", 10000, () => Value(form, 26));
+                autoUpdate.Checked = false;                 // автоопрос останавливает пользователь
+                WaitFor(() => !worker.IsBusy);
+
+                Ctl<NumericUpDown>(form, "numericUpDown1").Value = 5;
+                Press(form, "button5");
+                bool refused = false;
+                WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => { refused = true; f.Close(); });
+                autoUpdate.Checked = true;                  // "Обработчик команд занят"
+                Assert.True(refused);
+                WaitFor(() => !worker.IsBusy && !Ctl<ProgressBar>(form, "progressBar1").Visible);
+                var arc = Ctl<DataGridView>(form, "dataGridView1");
+                Assert.Equal(6, arc.ColumnCount);          // все 5 записей
+                Assert.Equal(100.5, arc[5, 2].Value);
+                Close(form);
+            }
+        }
+
+        // Журнал событий GFG-A dP4 (вкладка 7): прибор не принял номер первого события - окно сообщает об ошибке.
+        [Fact]
+        public void EventJournalPositionNotSetIsReported()
+        {
+            using (var dev = new DeviceStandIn("unit 2\n"))    // прибор с другим адресом не отвечает
+            {
+                Form1 form = Open(dev, 8);
+                var shown = new System.Collections.Generic.List<string>();
+                WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => { shown.Add(Ctl<string>(f, "msgbox_text")); f.Close(); });
+                Press(form, "button8");
+                WaitFor(() => !Ctl<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1").IsBusy && !Ctl<Label>(form, "label24").Visible);
+                Assert.Equal(new[] { "Ошибка чтения данных: НЕТ ОТВЕТА" }, shown);
+                Assert.Equal(0, Ctl<DataGridView>(form, "dataGridView4").RowCount);
+                Close(form);
+            }
+        }
+
+        // Часовой отчёт TFG-2S (вкладка 8): время НС за период считает и первую запись.
+        [Fact]
+        public void Tfg2sHourReportNSTime()
+        {
+            // запись архива с временем НС 7 с; ответ ReportSlaveID и расчётный час 0 (0x4000)
+            using (var dev = new DeviceStandIn(Data("tfg2s.txt") + "\nhr 0x1028 7\nhr 0x4000 0\n" +
+                "slaveid 1B 33 01 02 03 04 05 06 FF 54 46 47 2D 32 53 00 24 01 05 02 03 00\n"))
+            {
+                Form1 form = Open(dev, 13);
+                Ctl<ComboBox>(form, "comboBoxReport").SelectedIndex = 0;
+                Ctl<DateTimePicker>(form, "dateTimePickerReport").Value = new DateTime(2016, 3, 1);
+                Press(form, "buttonMakeReport");
+                WaitFor(() => Ctl<Button>(form, "buttonPrint").Enabled, 60000);
+                Assert.Equal(24, Ctl<DataGridView>(form, "dataGridViewReport").RowCount);
+                Assert.Equal(TimeSpan.FromSeconds(24 * 7).ToString(), Ctl<Label>(form, "labelRep_NSTime").Text);
                 Close(form);
             }
         }

@@ -131,7 +131,7 @@ namespace CALRATOR.ModBus.SPISC
 			    m_Rep_V[3] = newRecord.Vn;
 			    m_Rep_V[4] = newRecord.Vvost_n;
 			    m_Rep_V[5] = newRecord.Vsum_n;
-			    m_Rep_NSTime = new TimeSpan(0);
+			    m_Rep_NSTime = new TimeSpan(0, 0, (int)newRecord.timeNS[timeNSPos - 1]);
 		    }
 		    else
 		    {
@@ -497,7 +497,7 @@ namespace CALRATOR.ModBus.SPISC
 			    m_Rep_V[3] = newRecord.Vn;
                 m_Rep_V[4] = newRecord.Vvost_n;
 			    m_Rep_V[5] = newRecord.Vsum_n;
-			    m_Rep_NSTime = new TimeSpan(0);
+			    m_Rep_NSTime = new TimeSpan(0, 0, (int)newRecord.timeNS[newRecord.timeNS.Length - 1]);
 		    }
 		    else
 		    {
@@ -545,7 +545,7 @@ namespace CALRATOR.ModBus.SPISC
 				    if (args.Item6 && args.Item5)
 				    {
 					    worker.ReportProgress(-1, "Отправка запроса с данными...");
-					    resSetTime = Device_GFG_A_dP4_VRG_01.SetTimeOfSearchArcRecord(this.mdev, startTime, args.Item3);
+					    resSetTime = Device_GFG_A_dP4_VRG_01.SetTimeOfSearchArcRecord(this.mdev, startTime, (ushort)((int)args.Item3 - 1), mv_ArcNumber);
 					    switch (args.Item4)
 					    {
 						    case 0x1000:
@@ -689,9 +689,13 @@ namespace CALRATOR.ModBus.SPISC
                                     AKO_00.SetNumberOfEventRecord(this.mdev, i + 1, (ushort)args.Item1);     
                                 }
                             }
+                            else
+                                worker.ReportProgress(-2, "Ошибка чтения данных: " + resSetPos);
                         }                        
                     }
                 }
+                else
+                    worker.ReportProgress(-2, "Ошибка чтения данных: " + resSetPos);
                 worker.ReportProgress(-1, "Чтение данных завершено...");
             }
             catch (Exception ex)

@@ -19,7 +19,7 @@ namespace CALRATOR.ModBus.SPISC
       
       try {
         DateTime setTS = arg.Item1; 
-        string err;
+        string err = null;
         
         if (arg.Item6 && !arg.Item5) {
           bw.ReportProgress(-1, "Отправка запроса с данными...");
@@ -38,10 +38,12 @@ namespace CALRATOR.ModBus.SPISC
                 case 0x2000: setTS = setTS.AddDays(1); break;
                 case 0x3000: setTS = setTS.AddMonths(1); break;
               }
+            }
+          }
+          if (err == null) {
               Thread.Sleep(100);
               var recordInfo = AKO_00.ReadSingleRecord(mdev, out string readErr, arg.Item4);
               bw.ReportProgress(i * 100 / arg.Item2, recordInfo);
-            }
           }
       }
       bw.ReportProgress(-1, "Чтение данных архива завершено...");
@@ -111,9 +113,15 @@ namespace CALRATOR.ModBus.SPISC
                   AKO_00.SetNumberOfEventRecord(mdev, i + (uint)1, (ushort)arg.Item1);
                 }
               }
+              else {
+                bw.ReportProgress(-2, "Ошибка чтения данных: " + err);
+              }
             }
           }
         }        
+        else {
+          bw.ReportProgress(-2, "Ошибка чтения данных: " + err);
+        }
         bw.ReportProgress(-1, "Чтение данных завершено...");
       }
       catch (Exception exc) {
@@ -245,7 +253,7 @@ namespace CALRATOR.ModBus.SPISC
         m_Rep_V[3] = newRecord.Vn;
         m_Rep_V[4] = newRecord.Vvost_n;
         m_Rep_V[5] = newRecord.Vsum_n;
-        m_Rep_NSTime = TimeSpan.Zero;
+        m_Rep_NSTime = new TimeSpan(0, 0, (int)newRecord.timeNS[newRecord.timeNS.Length - 1]);
       }
       else {        
         m_Rep_V[3] += newRecord.Vn;
@@ -269,6 +277,10 @@ namespace CALRATOR.ModBus.SPISC
         string err = null;
         DateTime searchTime = arg.Item1;
         mdev.GetSlaveDeviceReferenceByNum(0).ResponseTimeOut = 60000;
+        if (arg.Item6 && !arg.Item5) {
+          bw.ReportProgress(-1, "Отправка запроса с данными...");
+          err = Device_TFG2S_VRG_01.SetTimeOfSearchArcRecord(mdev, searchTime, arg.Item3);
+        }
         bw.ReportProgress(-1, "Чтение данных архива...");
         for (int i = 0; String.IsNullOrEmpty(err) && i < arg.Item2 && !bw.CancellationPending; ++i) {          
           Thread.Sleep(100);
@@ -399,7 +411,7 @@ namespace CALRATOR.ModBus.SPISC
           mdev.DebugMode = this.checkBoxDebugMode.Checked;
         }
         else {
-          if (backgroundWorker1.IsBusy) {
+          if (backgroundWorker1.IsBusy && m_workerEventHandler_DoWork == Autoread_DoWork) {
             mdev.DoWork = false;
             backgroundWorker1.CancelAsync();
           }          
@@ -471,7 +483,7 @@ namespace CALRATOR.ModBus.SPISC
                 }
               }
               else {
-                group.LastError = ModBusError.noResponse_busy;
+                group.LastError = readerr != ModBusError.None ? readerr : ModBusError.noResponse_busy;
               }
               bw.ReportProgress(0, group);
             }
@@ -495,7 +507,7 @@ namespace CALRATOR.ModBus.SPISC
                 }
               }
               else {
-                group.LastError = ModBusError.noResponse_busy;
+                group.LastError = readerr != ModBusError.None ? readerr : ModBusError.noResponse_busy;
               }
               bw.ReportProgress(0, group);
             }
@@ -517,6 +529,9 @@ namespace CALRATOR.ModBus.SPISC
               }
               sVar.SetValueFromPDUData(pduDataTempl, 0);
               bw.ReportProgress(0, sVar);
+            }
+            else {
+              bw.ReportProgress(0, new Tuple<ModBusVariable, ModBusError>(sVar, readerr));
             }
 
             if (bw.CancellationPending) break;
@@ -610,6 +625,12 @@ namespace CALRATOR.ModBus.SPISC
           }
         }
       }
+      else if (e.UserState is Tuple<ModBusVariable, ModBusError> failed) {
+        int dataGridRowIndex = mdev.GetSlaveDeviceReferenceByNum(0).GetVariablesIList().IndexOf(failed.Item1);
+        if (dataGridRowIndex >= 0) {
+          dataGridViewWorkVariables[1, dataGridRowIndex].Value = failed.Item2 == ModBusError.None ? "НЕТ ОТВЕТА" : failed.Item2.ToString();
+        }
+      }
     }
     
     private void Autoread_RunWorkerComplete(object sender, RunWorkerCompletedEventArgs e) {
@@ -624,6 +645,7 @@ namespace CALRATOR.ModBus.SPISC
       if (e.Result is string) {
         MessageBox.Show((string)e.Result, "Ошибка при чтении данных", MessageBoxButtons.OK, MessageBoxIcon.Error);
       }
+      mdev.DoWork = true;
       checkBoxAutoUpdate.Checked = false;
     }
     
