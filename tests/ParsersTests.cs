@@ -27,7 +27,7 @@ namespace CALRATOR.Tests
             // Без признака расширения (0xFF) часть TLV не читается.
             var data = Bytes(22, 0x10, 0x30, 1, 2, 3, 4, 5, 6, 0, "TFG-2S", 0, 0x24, 1, 5, 2, 3, 0);
             var mb11 = new ModbusCmdx11_Parser();
-            mb11.LoadAndParseData(data, 1, data.Length - 1);
+            Assert.True(mb11.LoadAndParseData(data, 1, data.Length - 1));
             Assert.Equal("TFG-2S", mb11.DeviceIdentificator);
             Assert.Null(mb11.FirmwareVer);
         }

@@ -33,6 +33,7 @@ namespace CALRATOR.ModBus.SPISC
         public bool LoadAndParseData(byte[] data, int offset, int length)
         {
             bool RetVal = false;
+            length += offset; // конец кадра в data
             try
             {
                 int builder_id = (data[offset] >> 4) & 0xF;
@@ -56,7 +57,7 @@ namespace CALRATOR.ModBus.SPISC
                     DeviceIdentificator = System.Text.Encoding.GetEncoding(1251).GetString(data, offset, devInd - offset);
                 if (neededExtnd)
                 {
-                    if (devInd < data.Length)
+                    if (devInd >= offset && devInd < data.Length)
                     {
                         int extOfs = devInd + 1;
                         do
@@ -67,7 +68,7 @@ namespace CALRATOR.ModBus.SPISC
                                 switch (data[extOfs++])
                                 {
                                     case 0x18:
-                                        if (String.IsNullOrEmpty(Device))
+                                        if (String.IsNullOrEmpty(Manufacturer))
                                             if (data[extOfs] < S_ExBuilders.Length)
                                                 Manufacturer = S_ExBuilders[(int)data[extOfs]];
                                         break;
@@ -88,6 +89,7 @@ namespace CALRATOR.ModBus.SPISC
                         while (extOfs < data.Length && extOfs < length);
                     }
                 }
+                RetVal = true;
             }
             catch { }
             return RetVal;
