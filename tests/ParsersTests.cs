@@ -42,6 +42,12 @@ namespace CALRATOR.Tests
             Assert.InRange((SPIConvert.SPIUnpackTime(SPIConvert.SPIPackTime(t)) - t).Duration().TotalSeconds, 0, 1);
             var dt = SPIConvert.SPIUnpackDateTime(SPIConvert.SPIPackDate(new DateTime(2015, 12, 31)), SPIConvert.SPIPackTime(t));
             Assert.InRange((dt - new DateTime(2015, 12, 31, 13, 45, 30)).Duration().TotalSeconds, 0, 1);
+
+            // последняя секунда суток
+            t = new TimeSpan(23, 59, 59);
+            Assert.InRange((SPIConvert.SPIUnpackTime(SPIConvert.SPIPackTime(t)) - t).Duration().TotalSeconds, 0, 1);
+            dt = SPIConvert.SPIUnpackDateTime(SPIConvert.SPIPackDate(new DateTime(2015, 12, 31)), SPIConvert.SPIPackTime(t));
+            Assert.InRange((dt - new DateTime(2015, 12, 31, 23, 59, 59)).Duration().TotalSeconds, 0, 1);
         }
 
         [Fact]

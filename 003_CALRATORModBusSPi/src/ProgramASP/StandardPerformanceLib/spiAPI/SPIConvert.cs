@@ -86,7 +86,7 @@ namespace SPIAPI
         /// </summary>
         public static TimeSpan SPIUnpackTime(ushort packedTime)
         {
-            packedTime = (ushort) (packedTime + 1);
+            packedTime = (ushort) Math.Min(packedTime + 1, ushort.MaxValue);
             int num1 = (packedTime * 0x2a3) >> 9;
             int num2 = Math.DivRem(num1, 60, out num1);
             int divisor = num2 / 60;
@@ -143,7 +143,7 @@ namespace SPIAPI
             {
                 index++;
             }
-            packedTime = (ushort) (packedTime + 1);
+            packedTime = (ushort) Math.Min(packedTime + 1, ushort.MaxValue);
             int num5 = (packedTime * 0x2a3) >> 9;
             int num6 = Math.DivRem(num5, 60, out num5);
             int num7 = num6 / 60;
