@@ -46,6 +46,8 @@ namespace CALRATOR.Tests
                 Assert.Equal(map is EmptyDevice_PP, map.VariablesCount == 0);
                 Assert.All(map.GetVariablesIList(), v => Assert.Contains(v.Segment, new[] { ModBusMemSegment.HoldingRegisters, ModBusMemSegment.InputRegisters }));
             }
+            var tfg = new Device_TFG2S_VRG_01();
+            Assert.Equal("Состав газа", tfg.GetGroupByVariableRef(tfg.GetVariablesIList().First(v => v.Name == "Плотность газа, кг/м³")).Name);
 
             using (var dev = Device("gfga.txt"))
             {
@@ -57,6 +59,7 @@ namespace CALRATOR.Tests
                 Assert.Equal(1.5f, Read<ModBusVariableFloat32>(master, ek, "Давление (бар)").Value);
                 Assert.Equal(20160129u, Read<ModBusVariableUInt32>(master, ek, "Дата").Value);
                 Assert.Equal(3.75f, Read<ModBusVariableFloat32>(master, new Device_UltraSound_001(), "Параметр №1 (IR:Float32)").Value);
+                Assert.Equal(10f, Read<ModBusVariableFloat32>(master, new Device_SPI_Grand_01(), "WeightImpulseGRAND").Value);
                 master.Disconnect();
             }
         }

@@ -90,9 +90,9 @@ namespace CALRATOR.ModBus.SPISC
             variablesList.Add(new ModBusVariableFloat32("N_butan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
             variablesList.Add(new ModBusVariableFloat32("N_pentan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
             variablesList.Add(new ModBusVariableFloat32("Hexan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Состав газа");
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
 
             // 5
             variablesFirst = variablesList.Count;

@@ -125,7 +125,7 @@ namespace CALRATOR.ModBus.SPISC
 			adr = (ushort)(adr + 2);
 			// ConnectRepeat – повтор попытки соединения
 			variablesList.Add(new ModBusVariableUInt32("ConnectRepeat", adr, ModBusMemSegment.HoldingRegisters, bytesOrder));
-			adr += 1;
+			adr = (ushort)(adr + 2);
 			// WeightImpulseGRAND – значение одного импульса счетчика
 			variablesList.Add(new ModBusVariableFloat32("WeightImpulseGRAND", adr, ModBusMemSegment.HoldingRegisters, bytesOrder));
 			adr = (ushort)(adr + 2);
@@ -164,7 +164,7 @@ namespace CALRATOR.ModBus.SPISC
 				}
 				tmpEndGroupNumber = variablesList.Count;
 
-				MakeNewGroupAndAddToBuf(tmpBeginGroupNumber, tmpEndGroupNumber, cp.GetNextColor(), "Коэффициенты калибровки 1");
+				MakeNewGroupAndAddToBuf(tmpBeginGroupNumber, tmpEndGroupNumber, cp.GetNextColor(), "Коэффициенты калибровки " + (i + 1).ToString());
 			}
 			#endregion
 		}
