@@ -35,6 +35,8 @@ namespace CALRATOR.Tests
             Assert.Null(ObjToStr.DeserializeFromString(""));
             Assert.Null(ObjToStr.DeserializeFromString("это не карта"));
             Assert.Null(ObjToStr.DeserializeFromString(System.Convert.ToBase64String(new byte[] { 1, 2, 3 })));
+            // тип, которого программа не сохраняет, не создаётся
+            Assert.Null(ObjToStr.DeserializeFromString(ObjToStr.SerializeToString(new System.Version(1, 2))));
         }
 
         // Карта: HR 0..2 записываемые, HR 3 только чтение, IR 0, HR 50 - адрес, которого нет в приборе, HR 4 после него
