@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CALRATOR.ModBus.SPISC;
 using Xunit;
 
@@ -14,6 +15,9 @@ namespace CALRATOR.Tests
             string file = Path.GetTempFileName();
             var export = new DataExporterExcel();
             Assert.True(export.Open(file, false));
+            // имя листа Excel - имя файла без пути и расширения
+            object sheet = typeof(DataExporterExcel).GetField("excelWorkSheet", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(export);
+            Assert.Equal(Path.GetFileNameWithoutExtension(file), sheet.GetType().GetProperty("Name").GetValue(sheet));
             export.WriteStartHeader(new[] { "Штамп времени", "P" });
             export.WriteData(new object[] { "10:00:00", 1.5 });
             export.WriteData(new object[] { "10:00:01", 2.5 });

@@ -66,7 +66,9 @@ namespace CALRATOR.ModBus.SPISC
                     excelObj.Caption = "ТПО SPi-SC";
                     excelObj.Workbooks.Add();
                     excelWorkSheet = excelObj.ActiveSheet;
-                    excelWorkSheet.Name = fileName;
+                    // имя листа: имя файла без пути и расширения, не длиннее 31 символа
+                    string sheetName = System.IO.Path.GetFileNameWithoutExtension(fileName);
+                    excelWorkSheet.Name = sheetName.Length > 31 ? sheetName.Substring(0, 31) : sheetName;
                     saveDlgFileName = fileName;
                     excelObj.Visible = true;
                     state_good = true;
