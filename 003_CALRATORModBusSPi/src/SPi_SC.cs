@@ -116,9 +116,9 @@ namespace CALRATOR.ModBus.SPISC
             {
                 DeviceSerialNumber = (DeviceSerialNumber << 8) | reportData[offset + 3 + i];
             }
-            DeviceRunStatus = (reportData[offset + 9] == 0xFF);
-            int nameIndex = Array.IndexOf(reportData, (byte)0, offset + 10);
-            if (nameIndex < 0)
+            DeviceRunStatus = (tmpReportSize >= 9 && reportData[offset + 9] == 0xFF);
+            int nameIndex = tmpReportSize < 10 ? -1 : Array.IndexOf(reportData, (byte)0, offset + 10);
+            if (nameIndex < 0 || nameIndex > offset + tmpReportSize) // ноль за концом отчёта - имя до конца отчёта
             {
                 nameIndex = tmpReportSize - 9;
             }
