@@ -64,9 +64,10 @@ namespace CALRATOR.ModBus.SPISC
         firmwareData.Clear();
         listBoxFirmwareCode.Items.Clear();
 
+        StreamReader firmwareFile = null;
         try
         {
-          StreamReader firmwareFile = new StreamReader(
+          firmwareFile = new StreamReader(
               openFileDialogFirmware.OpenFile(), Encoding.Default );
           bool fileParsed = true;
 
@@ -126,6 +127,11 @@ namespace CALRATOR.ModBus.SPISC
         {
           firmwareData.Clear();
           MessageBox.Show(F.Message, "Ошибка загрузки файла", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        }
+        finally
+        {
+          if (firmwareFile != null)
+            firmwareFile.Dispose();
         }
       }
 
@@ -341,6 +347,7 @@ namespace CALRATOR.ModBus.SPISC
 
 
             // Вектора управления записываются ВСЕГДА
+            bool blocksWritten = isFlushSuccess;
             isFlushSuccess = masterDeviceRef.WriteFileRecord(0x00, 0x55, (ushort)0x00, dataForWrite, 0x40, bboff, ref mbex, false);
 
             if (isFlushSuccess)
@@ -372,9 +379,11 @@ namespace CALRATOR.ModBus.SPISC
               listBoxCurrentState.SelectedIndex = listBoxCurrentState.Items.Count - 1;
 
             }
+            else
+              isFlushSuccess = false;
 
-            MessageBox.Show("Обновление прошивки завершено", "Прошивальщик",
-              MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(blocksWritten && isFlushSuccess ? "Обновление прошивки завершено" : "Обновление прошивки завершено с ошибками", "Прошивальщик",
+              MessageBoxButtons.OK, blocksWritten && isFlushSuccess ? MessageBoxIcon.Information : MessageBoxIcon.Hand);
           }
           else
             throw new Exception("Не могу отключить устройство: " + mbex.ToString());
