@@ -1,3 +1,5 @@
+using System.Security;
+
 namespace GALDELIX
 {
 	internal class ATModemState
@@ -89,10 +91,10 @@ namespace GALDELIX
 			if (Status != StateEnum.NotConnected)
 			{
 				if (fullInfo) strRetVal += string.Format(" Manufacturer='{0}' FWVersion='{1}' TAModel='{2}' IMEI='{3}'",
-					Manufacturer, FWVersion, TAModel, IMEI);
+					SecurityElement.Escape(Manufacturer), SecurityElement.Escape(FWVersion), SecurityElement.Escape(TAModel), IMEI);
 				if (this.m_Status == StateEnum.Ready)
 				{
-					if (!string.IsNullOrEmpty(Operator)) strRetVal += string.Format(" Operator='{0}'", Operator);
+					if (!string.IsNullOrEmpty(Operator)) strRetVal += string.Format(" Operator='{0}'", SecurityElement.Escape(Operator));
 					string strLvl = ((LevelAndBERPackedValue & 0xFFFFu) == 99) ? string.Empty : (-113 + 2 * (int)(LevelAndBERPackedValue & 0xFFFFu)).ToString();
 					string strBer = string.Empty;
 					switch (LevelAndBERPackedValue >> 16)
