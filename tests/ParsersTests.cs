@@ -27,7 +27,7 @@ namespace CALRATOR.Tests
             // Без признака расширения (0xFF) часть TLV не читается.
             var data = Bytes(22, 0x10, 0x30, 1, 2, 3, 4, 5, 6, 0, "TFG-2S", 0, 0x24, 1, 5, 2, 3, 0);
             var mb11 = new ModbusCmdx11_Parser();
-            mb11.LoadAndParseData(data, 1, data.Length - 1);
+            Assert.True(mb11.LoadAndParseData(data, 1, data.Length - 1));
             Assert.Equal("TFG-2S", mb11.DeviceIdentificator);
             Assert.Null(mb11.FirmwareVer);
         }
@@ -42,6 +42,12 @@ namespace CALRATOR.Tests
             Assert.InRange((SPIConvert.SPIUnpackTime(SPIConvert.SPIPackTime(t)) - t).Duration().TotalSeconds, 0, 1);
             var dt = SPIConvert.SPIUnpackDateTime(SPIConvert.SPIPackDate(new DateTime(2015, 12, 31)), SPIConvert.SPIPackTime(t));
             Assert.InRange((dt - new DateTime(2015, 12, 31, 13, 45, 30)).Duration().TotalSeconds, 0, 1);
+
+            // последняя секунда суток
+            t = new TimeSpan(23, 59, 59);
+            Assert.InRange((SPIConvert.SPIUnpackTime(SPIConvert.SPIPackTime(t)) - t).Duration().TotalSeconds, 0, 1);
+            dt = SPIConvert.SPIUnpackDateTime(SPIConvert.SPIPackDate(new DateTime(2015, 12, 31)), SPIConvert.SPIPackTime(t));
+            Assert.InRange((dt - new DateTime(2015, 12, 31, 23, 59, 59)).Duration().TotalSeconds, 0, 1);
         }
 
         [Fact]
