@@ -41,9 +41,9 @@ namespace CALRATOR.ModBus.SPISC
             }
           }
           if (err == null) {
-              Thread.Sleep(100);
-              var recordInfo = AKO_00.ReadSingleRecord(mdev, out string readErr, arg.Item4);
-              bw.ReportProgress(i * 100 / arg.Item2, recordInfo);
+            Thread.Sleep(100);
+            var recordInfo = AKO_00.ReadSingleRecord(mdev, out string readErr, arg.Item4);
+            bw.ReportProgress(i * 100 / arg.Item2, recordInfo);
           }
       }
       bw.ReportProgress(-1, "Чтение данных архива завершено...");
