@@ -331,7 +331,8 @@ namespace CALRATOR.Tests
         }
 
         // Коэффициенты GFG-A (вкладка 6): эталон / измерено; меньше 10 коэффициентов прибору не пишутся,
-        // полная таблица пишется в регистры хранения с адреса numericUpDown5.
+        // полная таблица пишется в регистры хранения с адреса numericUpDown5; отказ прибора останавливает запись
+        // с сообщением; строки "эталон;измерено" из буфера вставляются по столбцам.
         [Fact]
         public void GfgaCoefficients()
         {
@@ -362,6 +363,22 @@ namespace CALRATOR.Tests
                 Press(form, "button7");
                 Saw(dev, "<- FF-01-10-05-", 16);                                 // по записи на коэффициент, с преамбулой хаба
                 Saw(dev, "<- FF-01-10-05-D0-00-02-04-41-00-00-00");             // 16-й: 16 / 2 = 8 в 0x5D0
+
+                // Отказ прибора: с Param5_8 девятый коэффициент ложится в 0x5D2, которого у прибора нет;
+                // запись останавливается на нём, пользователь получает сообщение.
+                string failed = null;
+                WhenShown(f => f.GetType().Name.Contains("MessageBox"), f => { failed = f.Text; f.Close(); });
+                Ctl<NumericUpDown>(form, "numericUpDown5").Value = 0x5C2;
+                Press(form, "button7");
+                Assert.Equal("Не удалось записать значение в прибор", failed);
+                Saw(dev, "<- FF-01-10-05-D2-");
+                Saw(dev, "<- FF-01-10-05-", 16 + 9);
+
+                // Вставка из буфера строк "эталон;измерено": значения по своим столбцам.
+                Clipboard.SetText("4;2\r\n4;6");
+                Call(form, "вставитьИзБуфераToolStripMenuItem_Click", null);
+                Assert.Equal(new object[] { 4f, 2f, 0.5f, 4f, 6f, 1.5f },
+                    new object[] { k[0, 0].Value, k[1, 0].Value, k[2, 0].Value, k[0, 1].Value, k[1, 1].Value, k[2, 1].Value });
                 Close(form);
             }
         }

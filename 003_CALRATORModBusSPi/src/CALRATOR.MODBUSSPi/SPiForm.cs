@@ -83,10 +83,24 @@ void button7_Click(object sender, EventArgs e)
         {
             currList = mdev.GetSlaveDeviceReferenceByNum(0).GetVariablesIList();
             int baseIdx = currList.IndexOf(baseAddr);
+            if (baseIdx + kValues.Count > currList.Count)
+            {
+                MessageBox.Show("Недостаточное количество регистров для коэффициентов");
+                return;
+            }
             for (int i = 0; i < kValues.Count; i++)
             {
                 currList[i + baseIdx].StringValue = kValues[i].ToString();
-                mdev.WriteVariableValue(0, i + baseIdx, ref er);
+                if (!mdev.WriteVariableValue(0, i + baseIdx, ref er))
+                {
+                    MessageBox.Show(
+                        "Коэффициент " + (i + 1) + " не записан: " + (er == ModBusError.None ? "сбой при обмене данными" : er.ToString()),
+                        "Не удалось записать значение в прибор",
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Error
+                        );
+                    break;
+                }
             }
         }
     }
@@ -176,11 +190,11 @@ void вставитьИзБуфераToolStripMenuItem_Click(object sender, Even
             float x;
             if (float.TryParse(v[j], out x))
             {
-                dataGridView2[column, i].Value = x;
+                dataGridView2[v.Length == 1 ? column : j, i].Value = x;
             }
             else
             {
-                dataGridView2[column, i].Value = null;
+                dataGridView2[v.Length == 1 ? column : j, i].Value = null;
             }   
         }
     }
