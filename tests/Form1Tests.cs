@@ -269,6 +269,10 @@ namespace CALRATOR.Tests
 
                 Press(form, "button4");
                 Saw(dev, "<? 01-01-FE");
+
+                // Команда 0xFE при закрытом порте: ничего не отправляется, окно не падает.
+                Ctl<Button>(form, "buttonClosePort").PerformClick();
+                Press(form, "button4");
                 Close(form);
             }
         }

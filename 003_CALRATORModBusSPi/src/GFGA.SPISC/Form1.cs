@@ -338,6 +338,7 @@ namespace CALRATOR.ModBus.SPISC
                     {
                         FormDisconnectModem f = new FormDisconnectModem(m_ATModem);
                         f.ShowDialog();
+                        f.Dispose();
                         m_ATModem = null;
                         buttonCall.Text = "Управление модемом";
                         groupBox8.Text = "Связь через модем";
@@ -377,6 +378,8 @@ namespace CALRATOR.ModBus.SPISC
 
         private void button4_Click_1(object sender, EventArgs e)
         {
+            if (!mdev.IsConnected || !(mdev is ModBusMasterDeviceRTU))
+                return;
             SerialPort port = (mdev as ModBusMasterDeviceRTU).SerialPortIOInstance.SerialPort;
             byte[] buf = new byte[512];
             //1-й байт адрес кк

@@ -835,6 +835,7 @@ namespace CALRATOR.ModBus.SPISC
             {
                 TFG_GFG_OldProto.FormDisconnectModem formDm = new TFG_GFG_OldProto.FormDisconnectModem(m_ATModem);
                 formDm.ShowDialog();
+                formDm.Dispose();
                 m_ATModem = null;
                 groupBox8.Text = "Связь через модем";
                 buttonCall.Text = "Управление модемом";
