@@ -572,6 +572,7 @@ namespace CALRATOR.ModBus.SPISC
             }
             buttonGetRecord.Enabled = true;
             buttonMakeReportSPi.Enabled = true;
+            paramForm.Dispose();
         }
 
 
@@ -631,6 +632,7 @@ namespace CALRATOR.ModBus.SPISC
                 label16.Text = "Считывание прервано";
             }
             buttonGetRecord.Enabled = true;
+            paramForm.Dispose();
         }
 
         /// <summary>
@@ -705,6 +707,7 @@ namespace CALRATOR.ModBus.SPISC
                     }
             }
             e.HasMorePages = m_PrintRow < grid.RowCount;
+            font.Dispose();
         }
 
         private void buttonReadArc_Click(object sender, EventArgs e)
@@ -845,6 +848,7 @@ namespace CALRATOR.ModBus.SPISC
             GasMixtureTFG gm = new GasMixtureTFG();
             var form = new GasMixtureEditForm(gm, 100d);
             DialogResult dr = form.ShowDialog();
+            form.Dispose();
             if (dr == DialogResult.OK)
             {
                 ushort firstAdr = 40;
