@@ -108,7 +108,7 @@ namespace CALRATOR.ModBusAPI
                         receivedADULength += recvCount;
                 }
                 while( (recvCount > 0) && (receivedADULength < MBAPHeaderLength) );
-                int messageLength = ((int)ioBuffer[4] << 8) | ((int)ioBuffer[5] - 1);
+                int messageLength = (ioBuffer[4] << 8) | (ioBuffer[5] - 1);
                 if((receivedADULength == MBAPHeaderLength)
                     && (ioBuffer[2] == 0) && (ioBuffer[3] == 0)
                     && (ioBuffer[6] > 0) && (ioBuffer[6] < 248)
@@ -233,7 +233,7 @@ namespace CALRATOR.ModBusAPI
                         goodCnnectionState = false;
                         if (gatewayDebugIsOn)
                         {
-                            OnGatewayStateChanged(id_thread, new GatewayState(GatewayStateMode.DebugInfo, string.Format("Poll return ERROR")));
+                            OnGatewayStateChanged(id_thread, new GatewayState(GatewayStateMode.DebugInfo, "Poll return ERROR"));
                         }
                     }
                     transactionCnt++;
@@ -264,7 +264,7 @@ namespace CALRATOR.ModBusAPI
             List<Thread> handlersThreads = null;
             Socket listeningSocket = null;
 
-            int w = 0;
+            int waitTicks = 0;
             try
             {
                 OnGatewayStateChanged(Thread.CurrentThread.ManagedThreadId, new GatewayState(GatewayStateMode.StartingBegin));
@@ -301,15 +301,15 @@ namespace CALRATOR.ModBusAPI
                         Thread newHandler = new Thread(new ParameterizedThreadStart(HandlerOfConnectionThreadImpl));
                         newHandler.Start(host);
                         handlersThreads.Add(newHandler);
-                        w = 9;
+                        waitTicks = 9;
                     }
                     else
-                        w = 4;
+                        waitTicks = 4;
 
-                    while ((gatewayMainLoopsInProcess) && (w >= 0))
+                    while ((gatewayMainLoopsInProcess) && (waitTicks >= 0))
                     {
                         Thread.Sleep(100);
-                        w--;
+                        waitTicks--;
                     }
                 }
                 while (gatewayMainLoopsInProcess);
@@ -435,7 +435,7 @@ namespace CALRATOR.ModBusAPI
             ADeviceIOConverter[] converterDevices = null;
             bool portHasError = false;
             bool transportIsGood = true;
-            ModBusRTUSerialPortIO transportIOAnLink = null;
+            ModBusRTUSerialPortIO serialPortIO = null;
             SerialPortIOSettings converterSerialPortConnectionSettings = transportParams.PortSettings;
             string threadId = null;
             ModBusCommEventCounters commEventCounters = default(ModBusCommEventCounters);
@@ -451,25 +451,25 @@ namespace CALRATOR.ModBusAPI
                     converterDevices[i] = deviceIOConverter.CreateMyClone(transportParams.SlaveDevices[i], transportsInProcess);
                 }
                 unitIDBuf = new List<byte>();
-                transportIOAnLink = new ModBusRTUSerialPortIO(converterSerialPortConnectionSettings);
-                transportIOAnLink.AutoReconnect = true;
-                if(transportIOAnLink.Connect())
+                serialPortIO = new ModBusRTUSerialPortIO(converterSerialPortConnectionSettings);
+                serialPortIO.AutoReconnect = true;
+                if(serialPortIO.Connect())
                 {
                     OnConvertersStateChanged(threadId, new ConvertersState(ConvertersStateMode.SingleTransportReady));
                 }
                 else
                 {
-                    OnConvertersStateChanged(threadId, new ConvertersState(ConvertersStateMode.SingleTransportError, transportIOAnLink.LastIOErrorString));
+                    OnConvertersStateChanged(threadId, new ConvertersState(ConvertersStateMode.SingleTransportError, serialPortIO.LastIOErrorString));
                 }
                 do
                 {
                     for(int N = 0; transportIsGood && transportsInProcess.IsWorking && (N < transportParams.SlaveDevices.Count); N++)
                     {
                         Thread.Sleep(10);
-                        bool g1 = converterDevices[N].ReadInputRegisters(transportIOAnLink, ref commEventCounters);
+                        bool inputRegsRead = converterDevices[N].ReadInputRegisters(serialPortIO, ref commEventCounters);
                         Thread.Sleep(10);
-                        bool g2 = converterDevices[N].ReadHoldingRegisters(transportIOAnLink, ref commEventCounters);
-                        if(g1 || g2)
+                        bool holdingRegsRead = converterDevices[N].ReadHoldingRegisters(serialPortIO, ref commEventCounters);
+                        if(inputRegsRead || holdingRegsRead)
                         {
                             if(!unitIDBuf.Contains(converterDevices[N].SerialDeviceNumber))
                             {
@@ -483,11 +483,11 @@ namespace CALRATOR.ModBusAPI
                                     transportIsGood = false;
                                 }
                             }
-                            RegsForWrite[] ret = null;
-                            memoryMapsDispatcher.WriteNewRegsData(converterDevices[N].SerialDeviceNumber, converterDevices[N].InputRegs, converterDevices[N].HoldingRegs, out ret);
-                            if(ret != null)
+                            RegsForWrite[] regsForWrite = null;
+                            memoryMapsDispatcher.WriteNewRegsData(converterDevices[N].SerialDeviceNumber, converterDevices[N].InputRegs, converterDevices[N].HoldingRegs, out regsForWrite);
+                            if(regsForWrite != null)
                             {
-                                converterDevices[N].WriteRegisters(transportIOAnLink, ret, ref commEventCounters);
+                                converterDevices[N].WriteRegisters(serialPortIO, regsForWrite, ref commEventCounters);
                             }
                         }
                         else
@@ -501,7 +501,7 @@ namespace CALRATOR.ModBusAPI
                     }
                     if(transportIsGood)
                     {
-                        if(transportIOAnLink.GoodRW)
+                        if(serialPortIO.GoodRW)
                         {
                             if(portHasError)
                             {
@@ -513,11 +513,11 @@ namespace CALRATOR.ModBusAPI
                         else
                         {
                             portHasError = true;
-                            OnConvertersStateChanged(threadId, new ConvertersState(ConvertersStateMode.SingleTransportError, transportIOAnLink.LastIOErrorString));
+                            OnConvertersStateChanged(threadId, new ConvertersState(ConvertersStateMode.SingleTransportError, serialPortIO.LastIOErrorString));
                         }
                     }
-                    int p = 20;
-                    while((p-- > 0) && transportsInProcess.IsWorking)
+                    int pauseSteps = 20;
+                    while((pauseSteps-- > 0) && transportsInProcess.IsWorking)
                     {
                         Thread.Sleep(transportParams.PauseBetweenRequestsMS / 20);
                     }
@@ -537,9 +537,9 @@ namespace CALRATOR.ModBusAPI
                     foreach(byte uid in unitIDBuf)
                         memoryMapsDispatcher.RemoveUnit(uid);
                 }
-                if(transportIOAnLink != null)
+                if(serialPortIO != null)
                 {
-                    transportIOAnLink.Disconnect();
+                    serialPortIO.Disconnect();
                 }
                 OnConvertersStateChanged(threadId, new ConvertersState(ConvertersStateMode.SingleTransportClosed));
             }
@@ -550,7 +550,7 @@ namespace CALRATOR.ModBusAPI
             List<Thread> transportThreads = null;
             try
             {
-                OnConvertersStateChanged((object)Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherStartingBegin));
+                OnConvertersStateChanged(Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherStartingBegin));
                 transportThreads = new List<Thread>();
                 foreach(ModBusTransportMasterSettings newTransportSettings in internalTransportsSettings.SerialMasterDevices)
                 {
@@ -560,7 +560,7 @@ namespace CALRATOR.ModBusAPI
                     transportThreads.Add(ConverterTransportStarter);
                 }
                 Thread.Sleep(500);
-                OnConvertersStateChanged((object)Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherReady));
+                OnConvertersStateChanged(Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherReady));
                 lock(StopSignalVariable)
                 {
                     while(transportsInProcess.IsWorking)
@@ -569,13 +569,13 @@ namespace CALRATOR.ModBusAPI
             }
             catch(Exception E)
             {
-                OnConvertersStateChanged((object)Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherError, E.Message));
+                OnConvertersStateChanged(Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherError, E.Message));
                 transportsInProcess.IsWorking = false;
             }
             finally
             {
                 transportsInProcess.IsWorking = false;
-                OnConvertersStateChanged((object)Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherStoppingBegin));
+                OnConvertersStateChanged(Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherStoppingBegin));
                 if(transportThreads != null)
                 {
                     try
@@ -587,10 +587,10 @@ namespace CALRATOR.ModBusAPI
                     }
                     catch(Exception E)
                     {
-                        OnConvertersStateChanged((object)Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherError, E.Message));
+                        OnConvertersStateChanged(Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherError, E.Message));
                     }
                 }
-                OnConvertersStateChanged((object)Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherNotStarted));
+                OnConvertersStateChanged(Thread.CurrentThread.ManagedThreadId, new ConvertersState(ConvertersStateMode.DispatcherNotStarted));
             }
         }
 
