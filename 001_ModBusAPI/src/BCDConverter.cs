@@ -25,12 +25,12 @@ namespace CALRATOR.ModBusAPI
 
         public static UInt32 BCDToUInt32(UInt32 binaryDecimalValue)
         {
-            UInt32 resultValue = (UInt32)(binaryDecimalValue & 0xF);
+            UInt32 resultValue = binaryDecimalValue & 0xF;
             UInt32 weight = 10;
 
             for (int i = 1; i < 8; i++)
             {
-                resultValue += (UInt32)(weight * ((binaryDecimalValue >> (4 * i)) & 0xF));
+                resultValue += weight * ((binaryDecimalValue >> (4 * i)) & 0xF);
                 weight *= 10;
             }
             return resultValue;
@@ -45,7 +45,7 @@ namespace CALRATOR.ModBusAPI
         public static byte ByteToBCD8(byte binaryValue)
         {
             if (binaryValue >= 100)
-                return (byte)0x99;
+                return 0x99;
 
             return (byte)(((binaryValue / 10) << 4) | (binaryValue % 10));
         }
@@ -74,7 +74,7 @@ namespace CALRATOR.ModBusAPI
             UInt32 quotient;
             UInt32 result = 0;
 
-            uint localBin = (uint)((binaryValue < 99999999) ? binaryValue : 99999999);
+            uint localBin = (binaryValue < 99999999) ? binaryValue : 99999999;
 
             int factor = 0;
             while (localBin > 0)
@@ -85,7 +85,7 @@ namespace CALRATOR.ModBusAPI
                 factor += 4;
             }
 
-            return (UInt32)result;
+            return result;
         }
 
         public static UInt64 UInt32ToBCD64(UInt32 binaryValue)

@@ -59,7 +59,7 @@ namespace CALRATOR.ModBusAPI {
         if((startAddress + quantity) <= regsCache.Length) {
           ioBuffer[pduOffset + 1] = (byte)(quantity * 2);
           for(int index = 0; index < quantity; index++) {
-            ioBuffer[pduOffset + 2 + 2 * index] = (byte)((int)regsCache[index + startAddress] >> 8);
+            ioBuffer[pduOffset + 2 + 2 * index] = (byte)(regsCache[index + startAddress] >> 8);
             ioBuffer[pduOffset + 3 + 2 * index] = (byte)(regsCache[index + startAddress] & 0xFF);
           }
           answerPDUlength = ioBuffer[pduOffset + 1] + 2;
@@ -75,9 +75,9 @@ namespace CALRATOR.ModBusAPI {
         (quantity > 0 && quantity <= 125 && ((2 * quantity) == ioBuffer[pduOffset + 5]) && recvPDULength >= 6 + 2 * quantity)) {
         if(((recvPDULength > 5) && ((quantity + startAddress) <= regsCache.Length)) ||
           ((recvPDULength <= 5) && (startAddress < regsCache.Length))) {
-          ioBuffer[pduOffset + 1] = (byte)((int)startAddress >> 8);
+          ioBuffer[pduOffset + 1] = (byte)(startAddress >> 8);
           ioBuffer[pduOffset + 2] = (byte)(startAddress & 0xFF);
-          ioBuffer[pduOffset + 3] = (byte)((int)quantity >> 8);
+          ioBuffer[pduOffset + 3] = (byte)(quantity >> 8);
           ioBuffer[pduOffset + 4] = (byte)(quantity & 0xFF);
           answerPDUlength = 5;
         } else answerPDUlength = MakeModBusErrorPDU(ModBusError.IllegalDataAddress, ioBuffer, pduOffset);

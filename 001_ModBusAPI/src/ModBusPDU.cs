@@ -24,7 +24,7 @@ namespace CALRATOR.ModBusAPI {
           break;
       }
       ioBuffer[PDUOffset] = repeatFuncCode;
-      ioBuffer[PDUOffset + 1] = (byte)(((int)mbVar.MemAddress >> 8) & 0xFF);
+      ioBuffer[PDUOffset + 1] = (byte)((mbVar.MemAddress >> 8) & 0xFF);
       ioBuffer[PDUOffset + 2] = (byte)(mbVar.MemAddress & 0xFF);
       ioBuffer[PDUOffset + 3] = 0;
       ioBuffer[PDUOffset + 4] = (byte)mbVar.Quantity;
@@ -66,7 +66,7 @@ namespace CALRATOR.ModBusAPI {
       byte repeatFuncCode = (byte)(useROsegment ? ModBusFunction.ReadInputRegisters :
         ModBusFunction.ReadHoldingRegisters);
       ioBuffer[PDUOffset] = repeatFuncCode;
-      ioBuffer[PDUOffset + 1] = (byte)(((int)begAddr >> 8) & 0xFF);
+      ioBuffer[PDUOffset + 1] = (byte)((begAddr >> 8) & 0xFF);
       ioBuffer[PDUOffset + 2] = (byte)(begAddr & 0xFF);
       ioBuffer[PDUOffset + 3] = 0;
       ioBuffer[PDUOffset + 4] = (byte)quantity;
@@ -100,7 +100,7 @@ namespace CALRATOR.ModBusAPI {
           break;
       }
       ioBuffer[PDUOffset] = funcCode;
-      ioBuffer[PDUOffset + 1] = (byte)(((int)mbVar.MemAddress >> 8) & 0xFF);
+      ioBuffer[PDUOffset + 1] = (byte)((mbVar.MemAddress >> 8) & 0xFF);
       ioBuffer[PDUOffset + 2] = (byte)(mbVar.MemAddress & 0xFF);
       ioBuffer[PDUOffset + 3] = 0;
       ioBuffer[PDUOffset + 4] = (byte)mbVar.Quantity;
@@ -137,13 +137,13 @@ namespace CALRATOR.ModBusAPI {
       byte[] ioBuffer, int PDUOffset, ref int recvPDUSize) {
       recvPDUSize = 5;
       ioBuffer[PDUOffset] = (byte)ModBusFunction.WriteMultipleRegisters;
-      ioBuffer[PDUOffset + 1] = (byte)(((int)begAddr >> 8) & 0xFF);
+      ioBuffer[PDUOffset + 1] = (byte)((begAddr >> 8) & 0xFF);
       ioBuffer[PDUOffset + 2] = (byte)(begAddr & 0xFF);
       ioBuffer[PDUOffset + 3] = 0;
       ioBuffer[PDUOffset + 4] = (byte)quantity;
       ioBuffer[PDUOffset + 5] = (byte)(2 * quantity);
       for(int index = 0; index < quantity; index++) {
-        ioBuffer[PDUOffset + 6 + 2 * index] = (byte)((int)regsForWrite[index] >> 8);
+        ioBuffer[PDUOffset + 6 + 2 * index] = (byte)(regsForWrite[index] >> 8);
         ioBuffer[PDUOffset + 7 + 2 * index] = (byte)(regsForWrite[index] & 0xFF);
       }
       return 6 + 2 * quantity;

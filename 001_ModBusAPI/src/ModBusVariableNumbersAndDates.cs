@@ -730,11 +730,11 @@ namespace CALRATOR.ModBusAPI
             try
             {
                 if (dateDataFirst)
-                    Value = new DateTime((int)ioBuffer[dataVarOffset + 7] + 2000, (int)ioBuffer[dataVarOffset + 5], (int)ioBuffer[dataVarOffset + 3],
-                        (int)ioBuffer[dataVarOffset + 13], (int)ioBuffer[dataVarOffset + 11], (int)ioBuffer[dataVarOffset + 9]);
+                    Value = new DateTime(ioBuffer[dataVarOffset + 7] + 2000, ioBuffer[dataVarOffset + 5], ioBuffer[dataVarOffset + 3],
+                        ioBuffer[dataVarOffset + 13], ioBuffer[dataVarOffset + 11], ioBuffer[dataVarOffset + 9]);
                 else
-                    Value = new DateTime((int)ioBuffer[dataVarOffset + 13] + 2000, (int)ioBuffer[dataVarOffset + 11], (int)ioBuffer[dataVarOffset + 9],
-                        (int)ioBuffer[dataVarOffset +  5], (int)ioBuffer[dataVarOffset + 3], (int)ioBuffer[dataVarOffset + 1]);
+                    Value = new DateTime(ioBuffer[dataVarOffset + 13] + 2000, ioBuffer[dataVarOffset + 11], ioBuffer[dataVarOffset + 9],
+                        ioBuffer[dataVarOffset +  5], ioBuffer[dataVarOffset + 3], ioBuffer[dataVarOffset + 1]);
             }
             catch
             {
@@ -841,12 +841,12 @@ namespace CALRATOR.ModBusAPI
             {
                 Value = new DateTime(
                     ioBuffer[dataVarOffset + 3] | (ioBuffer[dataVarOffset + 2] << 8),
-                    (int)ioBuffer[dataVarOffset + 1],
-                    (int)ioBuffer[dataVarOffset + 0],
-                    (int)ioBuffer[dataVarOffset + 4],
-                    (int)ioBuffer[dataVarOffset + 5],
-                    (int)ioBuffer[dataVarOffset + 6],
-                    (int)ioBuffer[dataVarOffset + 7]);
+                    ioBuffer[dataVarOffset + 1],
+                    ioBuffer[dataVarOffset + 0],
+                    ioBuffer[dataVarOffset + 4],
+                    ioBuffer[dataVarOffset + 5],
+                    ioBuffer[dataVarOffset + 6],
+                    ioBuffer[dataVarOffset + 7]);
             }
             catch
             {
@@ -919,7 +919,7 @@ namespace CALRATOR.ModBusAPI
         {
             try
             {
-                Value = new DateTime((int)ioBuffer[dataVarOffset + 0] + 2000, (int)ioBuffer[dataVarOffset + 1], (int)ioBuffer[dataVarOffset + 2]);
+                Value = new DateTime(ioBuffer[dataVarOffset + 0] + 2000, ioBuffer[dataVarOffset + 1], ioBuffer[dataVarOffset + 2]);
             }
             catch
             {
