@@ -5,25 +5,25 @@ namespace CALRATOR.ModBusAPI {
 
   static class ModBusPDU {
     public static int ReadVariable_Make(ModBusVariable mbVar, byte[] ioBuffer, int PDUOffset, ref int recvPDUSize) {
-      byte repeatFuncCode = 0;
+      byte funcCode = 0;
       recvPDUSize = 3;
       switch(mbVar.Segment) {
         case ModBusMemSegment.Coils:
-          repeatFuncCode = (byte)ModBusFunction.ReadCoils;
+          funcCode = (byte)ModBusFunction.ReadCoils;
           break;
         case ModBusMemSegment.Inputs:
-          repeatFuncCode = (byte)ModBusFunction.ReadDiscreteInputs;
+          funcCode = (byte)ModBusFunction.ReadDiscreteInputs;
           break;
         case ModBusMemSegment.HoldingRegisters:
-          repeatFuncCode = (byte)ModBusFunction.ReadHoldingRegisters;
+          funcCode = (byte)ModBusFunction.ReadHoldingRegisters;
           recvPDUSize = 2 + 2 * mbVar.Quantity;
           break;
         case ModBusMemSegment.InputRegisters:
-          repeatFuncCode = (byte)ModBusFunction.ReadInputRegisters;
+          funcCode = (byte)ModBusFunction.ReadInputRegisters;
           recvPDUSize = 2 + 2 * mbVar.Quantity;
           break;
       }
-      ioBuffer[PDUOffset] = repeatFuncCode;
+      ioBuffer[PDUOffset] = funcCode;
       ioBuffer[PDUOffset + 1] = (byte)((mbVar.MemAddress >> 8) & 0xFF);
       ioBuffer[PDUOffset + 2] = (byte)(mbVar.MemAddress & 0xFF);
       ioBuffer[PDUOffset + 3] = 0;
@@ -34,27 +34,27 @@ namespace CALRATOR.ModBusAPI {
     public static ModBusError ReadVariable_Parse(ModBusVariable mbVar, byte[] ioBuffer, int PDUOffset,
       int recvPDUSize) {
       ModBusError transactionResult = ModBusError.None;
-      byte repeatFuncCode = 0;
+      byte funcCode = 0;
       byte BytesQuantity = 1;
       switch (mbVar.Segment) {
         case ModBusMemSegment.Coils:
-          repeatFuncCode = (byte)ModBusFunction.ReadCoils;
+          funcCode = (byte)ModBusFunction.ReadCoils;
           break;
         case ModBusMemSegment.Inputs:
-          repeatFuncCode = (byte)ModBusFunction.ReadDiscreteInputs;
+          funcCode = (byte)ModBusFunction.ReadDiscreteInputs;
           break;
         case ModBusMemSegment.HoldingRegisters:
-          repeatFuncCode = (byte)ModBusFunction.ReadHoldingRegisters;
+          funcCode = (byte)ModBusFunction.ReadHoldingRegisters;
           BytesQuantity = (byte)(2 * mbVar.Quantity);
           break;
         case ModBusMemSegment.InputRegisters:
-          repeatFuncCode = (byte)ModBusFunction.ReadInputRegisters;
+          funcCode = (byte)ModBusFunction.ReadInputRegisters;
           BytesQuantity = (byte)(2 * mbVar.Quantity);
           break;
       }
-      if(ioBuffer[PDUOffset] == (repeatFuncCode + 128)) {
+      if(ioBuffer[PDUOffset] == (funcCode + 128)) {
         transactionResult = (ModBusError)ioBuffer[PDUOffset + 1];
-      } else if((ioBuffer[PDUOffset] == repeatFuncCode) && (ioBuffer[PDUOffset + 1] == BytesQuantity)) {
+      } else if((ioBuffer[PDUOffset] == funcCode) && (ioBuffer[PDUOffset + 1] == BytesQuantity)) {
         mbVar.SetValueFromPDUData(ioBuffer, PDUOffset + 2);
       } else transactionResult = ModBusError.SlaveDeviceFailure;
       return transactionResult;
@@ -63,9 +63,9 @@ namespace CALRATOR.ModBusAPI {
     public static int ReadRegVariables_Make(bool useROsegment, UInt16 begAddr, UInt16 quantity,
       byte[] ioBuffer, int PDUOffset, ref int recvPDUSize) {
       recvPDUSize = 2 + 2 * quantity;
-      byte repeatFuncCode = (byte)(useROsegment ? ModBusFunction.ReadInputRegisters :
+      byte funcCode = (byte)(useROsegment ? ModBusFunction.ReadInputRegisters :
         ModBusFunction.ReadHoldingRegisters);
-      ioBuffer[PDUOffset] = repeatFuncCode;
+      ioBuffer[PDUOffset] = funcCode;
       ioBuffer[PDUOffset + 1] = (byte)((begAddr >> 8) & 0xFF);
       ioBuffer[PDUOffset + 2] = (byte)(begAddr & 0xFF);
       ioBuffer[PDUOffset + 3] = 0;
@@ -76,11 +76,11 @@ namespace CALRATOR.ModBusAPI {
     public static ModBusError ReadRegVariables_Parse(bool useROsegment, UInt16 requiredRegsCnt,
       byte[] ioBuffer, int PDUOffset, int recvPDUSize) {
       ModBusError transactionResult = ModBusError.None;
-      byte repeatFuncCode = (byte)(useROsegment ? ModBusFunction.ReadInputRegisters :
+      byte funcCode = (byte)(useROsegment ? ModBusFunction.ReadInputRegisters :
         ModBusFunction.ReadHoldingRegisters);
-      if(ioBuffer[PDUOffset] == (repeatFuncCode + 128)) {
+      if(ioBuffer[PDUOffset] == (funcCode + 128)) {
         transactionResult = (ModBusError)ioBuffer[PDUOffset + 1];
-      } else if((ioBuffer[PDUOffset] != repeatFuncCode) || (ioBuffer[PDUOffset + 1] != 2 * requiredRegsCnt)) {
+      } else if((ioBuffer[PDUOffset] != funcCode) || (ioBuffer[PDUOffset + 1] != 2 * requiredRegsCnt)) {
         transactionResult = ModBusError.SlaveDeviceFailure;
       }
       return transactionResult;
