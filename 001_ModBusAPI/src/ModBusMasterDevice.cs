@@ -80,16 +80,16 @@ namespace CALRATOR.ModBusAPI {
             mbError = ModBusError.None;
 
             ModBusSlaveDevice device = GetSlaveDeviceReferenceByNum(slaveDeviceNum);
-            ModBusVariable var = (device == null) ? null : device.GetVariableReference(varNumber);
-            if (var != null && !var.ReadOnly) {
+            ModBusVariable mbVar = (device == null) ? null : device.GetVariableReference(varNumber);
+            if (mbVar != null && !mbVar.ReadOnly) {
                 int sendAndRecvPDUSize = 0;
 
-                int tranLen = ModBusPDU.WriteVariable_Make(var, ioBuffer, PDUOffset, ref sendAndRecvPDUSize);
+                int tranLen = ModBusPDU.WriteVariable_Make(mbVar, ioBuffer, PDUOffset, ref sendAndRecvPDUSize);
                 if (tranLen >= 8 && MakeADUAndSend(device.UnitID, tranLen)) {
                     commEventCounters.SendedPackets ++;
                     Thread.Sleep(device.DOT);
                     if (DoWork && ReceiveADU(device.UnitID, ref sendAndRecvPDUSize, device.ResponseTimeOut)) {
-                        mbError = ModBusPDU.WriteVariable_Parse(var, ioBuffer, PDUOffset, sendAndRecvPDUSize);
+                        mbError = ModBusPDU.WriteVariable_Parse(mbVar, ioBuffer, PDUOffset, sendAndRecvPDUSize);
                         if (mbError != ModBusError.None) 
                                 ErrorMessage = mbError.ToString();
                         else    result = true;
@@ -105,16 +105,16 @@ namespace CALRATOR.ModBusAPI {
             bool result = false;
             mbError = ModBusError.None;
             ModBusSlaveDevice device = GetSlaveDeviceReferenceByNum(slaveDeviceNum);
-            ModBusVariable var = (device == null) ? null : device.GetVariableReference(varNumber);
-            if (var != null) {
+            ModBusVariable mbVar = (device == null) ? null : device.GetVariableReference(varNumber);
+            if (mbVar != null) {
                 int sendAndRecvPDUSize = 0;
 
-                int tranLen = ModBusPDU.ReadVariable_Make(var, ioBuffer, PDUOffset, ref sendAndRecvPDUSize);
+                int tranLen = ModBusPDU.ReadVariable_Make(mbVar, ioBuffer, PDUOffset, ref sendAndRecvPDUSize);
                 if (tranLen == 5 && MakeADUAndSend(device.UnitID, tranLen)) {
                     commEventCounters.SendedPackets ++;
                     Thread.Sleep(device.DOT);
                     if (DoWork && ReceiveADU(device.UnitID, ref sendAndRecvPDUSize, device.ResponseTimeOut)) {
-                        mbError = ModBusPDU.ReadVariable_Parse(var, ioBuffer, PDUOffset, sendAndRecvPDUSize);
+                        mbError = ModBusPDU.ReadVariable_Parse(mbVar, ioBuffer, PDUOffset, sendAndRecvPDUSize);
                         if (mbError != ModBusError.None) 
                             ErrorMessage = mbError.ToString();
                         else    result = true;
