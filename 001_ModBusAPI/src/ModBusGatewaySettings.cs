@@ -91,10 +91,8 @@ namespace CALRATOR.ModBusAPI
 
         private bool Equals(ModBusGatewaySettings y)
         {
-            bool retVal = (EnableLANClients == y.EnableLANClients) && (RunAfterLoad == y.RunAfterLoad) &&
+            return (EnableLANClients == y.EnableLANClients) && (RunAfterLoad == y.RunAfterLoad) &&
                 (TcpPortNumber == y.TcpPortNumber) && (TimeToTransactionEMUms == y.TimeToTransactionEMUms);
-
-            return retVal;
         }
 
         public static ModBusGatewaySettings LoadConfiguration(string gatewayName)
