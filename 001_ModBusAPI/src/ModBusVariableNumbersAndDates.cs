@@ -554,7 +554,7 @@ namespace CALRATOR.ModBusAPI
     {
         public new DateTime Value
         {
-            get { return dateTimeValueBegin + new TimeSpan((long)base.Value * TimeSpan.TicksPerSecond); }
+            get { return dateTimeValueBegin + new TimeSpan(base.Value * TimeSpan.TicksPerSecond); }
             set { base.Value = (uint)((value - dateTimeValueBegin).Ticks / TimeSpan.TicksPerSecond); }
         }
 
