@@ -16,11 +16,11 @@ namespace CALRATOR.ModBusAPI
         }
 
         [NonSerialized]
-        protected ushort x;
+        protected ushort variableValue;
         public ushort Value
         {
-            get { return x; }
-            set { if (!ReadOnly) x = value; }
+            get { return variableValue; }
+            set { if (!ReadOnly) variableValue = value; }
         }
 
         public override ModBusDataType ShortType
@@ -33,9 +33,9 @@ namespace CALRATOR.ModBusAPI
             get
             {
                 if (ShowHex)
-                    return String.Format("0x{0:X4}", x);
+                    return String.Format("0x{0:X4}", variableValue);
 
-                return x.ToString();
+                return variableValue.ToString();
             }
             set
             {
@@ -44,12 +44,12 @@ namespace CALRATOR.ModBusAPI
 
                 try
                 {
-                    x = Convert.ToUInt16(value);
+                    variableValue = Convert.ToUInt16(value);
                 }
                 catch (Exception ex)
                 {
                     if (ex is FormatException || ex is OverflowException)
-                        x = UInt16.MaxValue;
+                        variableValue = UInt16.MaxValue;
                     else
                         throw;
                 }
@@ -59,14 +59,14 @@ namespace CALRATOR.ModBusAPI
         public override void SetValueFromPDUData(byte[] ioBuffer, int dataVarOffset)
         {
             if (IsBCD)
-                x = BCDConverter.BCDToUInt16((ushort)((ioBuffer[dataVarOffset] << 8) | ioBuffer[dataVarOffset +1]));
+                variableValue = BCDConverter.BCDToUInt16((ushort)((ioBuffer[dataVarOffset] << 8) | ioBuffer[dataVarOffset +1]));
             else
-                x = (ushort)((ioBuffer[dataVarOffset] << 8) | ioBuffer[dataVarOffset + 1]);
+                variableValue = (ushort)((ioBuffer[dataVarOffset] << 8) | ioBuffer[dataVarOffset + 1]);
         }
 
         public override void WriteValueToPDUData(byte[] ioBuffer, int dataVarOffset)
         {
-            ushort mbRegValue = IsBCD ? BCDConverter.UInt16ToBCD16(x) : x;
+            ushort mbRegValue = IsBCD ? BCDConverter.UInt16ToBCD16(variableValue) : variableValue;
             ioBuffer[dataVarOffset] = (byte)(mbRegValue >> 8);
             ioBuffer[dataVarOffset + 1] = (byte)(mbRegValue & 0x00ff);
         }
@@ -82,8 +82,8 @@ namespace CALRATOR.ModBusAPI
 
         public new short Value
         {
-            get { return (short)x; }
-            set { if (!ReadOnly) x = (ushort)value; }
+            get { return (short)variableValue; }
+            set { if (!ReadOnly) variableValue = (ushort)value; }
         }
 
         public override ModBusDataType ShortType
