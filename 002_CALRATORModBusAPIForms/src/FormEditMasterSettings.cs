@@ -318,33 +318,33 @@ namespace CALRATOR.ModBusAPI.Forms
         {
             // При добавлении устройства в список задается свободный для записи адрес от последнего устройства в списке
             // По умолчанию изначально - это следующий адрес за предьщущим
-            FormEditSlaveSettings sss = null;
+            FormEditSlaveSettings slaveSettingsForm = null;
 
             if (masterDeviceRefRTU.SlaveDevicesCount == 0)
             {
-                sss = new FormEditSlaveSettings(null, null, false);
+                slaveSettingsForm = new FormEditSlaveSettings(null, null, false);
             }
             else
             {
                 int lastSlaveID = Convert.ToInt32(dataGridViewSlaveDevices[ColumnSlaveAddress.Name, dataGridViewSlaveDevices.Rows.Count - 1].Value as string);
-                sss = new FormEditSlaveSettings(masterDeviceRefRTU.GetSlaveDeviceReferenceByID(lastSlaveID), masterDeviceRefRTU.SlaveDevicesID, false);
+                slaveSettingsForm = new FormEditSlaveSettings(masterDeviceRefRTU.GetSlaveDeviceReferenceByID(lastSlaveID), masterDeviceRefRTU.SlaveDevicesID, false);
             }
 
-            sss.ShowDialog();
+            slaveSettingsForm.ShowDialog();
 
-            if (sss.DialogResult == DialogResult.Yes && sss.SlaveDevice != null)
+            if (slaveSettingsForm.DialogResult == DialogResult.Yes && slaveSettingsForm.SlaveDevice != null)
             {
-                if (masterDeviceRefRTU.AddSlaveDevice(sss.SlaveDevice))
+                if (masterDeviceRefRTU.AddSlaveDevice(slaveSettingsForm.SlaveDevice))
                 {
-                    EditTableRow(dataGridViewSlaveDevices.Rows.Add(), sss.SlaveDevice);
+                    EditTableRow(dataGridViewSlaveDevices.Rows.Add(), slaveSettingsForm.SlaveDevice);
                     buttonAccept.Enabled = true;
                 }
                 else
                 {
-                    MessageBox.Show(string.Format(Resources.sSlaveDeviceIsOperate, sss.SlaveDevice.UnitID), Resources.sConflictOperateOfSlaveDevice, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(string.Format(Resources.sSlaveDeviceIsOperate, slaveSettingsForm.SlaveDevice.UnitID), Resources.sConflictOperateOfSlaveDevice, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
-            sss.Dispose();
+            slaveSettingsForm.Dispose();
             if (dataGridViewSlaveDevices.Rows.Count == 1)
             {
                 buttonDelete.Enabled = true;
@@ -385,15 +385,15 @@ namespace CALRATOR.ModBusAPI.Forms
             ModBusSlaveDevice sd = masterDeviceRefRTU.GetSlaveDeviceReferenceByID(SlaveAddress);
             if (sd != null)
             {
-                FormEditSlaveSettings sss = new FormEditSlaveSettings(sd, masterDeviceRefRTU.SlaveDevicesID, true);
-                sss.ShowDialog();
-                if (sss.DialogResult == DialogResult.Yes)
+                FormEditSlaveSettings slaveSettingsForm = new FormEditSlaveSettings(sd, masterDeviceRefRTU.SlaveDevicesID, true);
+                slaveSettingsForm.ShowDialog();
+                if (slaveSettingsForm.DialogResult == DialogResult.Yes)
                 {
                     masterDeviceRefRTU.RemoveSlaveDeviceByID(SlaveAddress);
-                    masterDeviceRefRTU.AddSlaveDevice(sss.SlaveDevice);
-                    EditTableRow(e.RowIndex, sss.SlaveDevice);
+                    masterDeviceRefRTU.AddSlaveDevice(slaveSettingsForm.SlaveDevice);
+                    EditTableRow(e.RowIndex, slaveSettingsForm.SlaveDevice);
                 }
-                sss.Dispose();
+                slaveSettingsForm.Dispose();
             }
             else
             {
