@@ -290,7 +290,7 @@ namespace CALRATOR.ModBusAPI.Forms
             ModBusMasterDevice md = null;
             if (masterDeviceRefRTU != null)
             {
-                ((ISerialPortSettings)comPortSettingsUserControl).LoadSerialPortIOSettings(masterDeviceRefRTU.PortSettings, false);
+                comPortSettingsUserControl.LoadSerialPortIOSettings(masterDeviceRefRTU.PortSettings, false);
                 md = masterDeviceRefRTU;
             }
 
@@ -372,7 +372,7 @@ namespace CALRATOR.ModBusAPI.Forms
 
         private void buttonAccept_Click(object sender, EventArgs e)
         {
-            masterDeviceRefRTU.PortSettings = ((ISerialPortSettings)comPortSettingsUserControl).GetSerialPortIOSettings();
+            masterDeviceRefRTU.PortSettings = comPortSettingsUserControl.GetSerialPortIOSettings();
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)

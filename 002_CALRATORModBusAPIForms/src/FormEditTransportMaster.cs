@@ -39,7 +39,7 @@ namespace CALRATOR.ModBusAPI.Forms
                 }
 
                 var masterSettings = srcMasterSettingsSrcList[srcIndex];
-                ((ISerialPortSettings)comPortSettingsUserControl).LoadSerialPortIOSettings(masterSettings.PortSettings, !srcIsEditMode);
+                comPortSettingsUserControl.LoadSerialPortIOSettings(masterSettings.PortSettings, !srcIsEditMode);
                 this.numericUpDownPauseTime.Value = masterSettings.PauseBetweenRequestsMS / 1000.0m;
                 this.numericUpDownTransactionRepeats.Value = masterSettings.RepeatRequests;
 
@@ -56,7 +56,7 @@ namespace CALRATOR.ModBusAPI.Forms
                     usedSerialPortsNames.Add(source.PortSettings.SerialPortName);
                     foreach (var slaveSetting in source.SlaveDevices)
                     {
-                        this.usedUnitIDNumbers.Add((Int32)slaveSetting.UnitIDForGateway);
+                        this.usedUnitIDNumbers.Add(slaveSetting.UnitIDForGateway);
                     }
                 }
 
@@ -138,11 +138,10 @@ namespace CALRATOR.ModBusAPI.Forms
 
         private void buttonAccept_Click(object sender, EventArgs e)
         {
-            ISerialPortSettings iSerialPortSettings = comPortSettingsUserControl;
             UserModBusTransportMasterSettings = new ModBusTransportMasterSettings(
                 (Int32)(this.numericUpDownPauseTime.Value * 1000.0m),
                 (Int32)this.numericUpDownTransactionRepeats.Value,
-                iSerialPortSettings.GetSerialPortIOSettings(),
+                comPortSettingsUserControl.GetSerialPortIOSettings(),
                 UserSlaveDevicesList);
 
             String currentPortName = UserModBusTransportMasterSettings.PortSettings.SerialPortName;
