@@ -68,8 +68,7 @@ namespace CALRATOR.ModBusAPI.Forms
                             // Single DIG variable
                             if (item is ModBusVariableByte)
                             {
-                                ModBusVariableByte  tmp     = item as ModBusVariableByte;
-                                checkBoxUseUpperByteOrFloatMicrochip.Checked    = tmp.UseUpperByte;
+                                checkBoxUseUpperByteOrFloatMicrochip.Checked    = (item as ModBusVariableByte).UseUpperByte;
                                 checkBoxIsReadOnly.Enabled  =   false;
                                 checkBoxIsReadOnly.Checked  =   true;
                             }
