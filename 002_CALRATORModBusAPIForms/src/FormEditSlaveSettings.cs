@@ -93,7 +93,7 @@ namespace CALRATOR.ModBusAPI.Forms
             buttonCancel.Text = Resources.sCancel;
 
             if (srcSlaveDevice == null)
-                SlaveDeviceSettings = new ModBusSlaveDevice((byte)1, @"Новое устройство", 200, 500, 1);
+                SlaveDeviceSettings = new ModBusSlaveDevice(1, @"Новое устройство", 200, 500, 1);
             else
             {
                 SlaveDeviceSettings = srcSlaveDevice;

@@ -200,7 +200,7 @@ namespace CALRATOR.ModBus.SPISC
                     checkBoxIsHex.Enabled = false;
                     numericUpDown.Maximum = int.MaxValue;
                     numericUpDown.Minimum = int.MinValue;
-                    val = (decimal)modBusInt32.Value;
+                    val = modBusInt32.Value;
                     numericUpDown.Value = (val > numericUpDown.Maximum) ? numericUpDown.Maximum : ((val < numericUpDown.Minimum) ? numericUpDown.Minimum : val);
                 }
 
@@ -211,7 +211,7 @@ namespace CALRATOR.ModBus.SPISC
                         checkBoxIsHex.Checked = loadVariable.ShowHex;
                     numericUpDown.Maximum = modBusUInt32.IsBCD ? 99999999 : uint.MaxValue;
                     numericUpDown.Minimum = 0;
-                    val = (decimal)modBusUInt32.Value; 
+                    val = modBusUInt32.Value; 
                     numericUpDown.Value = (val > numericUpDown.Maximum) ? numericUpDown.Maximum : ((val < numericUpDown.Minimum) ? numericUpDown.Minimum : val);
                 }
 
@@ -220,7 +220,7 @@ namespace CALRATOR.ModBus.SPISC
                     checkBoxIsHex.Enabled = false;
                     numericUpDown.Maximum = long.MaxValue;
                     numericUpDown.Minimum = long.MinValue;
-                    val = (decimal)modBusVariableInt64.Value;
+                    val = modBusVariableInt64.Value;
                     numericUpDown.Value = (val > numericUpDown.Maximum) ? numericUpDown.Maximum : ((val < numericUpDown.Minimum) ? numericUpDown.Minimum : val);
                 }
 
@@ -231,7 +231,7 @@ namespace CALRATOR.ModBus.SPISC
                         checkBoxIsHex.Checked = loadVariable.ShowHex;
                     numericUpDown.Maximum = modBusVariableUInt64.IsBCD ? 9999999999999999 : ulong.MaxValue;
                     numericUpDown.Minimum = 0;
-                    val = (decimal)modBusVariableUInt64.Value;
+                    val = modBusVariableUInt64.Value;
                     numericUpDown.Value = (val > numericUpDown.Maximum) ? numericUpDown.Maximum : ((val < numericUpDown.Minimum) ? numericUpDown.Minimum : val);
                 }
 
@@ -240,7 +240,7 @@ namespace CALRATOR.ModBus.SPISC
                     checkBoxIsHex.Enabled = false;
                     numericUpDown.Maximum = short.MaxValue;
                     numericUpDown.Minimum = short.MinValue;
-                    val = (decimal)modBusInt16.Value;
+                    val = modBusInt16.Value;
                     numericUpDown.Value = (val > numericUpDown.Maximum) ? numericUpDown.Maximum : ((val < numericUpDown.Minimum) ? numericUpDown.Minimum : val);
                 }
 
@@ -251,7 +251,7 @@ namespace CALRATOR.ModBus.SPISC
                         checkBoxIsHex.Checked = loadVariable.ShowHex;
                     numericUpDown.Maximum = modBusUInt16.IsBCD ? 9999 : ushort.MaxValue;
                     numericUpDown.Minimum = 0;
-                    val = (decimal)modBusUInt16.Value;
+                    val = modBusUInt16.Value;
                     numericUpDown.Value = (val > numericUpDown.Maximum) ? numericUpDown.Maximum : ((val < numericUpDown.Minimum) ? numericUpDown.Minimum : val);
                 }
 
