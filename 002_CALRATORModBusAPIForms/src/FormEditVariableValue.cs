@@ -329,7 +329,7 @@ namespace CALRATOR.ModBus.SPISC
 
         private void FormEditVariableNumeric_Load(object sender, EventArgs e)
         {
-            Text = Resources.FormEditVariableValue_сompareSettings;
+            Text = Resources.FormEditVariableValue_compareSettings;
             LoadVariableSettings(srcVariable);
         }
 

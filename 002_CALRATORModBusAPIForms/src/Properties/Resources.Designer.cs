@@ -51,9 +51,9 @@ namespace CALRATOR.ModBusAPI.Forms.Properties {
             }
         }
         
-        internal static string FormEditVariableValue_сompareSettings {
+        internal static string FormEditVariableValue_compareSettings {
             get {
-                return ResourceManager.GetString("FormEditVariableValue_сompareSettings", resourceCulture);
+                return ResourceManager.GetString("FormEditVariableValue_compareSettings", resourceCulture);
             }
         }
         
