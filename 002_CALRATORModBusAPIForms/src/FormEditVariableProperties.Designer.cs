@@ -420,7 +420,7 @@ namespace CALRATOR.ModBusAPI.Forms
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Новая переменная ModBus";
-            this.Load += new System.EventHandler(this.MB_SetVariableForm_Load);
+            this.Load += new System.EventHandler(this.FormEditVariableProperties_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownVarAddress)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownBitOffset)).EndInit();
             this.groupBoxWarningSettings.ResumeLayout(false);

@@ -290,7 +290,7 @@ namespace CALRATOR.ModBusAPI.Forms
         
         #region Eventhandlers
 
-        private void MB_SetVariableForm_Load(object sender, EventArgs e)
+        private void FormEditVariableProperties_Load(object sender, EventArgs e)
         {
             if (DesignMode)
             {

@@ -327,7 +327,7 @@ namespace CALRATOR.ModBus.SPISC
             Close();
         }
 
-        private void FormEditVariableNumeric_Load(object sender, EventArgs e)
+        private void FormEditVariableValue_Load(object sender, EventArgs e)
         {
             Text = Resources.FormEditVariableValue_compareSettings;
             LoadVariableSettings(srcVariable);
@@ -444,7 +444,7 @@ namespace CALRATOR.ModBus.SPISC
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "FormEditVariableValue";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Load += new System.EventHandler(this.FormEditVariableNumeric_Load);
+            this.Load += new System.EventHandler(this.FormEditVariableValue_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDown)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
