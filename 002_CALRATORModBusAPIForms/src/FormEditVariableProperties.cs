@@ -68,8 +68,7 @@ namespace CALRATOR.ModBusAPI.Forms
                             // Single DIG variable
                             if (item is ModBusVariableByte)
                             {
-                                ModBusVariableByte  tmp     = item as ModBusVariableByte;
-                                checkBoxUseUpperByteOrFloatMicrochip.Checked    = tmp.UseUpperByte;
+                                checkBoxUseUpperByteOrFloatMicrochip.Checked    = (item as ModBusVariableByte).UseUpperByte;
                                 checkBoxIsReadOnly.Enabled  =   false;
                                 checkBoxIsReadOnly.Checked  =   true;
                             }
@@ -291,7 +290,7 @@ namespace CALRATOR.ModBusAPI.Forms
         
         #region Eventhandlers
 
-        private void MB_SetVariableForm_Load(object sender, EventArgs e)
+        private void FormEditVariableProperties_Load(object sender, EventArgs e)
         {
             if (DesignMode)
             {
