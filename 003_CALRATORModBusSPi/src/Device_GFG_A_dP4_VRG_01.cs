@@ -16,31 +16,31 @@ namespace CALRATOR.ModBus.SPISC
 			: base(1,"Расходомер GFG-A-dP-4ch",30,1000,1)
 		{
 			ColorPicker cpicker = new ColorPicker();
-			bool allowEdit = false;
+			bool isMicrochip = false;
 			int iStart, iEnd;
 			ModBusVariable mv;
 
 			ushort currentRegAddr = 0x5000;
 			iStart = variablesList.Count;
-			variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Температура газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Температура газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Частота", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Частота", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
 			mv = new ModBusVariableUInt32("32-битное слово НС", currentRegAddr, ModBusMemSegment.InputRegisters, bytesOrder, false);
 			mv.ShowHex = true;
@@ -56,30 +56,30 @@ namespace CALRATOR.ModBus.SPISC
 
 			currentRegAddr = 0x4000;
 			iStart = variablesList.Count;
-			variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
-			currentRegAddr += 2;
-
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
-			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
-			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
+			currentRegAddr += 2;
+			variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
+			currentRegAddr += 2;
+
+			variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
+			currentRegAddr += 2;
+			variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
 			iEnd = variablesList.Count;
 			MakeNewGroupAndAddToBuf(iStart, iEnd, color: cpicker.GetNextColor(), gName: "Договорные значения");
@@ -88,19 +88,19 @@ namespace CALRATOR.ModBus.SPISC
 
 
 			iStart = variablesList.Count;
-			variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
 			iEnd = variablesList.Count;
 			MakeNewGroupAndAddToBuf(iStart, iEnd, color: cpicker.GetNextColor(), gName: "Состав газа");
 			currentRegAddr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, allowEdit));
+			variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", currentRegAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip));
 			currentRegAddr += 2;
 			currentRegAddr++;
 			currentRegAddr++;

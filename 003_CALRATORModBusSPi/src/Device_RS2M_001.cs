@@ -12,7 +12,7 @@ namespace CALRATOR.ModBus.SPISC
         {
             ColorPicker cp = new ColorPicker();
             ModBusBytesOrder bOrder = ModBusBytesOrder.BE_3412;
-            Boolean rw = false;
+            Boolean isMicrochip = false;
 
             Int32 ind = variablesList.Count;
             UInt16 memAdr = 0;
@@ -23,7 +23,7 @@ namespace CALRATOR.ModBus.SPISC
 
                 if (i < 10)
                 {
-                    variablesList.Add(new ModBusVariableFloat32(string.Format("Параметр №{0} (IR:Float32)", i + 1), memAdr, regSegment, bOrder, rw));
+                    variablesList.Add(new ModBusVariableFloat32(string.Format("Параметр №{0} (IR:Float32)", i + 1), memAdr, regSegment, bOrder, isMicrochip));
                 }
                 else
                 {
@@ -41,7 +41,7 @@ namespace CALRATOR.ModBus.SPISC
 
                 if (i < 10)
                 {
-                    variablesList.Add(new ModBusVariableFloat32(string.Format("Параметр №{0} (HR:Float32)", i + 1), memAdr, regSegment, bOrder, rw));
+                    variablesList.Add(new ModBusVariableFloat32(string.Format("Параметр №{0} (HR:Float32)", i + 1), memAdr, regSegment, bOrder, isMicrochip));
                 }
                 else
                 {

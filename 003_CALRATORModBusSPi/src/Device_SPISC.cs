@@ -17,22 +17,22 @@ namespace CALRATOR.ModBus.SPISC
         public Device_SPISC() : 
             base(1, "Корректор расхода газа SPI-SC", 20, 1000, 4) {
             ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_3412;
-            bool look_any_var = false;
+            bool isMicrochip = false;
 
             int StartK;
             int finishK;
 
             //Первая группа                        
             StartK = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Время работы устройства, ч", 0x0000, ModBusMemSegment.InputRegisters, bytesOrder, look_any_var, true));
-            variablesList.Add(new ModBusVariableFloat32("Объём за прошлый месяц, нм³", 0x0006, ModBusMemSegment.InputRegisters, bytesOrder, look_any_var, true));
-            variablesList.Add(new ModBusVariableFloat32("Объём за текущий месяц, нм³", 0x0008, ModBusMemSegment.InputRegisters, bytesOrder, look_any_var, true));
-            variablesList.Add(new ModBusVariableFloat32("Объём за текущий час, нм³", 0x000a, ModBusMemSegment.InputRegisters, bytesOrder, look_any_var, true));
-            variablesList.Add(new ModBusVariableFloat32("Температура газа, °С", 0x000c, ModBusMemSegment.InputRegisters, bytesOrder, look_any_var, true));
-            variablesList.Add(new ModBusVariableFloat32("Давление газа, МПа", 0x000e, ModBusMemSegment.InputRegisters, bytesOrder, look_any_var, true));
+            variablesList.Add(new ModBusVariableFloat32("Время работы устройства, ч", 0x0000, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, true));
+            variablesList.Add(new ModBusVariableFloat32("Объём за прошлый месяц, нм³", 0x0006, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, true));
+            variablesList.Add(new ModBusVariableFloat32("Объём за текущий месяц, нм³", 0x0008, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, true));
+            variablesList.Add(new ModBusVariableFloat32("Объём за текущий час, нм³", 0x000a, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, true));
+            variablesList.Add(new ModBusVariableFloat32("Температура газа, °С", 0x000c, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, true));
+            variablesList.Add(new ModBusVariableFloat32("Давление газа, МПа", 0x000e, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, true));
             variablesList.Add(new ModBusVariableUInt16("Текущие флаги ошибок", 0x0014, ModBusMemSegment.InputRegisters, false, false));
             variablesList.Add(new ModBusVariableUInt16("Расчётный час", 0x0018, ModBusMemSegment.InputRegisters, false, false));
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", 0x0019, ModBusMemSegment.InputRegisters, bytesOrder, look_any_var, true));
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", 0x0019, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, true));
 
             finishK = variablesList.Count;
             MakeNewGroupAndAddToBuf(StartK, finishK, Color.GreenYellow, "Параметры 1");

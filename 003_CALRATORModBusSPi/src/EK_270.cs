@@ -18,7 +18,7 @@ namespace CALRATOR.ModBus.SPISC
         {
             ColorPicker colors = new ColorPicker();
             ModBusBytesOrder bytesOrder = ModBusBytesOrder.BE_4321;
-            bool asHex = false;
+            bool isMicrochip = false;
             int curpos;
             ushort addr = 0;
 
@@ -77,64 +77,64 @@ namespace CALRATOR.ModBus.SPISC
             addr = 300;
             curpos = variablesList.Count;
             variablesList.Add(new ModBusVariableFloat32("Давление (бар)",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Температура",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Абсолютное давление",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Измеренное давление",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Измеренная температура",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Коэффициент коррекции",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости газа",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Подстановочное значение давления",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Подстановочное значение температуры",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Содержание азота",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Содержание водорода",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Содержание двуокиси углерода",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Плотность газа при нормальных условиях",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Стандартный расход газа",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Мощность",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Теплотворная способность",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Коэффициент плотности",
-                              addr, hr, bytesOrder, asHex, false));
+                              addr, hr, bytesOrder, isMicrochip, false));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Давление",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
             variablesList.Add(new ModBusVariableFloat32("Температура",
-                              addr, hr, bytesOrder, asHex, true));
+                              addr, hr, bytesOrder, isMicrochip, true));
             addr += 2;
 
             MakeNewGroupAndAddToBuf(curpos, variablesList.Count,

@@ -12,7 +12,8 @@ namespace CALRATOR.ModBus.SPISC
 			ModBusVariable			mbv;
 			ColorPicker				Color = new ColorPicker();
 			ModBusBytesOrder		mbo = ModBusBytesOrder.BE_3412;
-			bool					Force10 = false;
+			bool					isMicrochip = false;
+			bool					isBCD = false;
 			int						GroupStart;
 			int						GroupEnd;
 			ModBusMemSegment		mbms = ModBusMemSegment.InputRegisters;
@@ -23,13 +24,13 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметров термометра
 			GroupStart = variablesList.Count;
 
-			variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Температура газа", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Температура газа", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Температура газа усреднённая", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Температура газа усреднённая", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -39,13 +40,13 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметров САГ
 			GroupStart = variablesList.Count;
 
-			variablesList.Add(new ModBusVariableFloat32("Частота", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Частота", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Частота усреднённая", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Частота усреднённая", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Процент периодов", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Процент периодов", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -54,13 +55,13 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок анализатора колебаний
 			GroupStart = variablesList.Count;
 
-			variablesList.Add(new ModBusVariableFloat32("Частота доп. процессора", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Частота доп. процессора", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Процент периодов доп. процессора", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Процент периодов доп. процессора", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			mbv = new ModBusVariableUInt32("Статус доп. процессора", StartMemAdr, mbms, mbo, Force10);
+			mbv = new ModBusVariableUInt32("Статус доп. процессора", StartMemAdr, mbms, mbo, isBCD);
 			mbv.ShowHex = true;
 			variablesList.Add(mbv);
 			StartMemAdr += 2;
@@ -71,11 +72,11 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметров ДД
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Напряжение ДД", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Напряжение ДД", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -84,11 +85,11 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметров ДД усреднённые
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Напряжение ДД усреднённое", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Напряжение ДД усреднённое", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа усреднённое", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа усреднённое", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа усреднённое", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа усреднённое", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -97,11 +98,11 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок первичных параметров
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Температура газа  - первичный параметр (при  тесте - TemperC_test)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Температура газа  - первичный параметр (при  тесте - TemperC_test)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Абс. давление газа  - первичный параметр (при  тесте - Pabs_test)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Абс. давление газа  - первичный параметр (при  тесте - Pabs_test)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Частота - перв. параметр (при  тесте - Freq_test)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Частота - перв. параметр (при  тесте - Freq_test)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -110,13 +111,13 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок Ksg
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Bm_out)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Bm_out)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Cm_out)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Cm_out)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия ", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия ", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Плотность газа - расчётная", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Плотность газа - расчётная", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -125,11 +126,11 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок расчёта Qst и Qrab - расчета расхода
 			GroupStart = variablesList.Count;
 
-			variablesList.Add(new ModBusVariableFloat32("Диапазон", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Диапазон", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Расход, приведённый к стандартным условиям", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Расход, приведённый к стандартным условиям", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 			
 			GroupEnd = variablesList.Count;
@@ -138,15 +139,15 @@ namespace CALRATOR.ModBus.SPISC
 			//--Блок фильтра
 			GroupStart = variablesList.Count;
 
-			variablesList.Add(new ModBusVariableFloat32("Напряжение датчика перепада на фильтре", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Напряжение датчика перепада на фильтре", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Напряжение датчика перепада на САГ", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Напряжение датчика перепада на САГ", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -168,16 +169,16 @@ namespace CALRATOR.ModBus.SPISC
 			variablesList.Add(new ModBusVariableUInt32("Номер текущего измерения", StartMemAdr, mbms, mbo, false));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП0", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП0", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП0", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП0", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП1", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП1", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
-			variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП1", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП1", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -186,13 +187,13 @@ namespace CALRATOR.ModBus.SPISC
 			//--Блок напряжений на входах АЦП
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Vadc_intDD", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Vadc_intDD", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Vadc_intT", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Vadc_intT", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Vadc_extDD1", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Vadc_extDD1", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Vadc_extDD2", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Vadc_extDD2", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -270,29 +271,29 @@ namespace CALRATOR.ModBus.SPISC
 			//--Блок локального архива - основные параметры первичного измерения
 			GroupStart = variablesList.Count;
 
-			variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям (st_Qc)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям (st_Qc)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Температура газа (st_TemperC)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Температура газа (st_TemperC)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа (st_Pabs)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа (st_Pabs)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Частота (st_Frequency)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Частота (st_Frequency)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Напряжение ДД (st_Vdd)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Напряжение ДД (st_Vdd)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа (st_Qrab)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа (st_Qrab)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа (st_Pizb)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа (st_Pizb)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия (st_Ksg)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия (st_Ksg)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре (st_dPf)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре (st_dPf)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ (st_dPd)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Перепад на САГ (st_dPd)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd (st_Qerr)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd (st_Qerr)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Диапазон (st_Diap)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Диапазон (st_Diap)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			variablesList.Add(new ModBusVariableUInt32("32-битное слово НС (st_Alarm)", StartMemAdr, mbms, mbo, false));
@@ -319,9 +320,9 @@ namespace CALRATOR.ModBus.SPISC
 			variablesList.Add(mbv);
 			StartMemAdr += 2;
 			
-			variablesList.Add(new ModBusVariableFloat32("Версия метролог. значимого ПО", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Версия метролог. значимого ПО", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Версия метролог. незначимого ПО", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Версия метролог. незначимого ПО", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			variablesList.Add(new ModBusVariableTelefonAKO_00("Серийный номер", StartMemAdr, mbms, true));
@@ -366,19 +367,19 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметров настройки
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Диаметр (Dy)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Диаметр (Dy)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Атмосферное давление при н.у. (Patm)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Атмосферное давление при н.у. (Patm)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Верхний предел частоты САГ (Fmax)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Верхний предел частоты САГ (Fmax)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Нижний предел частоты САГ (Fmin)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Нижний предел частоты САГ (Fmin)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости - константа (Ksg_const)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости - константа (Ksg_const)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорное абсолютное давление (Pabs_dog)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Договорное абсолютное давление (Pabs_dog)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Договорное значение температуры (TemperC_dog)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Договорное значение температуры (TemperC_dog)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -387,17 +388,17 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок поправок
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Множитель поправки по расходу", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Множитель поправки по расходу", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по расходу", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по расходу", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Множитель поправки по температуре", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Множитель поправки по температуре", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по температуре", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по температуре", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Множитель поправки по давлению", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Множитель поправки по давлению", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по давлению", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по давлению", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -406,11 +407,11 @@ namespace CALRATOR.ModBus.SPISC
 			//--Блок тестовых значений
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Тестовое значение температуры", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Тестовое значение температуры", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Тестовое абсолютное давление", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Тестовое абсолютное давление", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Тестовое значение частоты", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Тестовое значение частоты", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -419,13 +420,13 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок пределы НС
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по темп.", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по темп.", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по темп.", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по темп.", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по ДД", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по ДД", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по ДД", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по ДД", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -434,15 +435,15 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметр ДД
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Макс. Udd", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Макс. Udd", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Миним. Udd", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Миним. Udd", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Макс. давление ДД", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Макс. давление ДД", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Миним. давление ДД", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Миним. давление ДД", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Задержка от вкл. ДД до измерения [1-9 сек.]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Задержка от вкл. ДД до измерения [1-9 сек.]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -451,15 +452,15 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметры ДД (фильтр). Кубик
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на фильтре", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на фильтре", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на фильтре [В/кПа]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на фильтре [В/кПа]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой [кПа/ºС]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой [кПа/ºС]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой [кПа]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой [кПа]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("максимальный перепад давления на фильтре -> НС «ненорма фильтра» [кПа]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("максимальный перепад давления на фильтре -> НС «ненорма фильтра» [кПа]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -468,15 +469,15 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Блок параметры ДД (САГ). Кубик
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на САГ", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на САГ", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на САГ [В/кПа]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на САГ [В/кПа]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой (САГ) [кПа/ ºС]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой (САГ) [кПа/ ºС]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой (САГ) [кПа]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой (САГ) [кПа]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Максимальный перепад давления на САГ -> НС «ненорма САГ»[кПа]", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Максимальный перепад давления на САГ -> НС «ненорма САГ»[кПа]", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -485,17 +486,17 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Внутрение параметры
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Внутрение опорное напряжение AD7793", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Внутрение опорное напряжение AD7793", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("KA Коэф. Формулы температуры", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("KA Коэф. Формулы температуры", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("KB Коэф. Формулы температуры", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("KB Коэф. Формулы температуры", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Сопротивление Rref логометрической схемы", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Сопротивление Rref логометрической схемы", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Сопротивление Pt резистора при 0°С", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Сопротивление Pt резистора при 0°С", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Коэффициент делителя на входе ДД (x:1, default 2,5)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Коэффициент делителя на входе ДД (x:1, default 2,5)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -504,11 +505,11 @@ namespace CALRATOR.ModBus.SPISC
 			//-- Состав газа
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Азот (0-100%)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Азот (0-100%)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Углекислый газ (0-100%)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Углекислый газ (0-100%)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Плотность газа - константа (Rn_const)", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Плотность газа - константа (Rn_const)", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
@@ -520,7 +521,7 @@ namespace CALRATOR.ModBus.SPISC
 
 				for (int j = 0; j < 16; j++)
 				{
-					variablesList.Add(new ModBusVariableFloat32("F" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, Force10));
+					variablesList.Add(new ModBusVariableFloat32("F" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, isMicrochip));
 					StartMemAdr += 2;
 				}
 
@@ -534,7 +535,7 @@ namespace CALRATOR.ModBus.SPISC
 
 				for (int j = 0; j < 16; j++)
 				{
-					variablesList.Add(new ModBusVariableFloat32("A" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, Force10));
+					variablesList.Add(new ModBusVariableFloat32("A" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, isMicrochip));
 					StartMemAdr += 2;
 				}
 
@@ -548,7 +549,7 @@ namespace CALRATOR.ModBus.SPISC
 
 				for (int j = 0; j < 16; j++)
 				{
-					variablesList.Add(new ModBusVariableFloat32("K" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, Force10));
+					variablesList.Add(new ModBusVariableFloat32("K" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, isMicrochip));
 					StartMemAdr += 2;
 				}
 
@@ -562,7 +563,7 @@ namespace CALRATOR.ModBus.SPISC
 
 				for (int j = 0; j < 16; j++)
 				{
-					variablesList.Add(new ModBusVariableFloat32("dP" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, Force10));
+					variablesList.Add(new ModBusVariableFloat32("dP" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, isMicrochip));
 					StartMemAdr += 2;
 				}
 
@@ -576,7 +577,7 @@ namespace CALRATOR.ModBus.SPISC
 
 				for (int j = 0; j < 16; j++)
 				{
-					variablesList.Add(new ModBusVariableFloat32("Uk" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, Force10));
+					variablesList.Add(new ModBusVariableFloat32("Uk" + ((16 * i) + j).ToString(), StartMemAdr, mbms, mbo, isMicrochip));
 					StartMemAdr += 2;
 				}
 
@@ -586,9 +587,9 @@ namespace CALRATOR.ModBus.SPISC
 
 			GroupStart = variablesList.Count;
 			
-			variablesList.Add(new ModBusVariableFloat32("Максимально допустимый перепад на фильтре", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Максимально допустимый перепад на фильтре", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Максимально допустимый перепад на САГ", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Максимально допустимый перепад на САГ", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 			variablesList.Add(new ModBusVariableUInt32("Период измерения внутр. температуры и питания АЦП (x Period_DD х 10 сек.)", StartMemAdr, mbms, mbo, false));
 			StartMemAdr += 2;
@@ -598,9 +599,9 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 			variablesList.Add(new ModBusVariableUInt32("Допустимое отклонение периодов (степень двойки, 2-64, default 16)", StartMemAdr, mbms, mbo, false));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Верхний предел частоты для доп.процессора", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Верхний предел частоты для доп.процессора", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
-			variablesList.Add(new ModBusVariableFloat32("Rezerv_Float32", StartMemAdr, mbms, mbo, Force10));
+			variablesList.Add(new ModBusVariableFloat32("Rezerv_Float32", StartMemAdr, mbms, mbo, isMicrochip));
 			StartMemAdr += 2;
 			variablesList.Add(new ModBusVariableUInt32("Rezerv_UInt32", StartMemAdr, mbms, mbo, false));
 			StartMemAdr += 2;

@@ -12,20 +12,20 @@ namespace CALRATOR.ModBus.SPISC
             : base(1, "Расходомер GFG-A", 50, 1000, 1)
         {
             ColorPicker CP = new ColorPicker();
-            bool Read_only = false;
+            bool isMicrochip = false;
             int grpIndexBeg, grpIndexEnd;
 
             //Мгновенные значения
 
             ushort begAddr = 0x5000;
             grpIndexBeg = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
             begAddr += 2;
             begAddr += 2;
             begAddr += 2;
@@ -45,25 +45,25 @@ namespace CALRATOR.ModBus.SPISC
             //Настроечные коэф.
             begAddr = 0x4000;
             grpIndexBeg = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
             begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
             begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, Read_only, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false)); begAddr += 2;
             begAddr++;
             begAddr++;
 

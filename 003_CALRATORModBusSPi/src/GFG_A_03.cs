@@ -18,8 +18,9 @@ namespace CALRATOR.ModBus.SPISC
         {
             ColorPicker cPick = new ColorPicker();
             ModBusBytesOrder order = ModBusBytesOrder.BE_3412;
-            bool CastToInt16 = false;
-            bool Cast_for_ignore = false;
+            bool isMicrochip = false;
+            bool isBCD = false;
+            bool readOnly = false;
             int indxBGN;
 
             #region Чтение из Хреновой Модели
@@ -30,9 +31,9 @@ namespace CALRATOR.ModBus.SPISC
             #region Сопротивление датчика температуры, перв. парам. температуры, темп.усредн.
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;                                           //0
-            variablesList.Add(new ModBusVariableFloat32("Температура газа", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа усреднённая", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;                                           //0
+            variablesList.Add(new ModBusVariableFloat32("Температура газа", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура газа усреднённая", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры термометра");
 
             #endregion
@@ -40,15 +41,15 @@ namespace CALRATOR.ModBus.SPISC
             #region Частота, Част. усредн, % периодов...
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Частота", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Частота усреднённая", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Процент периодов", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Частота", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Частота усреднённая", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Процент периодов", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры САГ");
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Частота доп. процессора", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Процент периодов доп. процессора", V_start, MSeg, order, false, Cast_for_ignore)); V_start += 2;
-            ModBusVariable tmpVar = new ModBusVariableUInt32("Статус доп. процессора", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            variablesList.Add(new ModBusVariableFloat32("Частота доп. процессора", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Процент периодов доп. процессора", V_start, MSeg, order, false, readOnly)); V_start += 2;
+            ModBusVariable tmpVar = new ModBusVariableUInt32("Статус доп. процессора", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
@@ -59,21 +60,21 @@ namespace CALRATOR.ModBus.SPISC
             #region Параметры ДД, ДД усреднённые...
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры ДД");
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД усреднённое", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа усреднённое", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа усреднённое", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД усреднённое", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа усреднённое", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа усреднённое", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры ДД усреднённые");
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа  - первичный параметр (при  тесте - TemperC_test)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абс. давление газа  - первичный параметр (при  тесте - Pabs_test)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Частота - перв. параметр (при  тесте - Freq_test)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура газа  - первичный параметр (при  тесте - TemperC_test)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Абс. давление газа  - первичный параметр (при  тесте - Pabs_test)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Частота - перв. параметр (при  тесте - Freq_test)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Первичные параметры");
 
             #endregion
@@ -81,10 +82,10 @@ namespace CALRATOR.ModBus.SPISC
             #region Расчёт Ksg
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Bm_out)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Cm_out)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия ", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа - расчётная", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Bm_out)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Промежуточные данные Ksg (Cm_out)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия ", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа - расчётная", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
 
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Расчёт Ksg");
 
@@ -93,9 +94,9 @@ namespace CALRATOR.ModBus.SPISC
             #region Навигация и расчёты расхода
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Диапазон", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Расход, приведённый к стандартным условиям", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Диапазон", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Расход, приведённый к стандартным условиям", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Расчёт расхода");
 
 
@@ -103,30 +104,30 @@ namespace CALRATOR.ModBus.SPISC
 
             #region Фильтр
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("(UdPf) Напряжение датчика перепада на фильтре (кубик)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("(dPfrow) Нескорректированный перепад на фильтре(кубик)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("(dPf) Перепад на фильтре (кубик)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("(KofdPf) Коэффициент коррекции перепада на фильтре (кубик)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("(Qerr) Ошибка в % между расходом по F и по dPd", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("(UdPf) Напряжение датчика перепада на фильтре (кубик)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("(dPfrow) Нескорректированный перепад на фильтре(кубик)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("(dPf) Перепад на фильтре (кубик)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("(KofdPf) Коэффициент коррекции перепада на фильтре (кубик)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("(Qerr) Ошибка в % между расходом по F и по dPd", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Фильтр (кубик)");
             #endregion
 
             #region Диагностика Nk,Ka_out,Kb_out...
 
             indxBGN = variablesList.Count;
-            tmpVar = new ModBusVariableUInt32("Нештатные ситуации", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Нештатные ситуации", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
-            tmpVar = new ModBusVariableUInt32("Предупреждения", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Предупреждения", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Номер текущего измерения", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП0", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП0", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП1", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП1", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Номер текущего измерения", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП0", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП0", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП1", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП1", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
 
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Диагностика");
             #endregion
@@ -134,10 +135,10 @@ namespace CALRATOR.ModBus.SPISC
             #region Напряжения на входах АЦП
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Vadc_intDD", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Vadc_intT", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Vadc_extDD1", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Vadc_extDD2", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Vadc_intDD", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Vadc_intT", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Vadc_extDD1", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Vadc_extDD2", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
 
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Напряжения на входах АЦП");
             #endregion
@@ -145,42 +146,42 @@ namespace CALRATOR.ModBus.SPISC
             #region  Hex-коды АЦП
 
             indxBGN = variablesList.Count;
-            tmpVar = new ModBusVariableUInt32("Kod_intDD", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_intDD", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
 
-            tmpVar = new ModBusVariableUInt32("Kod_intT", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_intT", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
 
-            tmpVar = new ModBusVariableUInt32("Kod_intCT0", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_intCT0", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
 
-            tmpVar = new ModBusVariableUInt32("Kod_intVdd0", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_intVdd0", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
 
-            tmpVar = new ModBusVariableUInt32("Kod_extDD1", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_extDD1", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
 
-            tmpVar = new ModBusVariableUInt32("Kod_extDD2", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_extDD2", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
 
-            tmpVar = new ModBusVariableUInt32("Kod_extCT0", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_extCT0", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
 
-            tmpVar = new ModBusVariableUInt32("Kod_extVdd0", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            tmpVar = new ModBusVariableUInt32("Kod_extVdd0", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
@@ -192,14 +193,14 @@ namespace CALRATOR.ModBus.SPISC
 
             indxBGN = variablesList.Count;
 
-            variablesList.Add(new ModBusVariableUInt32("Error_intDD", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Error_intT", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Error_intCT0", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Error_intVdd0", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Error_extDD1", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Error_extDD2", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Error_extCT0", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Error_extVdd0", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_intDD", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_intT", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_intCT0", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_intVdd0", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_extDD1", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_extDD2", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_extCT0", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Error_extVdd0", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
 
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Счётчики ошибок АЦП");
             #endregion
@@ -208,20 +209,20 @@ namespace CALRATOR.ModBus.SPISC
             #region Частота, Част. усредн, % 
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям (st_Qc)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа (st_TemperC)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа (st_Pabs)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Частота (st_Frequency)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД (st_Vdd)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа (st_Qrab)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа (st_Pizb)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия (st_Ksg)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре (st_dPf)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Перепад на САГ (st_dPd)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd (st_Qerr)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Диапазон (st_Diap)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("32-битное слово НС (st_Alarm)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("32-битное слово предупреждений (st_Warning)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям (st_Qc)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура газа (st_TemperC)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа (st_Pabs)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Частота (st_Frequency)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД (st_Vdd)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа (st_Qrab)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа (st_Pizb)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия (st_Ksg)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре (st_dPf)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Перепад на САГ (st_dPd)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd (st_Qerr)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Диапазон (st_Diap)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("32-битное слово НС (st_Alarm)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("32-битное слово предупреждений (st_Warning)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
 
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Input Register's");
 
@@ -229,10 +230,10 @@ namespace CALRATOR.ModBus.SPISC
 
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Частота, восстановленная из перепада (Frv)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Расход, восстановленный из перепада (Qrabv)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPf (Qerr)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Номер диапазона по перепаду (SAG_diap)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Частота, восстановленная из перепада (Frv)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Расход, восстановленный из перепада (Qrabv)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPf (Qerr)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Номер диапазона по перепаду (SAG_diap)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
 
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Input Register's");
 
@@ -243,7 +244,7 @@ namespace CALRATOR.ModBus.SPISC
             indxBGN = variablesList.Count;
             for (int i = 0; i < 50; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32("DebugParam_" + i.ToString(), V_start, MSeg, order, CastToInt16, true)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32("DebugParam_" + i.ToString(), V_start, MSeg, order, isMicrochip, true)); V_start += 2;
             }
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Отладка алгоритмов");
             #endregion
@@ -256,13 +257,13 @@ namespace CALRATOR.ModBus.SPISC
             #region Идентификаторы
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableUInt32("Сетевой адрес прибора", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            tmpVar = new ModBusVariableUInt32("Регистр управления (32 бита)", V_start, MSeg, order, CastToInt16, Cast_for_ignore);
+            variablesList.Add(new ModBusVariableUInt32("Сетевой адрес прибора", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            tmpVar = new ModBusVariableUInt32("Регистр управления (32 бита)", V_start, MSeg, order, isBCD, readOnly);
             tmpVar.ShowHex = true;
             variablesList.Add(tmpVar);
             V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Версия метролог. значимого ПО", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Версия метролог. незначимого ПО", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Версия метролог. значимого ПО", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Версия метролог. незначимого ПО", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             variablesList.Add(new ModBusVariableTelefonAKO_00("Серийный номер", V_start, MSeg, true)); V_start += 0x0a;
             variablesList.Add(new ModBusVariableTelefonAKO_00("Название прибора", V_start, MSeg, true)); V_start += 0x0a;
             variablesList.Add(new ModBusVariableTelefonAKO_00("Дата производства", V_start, MSeg, true)); V_start += 0x0a;
@@ -273,76 +274,76 @@ namespace CALRATOR.ModBus.SPISC
             #region Настр. Параметры
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("[Patm] Атмосферное давление при н.у. (0.101325)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("[Fmax] Верхний предел частоты САГ	 (2400)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("[Fmin] Нижний предел частоты САГ (ограничение по низу) (9.9)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("[Pabs_dog] Договорное абсолютное давление (3)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("[TemperC_dog] Договорное значение температуры (21)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("[Patm] Атмосферное давление при н.у. (0.101325)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("[Fmax] Верхний предел частоты САГ	 (2400)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("[Fmin] Нижний предел частоты САГ (ограничение по низу) (9.9)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("[Pabs_dog] Договорное абсолютное давление (3)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("[TemperC_dog] Договорное значение температуры (21)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Настр. Параметры");
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableUInt32("Кол-во усредняемых отсчётов частоты (1-10) (N_Freq)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Период измерения давления, (х10 сек, 3-...)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Период измерения перепадов на фильтре или САГ (x Period_DD х 10)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Период вычисления Ksg (x Period_DD х 10 сек)",V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("[Period_Sp] Период измерения внутр. температуры и питания АЦП (x Period_DD х 10 сек.)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("[Num_diap] Кол-во диапазонов ЛКА (4-64)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("[Percent_min] Порог шума процедуры анализа (1-99%, default 25%)",V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("[Deviation] Допустимое отклонение периодов (степень двойки, 2-64, default 16)",	V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("[F1837_max] Верхний предел частоты для доп.процессора", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Текущий экран ЖКИ ( default 0 )", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Яркость подсветки ЖКИ (0 - 65535)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableUInt32("Контрастность ЖКИ ( default 154 )", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Кол-во усредняемых отсчётов частоты (1-10) (N_Freq)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Период измерения давления, (х10 сек, 3-...)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Период измерения перепадов на фильтре или САГ (x Period_DD х 10)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Период вычисления Ksg (x Period_DD х 10 сек)",V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("[Period_Sp] Период измерения внутр. температуры и питания АЦП (x Period_DD х 10 сек.)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("[Num_diap] Кол-во диапазонов ЛКА (4-64)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("[Percent_min] Порог шума процедуры анализа (1-99%, default 25%)",V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("[Deviation] Допустимое отклонение периодов (степень двойки, 2-64, default 16)",	V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("[F1837_max] Верхний предел частоты для доп.процессора", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Текущий экран ЖКИ ( default 0 )", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Яркость подсветки ЖКИ (0 - 65535)", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableUInt32("Контрастность ЖКИ ( default 154 )", V_start, MSeg, order, isBCD, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры прибора");
 
             #endregion
 
             #region Поправки
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Множитель поправки по температуре", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по температуре", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Множитель поправки по давлению", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по давлению", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Множитель поправки по температуре", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по температуре", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Множитель поправки по давлению", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по давлению", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Поправки");
             #endregion
 
             #region Тестовые
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Тестовое значение температуры",V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Тестовое абсолютное давление", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Тестовое значение частоты", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Тестовое значение температуры",V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Тестовое абсолютное давление", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Тестовое значение частоты", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Тестовые значения");
             #endregion
 
             #region Пределы НС
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по темп.", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по темп.", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по ДД", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по ДД", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по темп.", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по темп.", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по ДД", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по ДД", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Пределы НС");
             #endregion
 
             #region Параметры потенциального ДД (0,4-2 V)
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Макс. Udd", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Миним. Udd", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Макс. давление ДД", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Миним. давление ДД", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Задержка от вкл. ДД до измерения [1-9 сек.]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Макс. Udd", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Миним. Udd", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Макс. давление ДД", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Миним. давление ДД", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Задержка от вкл. ДД до измерения [1-9 сек.]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры потенциального ДД (0,4-2 V)");
             #endregion
 
             #region Параметры датчика перепада на фильтре
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на фильтре", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на фильтре [В/кПа]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой [кПа/ºС]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой [кПа]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("максимальный перепад давления на фильтре -> НС «ненорма фильтра» [кПа]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на фильтре", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на фильтре [В/кПа]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой [кПа/ºС]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой [кПа]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("максимальный перепад давления на фильтре -> НС «ненорма фильтра» [кПа]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры датчика перепада на фильтре (кубик)");
             #endregion
 
@@ -350,23 +351,23 @@ namespace CALRATOR.ModBus.SPISC
             #region Параметры датчика перепада на САГ (кубик)
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на САГ", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на САГ [В/кПа]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой (САГ) [кПа/ ºС]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой (САГ) [кПа]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальный перепад давления на САГ -> НС «ненорма САГ»[кПа]", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Cмещение нуля датчика перепада на САГ", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Чувствительность датчика перепада на САГ [В/кПа]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент наклона прямой (САГ) [кПа/ ºС]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент смещения нуля прямой (САГ) [кПа]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальный перепад давления на САГ -> НС «ненорма САГ»[кПа]", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Параметры датчика перепада на САГ (кубик)");
             #endregion
 
             #region Внутренние параметры
 
             indxBGN = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Внутрение опорное напряжение AD7793", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("KA Коэф. Формулы температуры", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("KB Коэф. Формулы температуры", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление Rref логометрической схемы", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление Pt резистора при 0°С", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент делителя на входе ДД (x:1, default x=2)", V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Внутрение опорное напряжение AD7793", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("KA Коэф. Формулы температуры", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("KB Коэф. Формулы температуры", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление Rref логометрической схемы", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление Pt резистора при 0°С", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент делителя на входе ДД (x:1, default x=2)", V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Внутренние параметры");
 
             #endregion
@@ -380,19 +381,19 @@ namespace CALRATOR.ModBus.SPISC
                 indxBGN = variablesList.Count;
                 for (int i = 0; i < 3; i++)
                 {
-                    variablesList.Add(new ModBusVariableFloat32("--------------------", 0xFFFF, MSeg, order, CastToInt16, Cast_for_ignore));
+                    variablesList.Add(new ModBusVariableFloat32("--------------------", 0xFFFF, MSeg, order, isMicrochip, readOnly));
                 }
                 MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, Color.Black, "");
 
                 indxBGN = variablesList.Count;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dy] Диаметр (100)",keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dсy] Диаметр сужающего устройства (52)", keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Ksg_const] Коэффициент сжимаемости - константа (1)", keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X1] Множитель поправки по расходу (1)", keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X2] Слагаемое поправки по расходу (0)", keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [azot] Состав газа - азот (4.89)", keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [co2] Состав газа - co2 (0.71)", keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Rn_const] Плотность газа - константа (0.696)", keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dy] Диаметр (100)",keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dсy] Диаметр сужающего устройства (52)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Ksg_const] Коэффициент сжимаемости - константа (1)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X1] Множитель поправки по расходу (1)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X2] Слагаемое поправки по расходу (0)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [azot] Состав газа - азот (4.89)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [co2] Состав газа - co2 (0.71)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Rn_const] Плотность газа - константа (0.696)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                 MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Настр. Параметры набора №1");
 
 
@@ -404,7 +405,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param0_{0}] F{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param0_{0}] F{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К1");
                 }
@@ -415,7 +416,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param1_{0}] A{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param1_{0}] A{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К2");
                 }
@@ -426,7 +427,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param2_{0}] K{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param2_{0}] K{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К3");
                 }
@@ -437,7 +438,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param3_{0}] dP{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param3_{0}] dP{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К4");
                 }
@@ -449,7 +450,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param4_{0}] Uk{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param4_{0}] Uk{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К5");
                 }
@@ -462,7 +463,7 @@ namespace CALRATOR.ModBus.SPISC
             indxBGN = variablesList.Count;
             for (int i = 0; i < 32; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Param5_{0} (dPf_{0})", i), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Param5_{0} (dPf_{0})", i), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             }
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Перепад на GFG");
 
@@ -474,7 +475,7 @@ namespace CALRATOR.ModBus.SPISC
             indxBGN = variablesList.Count;
             for (int i = 0; i < 32; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("(T1) Param6_{0} (UdPf_{0})", i), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("(T1) Param6_{0} (UdPf_{0})", i), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             }
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Перв. параметр ДД T1");
 
@@ -486,7 +487,7 @@ namespace CALRATOR.ModBus.SPISC
             indxBGN = variablesList.Count;
             for (int i = 0; i < 32; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("(T2) Param7_{0} (UdPf_{0})", i), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("(T2) Param7_{0} (UdPf_{0})", i), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             }
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Перв. параметр ДД T2");
 
@@ -498,7 +499,7 @@ namespace CALRATOR.ModBus.SPISC
             indxBGN = variablesList.Count;
             for (int i = 0; i < 32; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("(T3) Param8_{0} (UdPf_{0})", i), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("(T3) Param8_{0} (UdPf_{0})", i), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             }
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Перв. параметр ДД T3");
 
@@ -510,7 +511,7 @@ namespace CALRATOR.ModBus.SPISC
             indxBGN = variablesList.Count;
             for (int i = 0; i < 32; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("(T4) Param9_{0} (UdPf_{0})", i), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("(T4) Param9_{0} (UdPf_{0})", i), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             }
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Перв. параметр ДД T4");
 
@@ -522,7 +523,7 @@ namespace CALRATOR.ModBus.SPISC
             indxBGN = variablesList.Count;
             for (int i = 0; i < 4; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Param10_{0}: Эталонная температура {1}", i, 1 + i), V_start, MSeg, order, CastToInt16, Cast_for_ignore)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Param10_{0}: Эталонная температура {1}", i, 1 + i), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
             }
             MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Эталонные температуры");
 

@@ -17,7 +17,8 @@ namespace CALRATOR.ModBus.SPISC
             int StartK;
             int finishK;
 
-            bool unsigned = false;
+            bool isMicrochip = false;
+            bool isBCD = false;
 
             ColorPicker cp = new ColorPicker();
 
@@ -26,38 +27,38 @@ namespace CALRATOR.ModBus.SPISC
 
             RegFAddress = 0x5000; // Мгновенные значения        
 
-            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Температура газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Частота", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Частота", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Рабочий расход газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжатия", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Перепад на фильтре", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Перепад на САГ", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Ошибка в % между расходом по F и по dPd", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             RegFAddress += 2;
-            mbv = new ModBusVariableUInt32("32-битное слово НС", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false);
+            mbv = new ModBusVariableUInt32("32-битное слово НС", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, false);
             mbv.ShowHex = true;
             variablesList.Add(mbv);
             RegFAddress += 2;
-            mbv = new ModBusVariableUInt32("32-битное слово предупреждений", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false);
+            mbv = new ModBusVariableUInt32("32-битное слово предупреждений", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, false);
             mbv.ShowHex = true;
             variablesList.Add(mbv);
             RegFAddress += 2;
             finishK = variablesList.Count;
-            variablesList.Add(new ModBusVariableUInt32("Время работы, сек", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("Время работы, сек", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, false));
             RegFAddress += 2;
-            variablesList.Add(new ModBusVariableUInt32("Время простоя, сек", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("Время простоя, сек", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, false));
             RegFAddress += 2;
 
             MakeNewGroupAndAddToBuf(StartK, finishK, cp.GetNextColor(), "Мгновенные значения");
@@ -68,23 +69,23 @@ namespace CALRATOR.ModBus.SPISC
 
             RegFAddress = 0x4000; // Настроечные коэф.
 
-            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("dTimeArhive", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("dTimeArhive", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("CountArhieve", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("CountArhieve", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("Log_N", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("Log_N", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("PP_ID", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("PP_ID", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            variablesList.Add(new ModBusVariableUInt16("TimeLCDEnabled", RegFAddress, ModBusMemSegment.HoldingRegisters, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt16("TimeLCDEnabled", RegFAddress, ModBusMemSegment.HoldingRegisters, isBCD, false));
             RegFAddress++;
-            mbv = new ModBusVariableUInt32("driveReg", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false);
+            mbv = new ModBusVariableUInt32("driveReg", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, false);
             mbv.ShowHex = true;
             variablesList.Add(mbv);
             RegFAddress+=2;
@@ -96,47 +97,47 @@ namespace CALRATOR.ModBus.SPISC
             RegFAddress++;
             variablesList.Add(new ModBusVariableDateAKO_00("ArhDateHas", RegFAddress, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             RegFAddress += 7;
-            variablesList.Add(new ModBusVariableUInt32("Номер события", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("Номер события", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Минимальное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Максимальное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сжимаемости", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной расход (фильтр), м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорной расход (фильтр), м³/ч", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Содержание азота, %", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Содержание CO2, %", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Диаметр трубы (внутр.), мм", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Диаметр трубы (внутр.), мм", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("X1", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("X1", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableFloat32("X2", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableFloat32("X2", RegFAddress, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, false));
             RegFAddress+=2;
             
             finishK = variablesList.Count;
@@ -149,11 +150,11 @@ namespace CALRATOR.ModBus.SPISC
 
             RegFAddress = 0x7000; // Состояние архива событий
 
-            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.BeginAdr", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.BeginAdr", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.EndAdr", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.EndAdr", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, false));
             RegFAddress+=2;
-            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.Cnt", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, unsigned, false));
+            variablesList.Add(new ModBusVariableUInt32("ArhiveOfEvents.Cnt", RegFAddress, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, false));
             RegFAddress+=2;
             variablesList.Add(new ModBusVariableDateAKO_00("ArhiveOfEvents.BeginTDT", RegFAddress, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, false));
             RegFAddress += 7;

@@ -14,136 +14,136 @@ namespace CALRATOR.ModBus.SPISC
             ColorPicker color_picker = new ColorPicker();
 
             ModBusBytesOrder order = ModBusBytesOrder.BE_3412;
-            bool read_only = false;
+            bool isMicrochip = false;
             int group_begin = 0;
             int group_end = 0;
             ushort addr = 0;
             ModBusMemSegment ms = ModBusMemSegment.InputRegisters;
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление датчика температуры газа", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Температура газа", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Температура газа", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Температура газа усреднённая", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Температура газа усреднённая", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Параметры термометра");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение на анемометре", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Напряжение на анемометре", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Ток анемометра", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Ток анемометра", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Мощность анемометра", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Мощность анемометра", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление анемометра", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление анемометра", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Температура анемометра", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Температура анемометра", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Дельта", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Дельта", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Напряжение управления нагревателем", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Напряжение управления нагревателем", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Параметры анемометра");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение на анемометре усреднённое", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Напряжение на анемометре усреднённое", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Ток анемометра усреднённый", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Ток анемометра усреднённый", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Мощность анемометра усреднённая", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Мощность анемометра усреднённая", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление анемометра усреднённое", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление анемометра усреднённое", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Температура анемометра усреднённая", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Температура анемометра усреднённая", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Дельта усреднённая", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Дельта усреднённая", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Параметры анемометра усреднённые");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Ток ДД", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Ток ДД", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Напряжение ДД", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Давление газа избыточное", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Давление газа избыточное", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Давление газа абсолютное", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Давление газа абсолютное", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Параметры ДД");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Ток ДД усреднённый", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Ток ДД усреднённый", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Давление газа избыточное усреднённое", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Давление газа избыточное усреднённое", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Давление газа абсолютное усреднённое", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Давление газа абсолютное усреднённое", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Параметры ДД усреднённые");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа - первичный параметр", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Температура газа - первичный параметр", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Абс. давление газа - первичный параметр", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Абс. давление газа - первичный параметр", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Влажность газа - перв. параметр\r\n[Humidity_first]", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Влажность газа - перв. параметр\r\n[Humidity_first]", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Ток анемометра - перв. параметр", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Ток анемометра - перв. параметр", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Мощность анемометра - перв. параметр", addr, ms, order, read_only));
-            addr += 2;
-            MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Расчёт плотности");
-
-            group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Fg", addr, ms, order, read_only));
-            addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Lg", addr, ms, order, read_only));
-            addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Диапазон по давлению", addr, ms, order, read_only));
-            addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Плотность (расчётная)", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Мощность анемометра - перв. параметр", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Расчёт плотности");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Число Нуссельта нескорректир.", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Fg", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Число Нуссельта", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Lg", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Число Рейнольдса", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Диапазон по давлению", addr, ms, order, isMicrochip));
+            addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Плотность (расчётная)", addr, ms, order, isMicrochip));
+            addr += 2;
+            MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Расчёт плотности");
+
+            group_begin = variablesList.Count;
+            variablesList.Add(new ModBusVariableFloat32("Число Нуссельта нескорректир.", addr, ms, order, isMicrochip));
+            addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Число Нуссельта", addr, ms, order, isMicrochip));
+            addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Число Рейнольдса", addr, ms, order, isMicrochip));
             addr += 2;
 
             variablesList.Add(new ModBusVariableUInt32("Диапазон", addr, ms, order, false, true));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Мгновенный расход, м³/ч", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Мгновенный расход, м³/ч", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Расчёт расхода");
 
@@ -161,16 +161,16 @@ namespace CALRATOR.ModBus.SPISC
             variablesList.Add(new ModBusVariableUInt32("Номер текущего измерения (проверка слитности данных)", addr, ms, order, false));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП0", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП0", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП0", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП0", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП1", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Температура кристалла АЦП1", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП1", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Напряжение питания АЦП1", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Диагностика");
 
@@ -243,54 +243,54 @@ namespace CALRATOR.ModBus.SPISC
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Счётчики ошибок АЦП");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Vadc_extUpt", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Vadc_extUpt", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Vadc_extIpt", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Vadc_extIpt", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Vadc_extDD", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Vadc_extDD", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Vadc_extT", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Vadc_extT", addr, ms, order, isMicrochip));
             addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Напряжения на входах АЦП");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("st_Qmgn", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Qmgn", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Diap", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Diap", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Pizb", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Pizb", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Pabs", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Pabs", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_TemperC", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_TemperC", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Ta", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Ta", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Delta", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Delta", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Rej", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Rej", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Idd", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Idd", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Ita", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Ita", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Rpt", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Rpt", addr, ms, order, isMicrochip));
             addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("st_Upta", addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("st_Upta", addr, ms, order, isMicrochip));
             addr += 2;
 
             var32u = new ModBusVariableUInt32("st_Alarm", addr, ms, order, false);
@@ -307,7 +307,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int i = 0; i < 58; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32("DebugParam_" + i.ToString(), addr, ms, order, read_only, true));
+                variablesList.Add(new ModBusVariableFloat32("DebugParam_" + i.ToString(), addr, ms, order, isMicrochip, true));
                 addr += 2;
             }
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Отладка алгоритмов");
@@ -315,7 +315,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int i = 0; i < 3; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, read_only, true));
+                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, isMicrochip, true));
                 addr += 2;
             }
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, Color.Black, "Отладка алгоритмов");
@@ -335,10 +335,10 @@ namespace CALRATOR.ModBus.SPISC
             variablesList.Add(var32u);
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Версия метролог. значимого ПО", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Версия метролог. значимого ПО", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Версия метролог. незначимого ПО", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Версия метролог. незначимого ПО", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             variablesList.Add(new ModBusVariableTelefonAKO_00("Серийный номер", hold_addr, ms, true));
@@ -357,16 +357,16 @@ namespace CALRATOR.ModBus.SPISC
             MakeNewGroupAndAddToBuf(group_begin, group_end, color_picker.GetNextColor(), "Идентификаторы");
             group_begin = group_end;
 
-            variablesList.Add(new ModBusVariableFloat32("Атмосферное давление при н.у.", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Атмосферное давление при н.у.", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Договорное абсолютное давление", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Договорное абсолютное давление", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Договорное значение температуры", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Договорное значение температуры", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа - константа", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа - константа", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             variablesList.Add(new ModBusVariableUInt32("Номер экрана ЖКИ", hold_addr, ms, order, false));
@@ -382,98 +382,98 @@ namespace CALRATOR.ModBus.SPISC
             MakeNewGroupAndAddToBuf(group_begin, group_end, color_picker.GetNextColor(), "Настройки");
             group_begin = group_end;
 
-            variablesList.Add(new ModBusVariableFloat32("Множ. поправки по темпер.", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Множ. поправки по темпер.", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по темпер.", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по темпер.", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Множ. поправки по темпер. анемометра", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Множ. поправки по темпер. анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по темпер. анемометра", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по темпер. анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Множ. поправки по давлению", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Множ. поправки по давлению", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по давлению", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-            group_end = variablesList.Count;
-            MakeNewGroupAndAddToBuf(group_begin, group_end, color_picker.GetNextColor(), "Настройки");
-            group_begin = group_end;
-
-            variablesList.Add(new ModBusVariableFloat32("Тестовое значение температуры", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Тестовое абсолютное давление", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Тестовое значение тока анемометра", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Тестовое значение мощности анемометра", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания температуры газа", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания температуры анемометра", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания давления газа", hold_addr, ms, order, read_only));
-            hold_addr += 2;
-
-            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания тока/мощности анемометра", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Слагаемое поправки по давлению", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             group_end = variablesList.Count;
             MakeNewGroupAndAddToBuf(group_begin, group_end, color_picker.GetNextColor(), "Настройки");
             group_begin = group_end;
 
-            variablesList.Add(new ModBusVariableFloat32("Макс. аварийное значение температуры газа", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Тестовое значение температуры", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Мин. аварийное значение температуры газа", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Тестовое абсолютное давление", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Макс. аварийное значение температуры анемометра", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Тестовое значение тока анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Мин. аварийное значение температуры анемометра", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Тестовое значение мощности анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Макс. аварийное отклонение дельты (+-°C)", hold_addr, ms, order, read_only));
+
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания температуры газа", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Макс. отклонение дельты при расчёте расхода (+- °C)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания температуры анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по току анемометра", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания давления газа", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Коэффициент сглаживания тока/мощности анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             group_end = variablesList.Count;
             MakeNewGroupAndAddToBuf(group_begin, group_end, color_picker.GetNextColor(), "Настройки");
             group_begin = group_end;
 
-            variablesList.Add(new ModBusVariableFloat32("Макс. значение тока/напряжения ДД\r\n[Idd_Vdd_max]", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Макс. аварийное значение температуры газа", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Мин. значение тока/напряжения ДД\r\n[Idd_Vdd_min]", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Мин. аварийное значение температуры газа", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по току/напряжению ДД\r\n[Idd_Vdd_maxerr]", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Макс. аварийное значение температуры анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по по току/напряжению ДД\r\n[Idd_Vdd_minerr]", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Мин. аварийное значение температуры анемометра", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Верхний предел измерения давления ДД\r\n[Pmax]", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Макс. аварийное отклонение дельты (+-°C)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Нижний предел измерения давления ДД\r\n[Pmin]", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Макс. отклонение дельты при расчёте расхода (+- °C)", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по току анемометра", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            group_end = variablesList.Count;
+            MakeNewGroupAndAddToBuf(group_begin, group_end, color_picker.GetNextColor(), "Настройки");
+            group_begin = group_end;
+
+            variablesList.Add(new ModBusVariableFloat32("Макс. значение тока/напряжения ДД\r\n[Idd_Vdd_max]", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Мин. значение тока/напряжения ДД\r\n[Idd_Vdd_min]", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Верхний порог срабатывания НС по току/напряжению ДД\r\n[Idd_Vdd_maxerr]", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Нижний порог срабатывания НС по по току/напряжению ДД\r\n[Idd_Vdd_minerr]", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Верхний предел измерения давления ДД\r\n[Pmax]", hold_addr, ms, order, isMicrochip));
+            hold_addr += 2;
+
+            variablesList.Add(new ModBusVariableFloat32("Нижний предел измерения давления ДД\r\n[Pmin]", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             group_end = variablesList.Count;
@@ -483,46 +483,46 @@ namespace CALRATOR.ModBus.SPISC
             variablesList.Add(new ModBusVariableUInt32("[Rashod_TO_max] Интервал между расчётами расхода при не норме коридора дельты, с.", hold_addr, ms, order, false));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление термометра при 0°С", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление термометра при 0°С", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры термометра (KA)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры термометра (KA)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры термометра (KB)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры термометра (KB)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление анемометра при 0°С", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление анемометра при 0°С", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры анемометра (KAta)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры анемометра (KAta)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры анемометра (KBta)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Коэф. формулы температуры анемометра (KBta)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Внутрение опорное напряжение AD7793 (1.17V)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Внутрение опорное напряжение AD7793 (1.17V)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление Rref логометрической схемы", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление Rref логометрической схемы", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление опорного резистора ДД 4-20 мА", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление опорного резистора ДД 4-20 мА", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("К. делителя на входе пот. ДД (default 2,0)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("К. делителя на входе пот. ДД (default 2,0)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("К. делителя на входе Upt (9,333333)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("К. делителя на входе Upt (9,333333)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление резистора в цепи Ipt (default TFG-H - 10,0, TFG-S - 5,0)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление резистора в цепи Ipt (default TFG-H - 10,0, TFG-S - 5,0)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Диаметр датчика", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Диаметр датчика", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("Площадь датчика", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("Площадь датчика", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             group_end = variablesList.Count;
@@ -532,7 +532,7 @@ namespace CALRATOR.ModBus.SPISC
             variablesList.Add(new ModBusVariableUInt32("[Period_clean] Период самоочистки, сек (86400)", hold_addr, ms, order, false));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("[Temp_clean] Температура самоочистки, °С (150)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("[Temp_clean] Температура самоочистки, °С (150)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             variablesList.Add(new ModBusVariableUInt32("[t_heat] Время нагрева/очистки, с (100)", hold_addr, ms, order, false));
@@ -584,35 +584,35 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int i = 0; i < 3; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, read_only, true));
+                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, isMicrochip, true));
                 addr += 2;
             }
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, Color.Black, "Отладка алгоритмов");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("(I) [Hm_const] Влажность газа - константа\r\n", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(I) [Hm_const] Влажность газа - константа\r\n", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(I) [Dy] Диаметр", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(I) [Dy] Диаметр", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(I) [X1] Множ. поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(I) [X1] Множ. поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(I) [X2] Слагаемое поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(I) [X2] Слагаемое поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(I) [Delta_ust] Уставка дельты", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(I) [Delta_ust] Уставка дельты", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(I) [Karu] Коэфф. системы поддержания дельты", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(I) [Karu] Коэфф. системы поддержания дельты", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "1-й набор коэффициентов");
 
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(I) Rej_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(I) Rej_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "числа Рейнольдса");
@@ -620,7 +620,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(I) A_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(I) A_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             group_end = variablesList.Count;
             hold_addr += 16;
@@ -629,7 +629,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(I) N_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(I) N_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Коэффициенты N");
@@ -637,7 +637,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(I) B_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(I) B_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Коэффициенты B");
@@ -645,7 +645,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(I) K_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(I) K_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Коэффициенты M");
@@ -654,7 +654,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < InterestingGases.Length; r++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("(I) " + InterestingGases[r], group_num, r, InterestingGasGroups[0].Key), hold_addr, ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32(String.Format("(I) " + InterestingGases[r], group_num, r, InterestingGasGroups[0].Key), hold_addr, ms, order, isMicrochip));
                 hold_addr += 2;
             }
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, sgColor, "Параметры газов SG_" + sg_mol.ToString());
@@ -663,35 +663,35 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int i = 0; i < 3; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, read_only, true));
+                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, isMicrochip, true));
                 addr += 2;
             }
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, Color.Black, "Отладка алгоритмов");
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("(II) [Hm_const] Влажность газа - константа\r\n", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(II) [Hm_const] Влажность газа - константа\r\n", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(II) [Dy] Диаметр", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(II) [Dy] Диаметр", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(II) [X1] Множ. поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(II) [X1] Множ. поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(II) [X2] Слагаемое поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(II) [X2] Слагаемое поправки по расходу\r\n(Qout=Q*X1+X2)", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(II) [Delta_ust] Уставка дельты", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(II) [Delta_ust] Уставка дельты", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
-            variablesList.Add(new ModBusVariableFloat32("(II) [Karu] Коэфф. системы поддержания дельты", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(II) [Karu] Коэфф. системы поддержания дельты", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "2-й набор коэффициентов");
 
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(II) Rej_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(II) Rej_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "числа Рейнольдса");
@@ -699,7 +699,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(II) A_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(II) A_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             group_end = variablesList.Count;
             hold_addr += 16;
@@ -708,7 +708,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(II) N_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(II) N_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Коэффициенты N");
@@ -716,7 +716,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(II) B_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(II) B_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Коэффициенты B");
@@ -724,7 +724,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int r = 0; r < 16; r += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("(II) K_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("(II) K_" + (r / 2).ToString(), (ushort)(r + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "Коэффициенты M");
@@ -733,7 +733,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int i = 0; i < InterestingGases.Length; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32(String.Format("(II) " + InterestingGases[i], group_num, i, InterestingGasGroups[0].Key), hold_addr, ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32(String.Format("(II) " + InterestingGases[i], group_num, i, InterestingGasGroups[0].Key), hold_addr, ms, order, isMicrochip));
                 hold_addr += 2;
             }
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, sgColor, "II Параметры газов SG_" + sg_mol.ToString());
@@ -742,7 +742,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int i = 0; i < 3; i++)
             {
-                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, read_only, true));
+                variablesList.Add(new ModBusVariableFloat32("Hfpltkbntkb", addr, ms, order, isMicrochip, true));
                 addr += 2;
             }
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, Color.Black, "Отладка алгоритмов");
@@ -751,7 +751,7 @@ namespace CALRATOR.ModBus.SPISC
             group_begin = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("P_" + (i / 2).ToString(), (ushort)(i + hold_addr), ms, order, read_only));
+                variablesList.Add(new ModBusVariableFloat32("P_" + (i / 2).ToString(), (ushort)(i + hold_addr), ms, order, isMicrochip));
             }
             hold_addr += 16;
             MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, color_picker.GetNextColor(), "диапазоны по давлению");
@@ -765,7 +765,7 @@ namespace CALRATOR.ModBus.SPISC
                 group_begin = variablesList.Count;
                 for (int r = 0; r < InterestingGases.Length; r++)
                 {
-                    variablesList.Add(new ModBusVariableFloat32(String.Format(InterestingGases[r], group_num + i, r, InterestingGasGroups[i].Key), hold_addr, ms, order, read_only));
+                    variablesList.Add(new ModBusVariableFloat32(String.Format(InterestingGases[r], group_num + i, r, InterestingGasGroups[i].Key), hold_addr, ms, order, isMicrochip));
                     hold_addr += 2;
                 }
                 MakeNewGroupAndAddToBuf(group_begin, variablesList.Count, sgColor, "Параметры газов SG_" + sg_mol.ToString());
@@ -773,7 +773,7 @@ namespace CALRATOR.ModBus.SPISC
             }
 
             group_begin = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("(Pabs_pod) Подстановочное значение давления для ведомых ПП", hold_addr, ms, order, read_only));
+            variablesList.Add(new ModBusVariableFloat32("(Pabs_pod) Подстановочное значение давления для ведомых ПП", hold_addr, ms, order, isMicrochip));
             hold_addr += 2;
 
             var32u = new ModBusVariableUInt32("Rezerv1", hold_addr, ms, order, false);
