@@ -219,7 +219,7 @@ namespace CALRATOR.ModBus.SPISC
 		    }
 	    }
 
-        private void ReadGFGA_02_Archive_DoWork(object sender, DoWorkEventArgs e)
+        private void ReadGFGA_03_Archive_DoWork(object sender, DoWorkEventArgs e)
         {
             Tuple<DateTime, int, ushort, ushort, bool, bool> args =
                     e.Argument as Tuple<DateTime, int, ushort, ushort, bool, bool>;

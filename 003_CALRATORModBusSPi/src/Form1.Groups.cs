@@ -170,9 +170,9 @@ namespace CALRATOR.ModBus.SPISC
 
         private void WriteGroupToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem miUnselect = sender as ToolStripMenuItem;
-            ContextMenuStrip csUnselect = miUnselect.Owner as ContextMenuStrip;
-            DataGridView grid = csUnselect.SourceControl as DataGridView;
+            ToolStripMenuItem menuItem = sender as ToolStripMenuItem;
+            ContextMenuStrip menu = menuItem.Owner as ContextMenuStrip;
+            DataGridView grid = menu.SourceControl as DataGridView;
 
             if (mdev != null && grid != null)
             {

@@ -225,9 +225,9 @@ namespace CALRATOR.ModBus.SPISC
             dataGridViewJournal.Rows.Clear();
             DateTime t0 = dateTimePickerJournal.Value.Date;
             t0 = t0.AddHours(dateTimePickerJournal.Value.Hour);
-            byte stAddress = (radioButtonJournalMessages.Checked ? (byte)50 : (byte)53);
+            byte journal = (radioButtonJournalMessages.Checked ? (byte)50 : (byte)53);
             FormReadSPiJournal.AddRowToJournalTable = AddRowToJournalTable;
-            FormReadSPiJournal f = new FormReadSPiJournal(mdev, 0, t0, stAddress,
+            FormReadSPiJournal f = new FormReadSPiJournal(mdev, 0, t0, journal,
                 (int)numericUpDownJournalRecords.Value, dataGridViewJournal);
             DialogResult = f.ShowDialog();
             f.Dispose();
@@ -376,7 +376,7 @@ namespace CALRATOR.ModBus.SPISC
 
         }
 
-        private void button4_Click_1(object sender, EventArgs e)
+        private void button4_Click(object sender, EventArgs e)
         {
             if (!mdev.IsConnected || !(mdev is ModBusMasterDeviceRTU))
                 return;
@@ -430,7 +430,7 @@ namespace CALRATOR.ModBus.SPISC
 
             if (comboBoxDevice.Tag is GFG_A_03_VRG)
             {
-                m_workerEventHandler_DoWork = new DoWorkEventHandler(ReadGFGA_02_Archive_DoWork);
+                m_workerEventHandler_DoWork = new DoWorkEventHandler(ReadGFGA_03_Archive_DoWork);
                 m_workerEventHandler_ProgressChanged = new ProgressChangedEventHandler(ReadGFGA_Archive_ProgressChanged);
             }
             else if (comboBoxDevice.Tag is GFG_A_01_VRG)  //GFG_A_01 
@@ -475,7 +475,7 @@ namespace CALRATOR.ModBus.SPISC
                 MessageBox.Show("Обработчик команд занят. Завершите выполняющиеся задачи и попробуйте снова");
                 return;
             }
-            int tabNumb = (int)this.numericUpDown8.Value;
+            int eventNumberAddr = (int)this.numericUpDown8.Value;
             this.dataGridView1.Rows.Clear();
             this.dataGridView1.Columns.Clear();
 
@@ -495,9 +495,9 @@ namespace CALRATOR.ModBus.SPISC
             backgroundWorker1.RunWorkerCompleted += m_workerEventHandler_RunWorkerCompleted;
 
             uint start = (uint)this.numericUpDown6.Value;
-            uint indx = (uint)this.numericUpDown7.Value;
+            uint eventsCount = (uint)this.numericUpDown7.Value;
 
-            backgroundWorker1.RunWorkerAsync(new Tuple<int, uint, uint>(tabNumb, start, indx));
+            backgroundWorker1.RunWorkerAsync(new Tuple<int, uint, uint>(eventNumberAddr, start, eventsCount));
         }
     }
 }

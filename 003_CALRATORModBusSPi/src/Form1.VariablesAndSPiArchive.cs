@@ -22,7 +22,7 @@ namespace CALRATOR.ModBus.SPISC
     {
         private void dataGridViewWorkVariables_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            ModBusError m_lastResult = 0, lastResult = 0;
+            ModBusError groupResult = ModBusError.None, lastResult = ModBusError.None;
 
             if (e.ColumnIndex < 0 || e.RowIndex < 0)
                 return;
@@ -71,10 +71,10 @@ namespace CALRATOR.ModBus.SPISC
 
                             if (tupleData.Item2 > 0)
                             {
-                                if (mdev.ReadRegVariables(0, false, tupleData.Item1, tupleData.Item2, out m_lastResult,
+                                if (mdev.ReadRegVariables(0, false, tupleData.Item1, tupleData.Item2, out groupResult,
                                     intArray))
                                 {
-                                    if (m_lastResult == ModBusError.None)
+                                    if (groupResult == ModBusError.None)
                                     {
                                         for (int i = 0; i < tupleData.Item2; i++)
                                         {
@@ -85,7 +85,7 @@ namespace CALRATOR.ModBus.SPISC
                                     }
                                     else
                                     {
-                                        mbGroup.LastError = m_lastResult;
+                                        mbGroup.LastError = groupResult;
                                     }
                                 }
                                 else
@@ -98,10 +98,10 @@ namespace CALRATOR.ModBus.SPISC
                             tupleData = mbGroup.GetIrRegistersInfo();
                             if (tupleData.Item2 > 0)
                             {
-                                if (mdev.ReadRegVariables(0, true, tupleData.Item1, tupleData.Item2, out m_lastResult,
+                                if (mdev.ReadRegVariables(0, true, tupleData.Item1, tupleData.Item2, out groupResult,
                                     intArray))
                                 {
-                                    if (m_lastResult == ModBusError.None)
+                                    if (groupResult == ModBusError.None)
                                     {
                                         for (int i = 0; i < tupleData.Item2; i++)
                                         {
@@ -112,7 +112,7 @@ namespace CALRATOR.ModBus.SPISC
                                     }
                                     else
                                     {
-                                        mbGroup.LastError = m_lastResult;
+                                        mbGroup.LastError = groupResult;
                                     }
                                 }
                                 else
@@ -381,7 +381,7 @@ namespace CALRATOR.ModBus.SPISC
                 mdev.DebugMode = checkBoxDebugMode.Checked;
         }
 
-        private void checkBoxOnOffDataSend_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxRecordOnOff_CheckedChanged(object sender, EventArgs e)
         {
             if (dataExport != null)
             {
@@ -406,15 +406,15 @@ namespace CALRATOR.ModBus.SPISC
             listBoxErrors.ResetText();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonGetRecord_Click(object sender, EventArgs e)
         {
             Button theButton = sender as Button;
             theButton.Enabled = false;
             buttonMakeReportSPi.Enabled = false;
             buttonPrintReportSPi.Enabled = false;
             dataGridViewArcData.Rows.Clear();
-            int m_dataHour = radioButtonH.Checked ? (int) numericUpDownHour.Value : -1;
-            int m_numberOfRecords = (int) numericUpDownNumberOfRecords.Value;
+            int dataHour = radioButtonH.Checked ? (int) numericUpDownHour.Value : -1;
+            int numberOfRecords = (int) numericUpDownNumberOfRecords.Value;
 
             switch (comboBoxDevice.SelectedIndex)
             {
@@ -426,11 +426,11 @@ namespace CALRATOR.ModBus.SPISC
                     }
                     else if (radioButtonReadRec.Checked)
                     {
-                        ReadSPi_Ex_SingleRec(m_dataHour, m_numberOfRecords);
+                        ReadSPi_Ex_SingleRec(dataHour, numberOfRecords);
                     }
                     break;
                 case 1:
-                    ReadTFG_S_Archives(m_dataHour);
+                    ReadTFG_S_Archives(dataHour);
                     break;
             }
         }
@@ -790,7 +790,7 @@ namespace CALRATOR.ModBus.SPISC
             paramForm.Dispose();
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBoxDevice_SelectedIndexChanged_ArcColumns(object sender, EventArgs e)
         {
             dataGridViewArcData.Rows.Clear();
             radioButtonReadAll.Enabled = comboBoxDevice.SelectedIndex == 0;
@@ -830,7 +830,7 @@ namespace CALRATOR.ModBus.SPISC
             }
         }
 
-        private void button2_Click_1(object sender, EventArgs e)
+        private void button2_Click(object sender, EventArgs e)
         {
             string allErrors = listBoxErrors.Text;
             if (!string.IsNullOrEmpty(allErrors))
