@@ -6,20 +6,20 @@ namespace SPIAPI
     {
         public static ushort SPIPackDate(DateTime date)
         {
-            int[] numArray1 = new int[] { 1, 0x20, 60, 0x5b, 0x79, 0x98, 0xb6, 0xd5, 0xf4, 0x112, 0x131, 0x14f };
+            int[] monthFirstDays = new int[] { 1, 0x20, 60, 0x5b, 0x79, 0x98, 0xb6, 0xd5, 0xf4, 0x112, 0x131, 0x14f };
             int year = date.Year % 100;
             int month = date.Month;
             int day = date.Day;
-            int num4 = (((year * 0x16d) + day) + (year >> 2)) + numArray1[month - 1];
+            int days = (((year * 0x16d) + day) + (year >> 2)) + monthFirstDays[month - 1];
             if (((year & 3) == 0) && (month < 3))
             {
-                num4--;
+                days--;
             }
-            if ((num4 > 60) && (((date.Year / 100) & 3) != 0))
+            if ((days > 60) && (((date.Year / 100) & 3) != 0))
             {
-                num4--;
+                days--;
             }
-            return (ushort) num4;
+            return (ushort) days;
         }
 
         public static DateTime SPIUnpackDate(ushort packedDate)
@@ -76,8 +76,8 @@ namespace SPIAPI
         /// </summary>
         public static ushort SPIPackTime(TimeSpan time)
         {
-            uint num1 = (uint) (((time.Hours * 60) + time.Minutes) * 60) + (uint) time.Seconds;
-            return (ushort) ((num1 << 9) / 0x2a3u);
+            uint seconds = (uint) (((time.Hours * 60) + time.Minutes) * 60) + (uint) time.Seconds;
+            return (ushort) ((seconds << 9) / 0x2a3u);
         }
 
         /// <summary>
@@ -87,10 +87,10 @@ namespace SPIAPI
         public static TimeSpan SPIUnpackTime(ushort packedTime)
         {
             packedTime = (ushort) Math.Min(packedTime + 1, ushort.MaxValue);
-            int num1 = (packedTime * 0x2a3) >> 9;
-            int num2 = Math.DivRem(num1, 60, out num1);
-            int divisor = num2 / 60;
-            return new TimeSpan(divisor, num2 % 60, num1);
+            int seconds = (packedTime * 0x2a3) >> 9;
+            int minutes = Math.DivRem(seconds, 60, out seconds);
+            int hours = minutes / 60;
+            return new TimeSpan(hours, minutes % 60, seconds);
         }
 
         /// <summary>
@@ -144,10 +144,10 @@ namespace SPIAPI
                 index++;
             }
             packedTime = (ushort) Math.Min(packedTime + 1, ushort.MaxValue);
-            int num5 = (packedTime * 0x2a3) >> 9;
-            int num6 = Math.DivRem(num5, 60, out num5);
-            int num7 = num6 / 60;
-            return new DateTime(2000 + num2, index + 1, (num1 - numArray1[index]) + 1, num7, num6 % 60, num5);
+            int seconds = (packedTime * 0x2a3) >> 9;
+            int minutes = Math.DivRem(seconds, 60, out seconds);
+            int hours = minutes / 60;
+            return new DateTime(2000 + num2, index + 1, (num1 - numArray1[index]) + 1, hours, minutes % 60, seconds);
         }
     }
 }
