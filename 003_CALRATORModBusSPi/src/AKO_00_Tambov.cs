@@ -250,8 +250,8 @@ namespace CALRATOR.ModBus.SPISC
             try
             {
                 temp = new DateTime(regsBuf[offset + 6] + 2000,
-                                  (int)regsBuf[offset + 5], (int)regsBuf[offset + 4],
-                                  (int)regsBuf[offset + 2], (int)regsBuf[offset + 1], (int)regsBuf[offset + 0]);
+                                  regsBuf[offset + 5], regsBuf[offset + 4],
+                                  regsBuf[offset + 2], regsBuf[offset + 1], regsBuf[offset + 0]);
             }
             catch
             {
@@ -308,7 +308,7 @@ namespace CALRATOR.ModBus.SPISC
             bool              res;
 
             res = mdevref.WriteRegVariables(0, begAddr, (ushort)(buf.Length), buf, out err);
-            if (((int)err) != 0)
+            if (err != ModBusError.None)
                 str = err.ToString();
             if (!res)
                 str = "НЕТ ОТВЕТА";
@@ -328,7 +328,7 @@ namespace CALRATOR.ModBus.SPISC
             ModBusError err;
             bool res = mdevref.WriteRegVariables(0, begAddr, (ushort)(buf.Length),
                                                   buf, out err);
-            if (((int)err) != 0)
+            if (err != ModBusError.None)
                 str = err.ToString();
             if (!res)
                 str = "НЕТ ОТВЕТА";
@@ -445,7 +445,7 @@ namespace CALRATOR.ModBus.SPISC
             Int32 errorsCount = 0;
 
             if (!mdevref.ReadRegVariables(0,
-                                   false, begAddr, (ushort)18, out err, buf))
+                                   false, begAddr, 18, out err, buf))
             {
                 errorStr = err.ToString();
                 errorsCount++;
@@ -487,7 +487,7 @@ namespace CALRATOR.ModBus.SPISC
             Int32 errorsCount = 0;
 
             if (!mdevref.ReadRegVariables(0,
-                                  true, begAddr, (ushort)20, out err, buf))
+                                  true, begAddr, 20, out err, buf))
             {
                 errorStr = err.ToString();
                 errorsCount++;

@@ -54,9 +54,9 @@ namespace CALRATOR.ModBus.SPISC
             CALRATOR.ModBusAPI.Convert8BytesBlock convertBlock = new CALRATOR.ModBusAPI.Convert8BytesBlock();
 
             ReservedB0  = byteBuf[offset + 0];
-            ReservedW1  = (UInt16)((Int32)byteBuf[offset + 2] << 8 | (Int32)byteBuf[offset + 1]);
+            ReservedW1  = (UInt16)(byteBuf[offset + 2] << 8 | byteBuf[offset + 1]);
 
-            RecDuration = (UInt16)((Int32)byteBuf[offset + 4] << 8 | (Int32)byteBuf[offset + 3]);
+            RecDuration = (UInt16)(byteBuf[offset + 4] << 8 | byteBuf[offset + 3]);
             HourOfBegin = BCDConverter.BCDToByte(byteBuf[offset + 5]);
 
             convertBlock.Byte0 = byteBuf[offset + 6];
@@ -72,8 +72,8 @@ namespace CALRATOR.ModBus.SPISC
             Tavr = convertBlock.Float0;
             Pavr = convertBlock.Float1;
 
-            ErrorsDuration = (UInt16)((Int32)byteBuf[offset + 15] << 8 | (Int32)byteBuf[offset + 14]);
-            ErrorsFlags = (UInt16)((Int32)byteBuf[offset + 17] << 8 | (Int32)byteBuf[offset + 16]);
+            ErrorsDuration = (UInt16)(byteBuf[offset + 15] << 8 | byteBuf[offset + 14]);
+            ErrorsFlags = (UInt16)(byteBuf[offset + 17] << 8 | byteBuf[offset + 16]);
 
             convertBlock.Byte0 = byteBuf[offset + 18];
             convertBlock.Byte1 = byteBuf[offset + 19];
@@ -88,8 +88,8 @@ namespace CALRATOR.ModBus.SPISC
             GasVolumeNormal = convertBlock.Float0;
             GasVolumeWork = convertBlock.Float1;
 
-            TimeSPi = (UInt16)((Int32)byteBuf[offset + 27] << 8 | (Int32)byteBuf[offset + 26]);
-            DateSPi = (UInt16)((Int32)byteBuf[offset + 29] << 8 | (Int32)byteBuf[offset + 28]);
+            TimeSPi = (UInt16)(byteBuf[offset + 27] << 8 | byteBuf[offset + 26]);
+            DateSPi = (UInt16)(byteBuf[offset + 29] << 8 | byteBuf[offset + 28]);
         }
     }
 

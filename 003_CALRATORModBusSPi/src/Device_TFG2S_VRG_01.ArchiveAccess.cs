@@ -10,8 +10,8 @@ namespace CALRATOR.ModBus.SPISC
             DateTime tm = DateTime.MinValue;
             try
             {
-                tm = new DateTime(regsBuf[offset + 6] + 2000,(int)regsBuf[offset + 5], (int)regsBuf[offset + 4],
-                    (int)regsBuf[offset + 2], (int)regsBuf[offset + 1], (int)regsBuf[offset]);
+                tm = new DateTime(regsBuf[offset + 6] + 2000,regsBuf[offset + 5], regsBuf[offset + 4],
+                    regsBuf[offset + 2], regsBuf[offset + 1], regsBuf[offset]);
             }
             catch { }
             return tm;

@@ -7,7 +7,7 @@ namespace CALRATOR.ModBus.SPISC
     class Device_Vzlet_ESRV_4177 : ModBusSlaveDevice
     {
         public Device_Vzlet_ESRV_4177()
-            : base((byte)1,
+            : base(1,
                    "Расходомеры ЭСРВ, ЭМ Профи",
                    75,
                    1500,

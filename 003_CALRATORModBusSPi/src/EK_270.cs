@@ -11,7 +11,7 @@ namespace CALRATOR.ModBus.SPISC
     {
 
         public EK_270() :
-            base((byte)1,
+            base(1,
                  "Корректор объёма газа ЕК-270",
                  50, 1/*раз в секунду*/ * 1000/*мсек*/,
                  1)

@@ -110,7 +110,7 @@ namespace CALRATOR.ModBus.SPISC
                 else {
                   Thread.Sleep(100);
                   bw.ReportProgress(-2, "Ошибка чтения данных: " + err);
-                  AKO_00.SetNumberOfEventRecord(mdev, i + (uint)1, (ushort)arg.Item1);
+                  AKO_00.SetNumberOfEventRecord(mdev, i + 1, (ushort)arg.Item1);
                 }
               }
               else {
@@ -471,7 +471,7 @@ namespace CALRATOR.ModBus.SPISC
             if (regInfo.Item2 > 0) {
               group.LastError = ModBusError.None;
               if (dev.ReadRegVariables(0, false, regInfo.Item1, regInfo.Item2, out readerr, pduTempl)) {
-                if (readerr == (ushort)ModBusError.None) {
+                if (readerr == ModBusError.None) {
                   for (int i = 0; i < regInfo.Item2; ++i) {
                     pduDataTempl[2 * i] = (byte)(pduTempl[i] >> 8);
                     pduDataTempl[2 * i + 1] = (byte)(pduTempl[i] & 0xff);
@@ -479,7 +479,7 @@ namespace CALRATOR.ModBus.SPISC
                   group.LoadRegisters(pduDataTempl, regInfo.Item1, regInfo.Item2, false);
                 }
                 else {
-                  group.LastError = (ModBusError)readerr;
+                  group.LastError = readerr;
                 }
               }
               else {
@@ -495,7 +495,7 @@ namespace CALRATOR.ModBus.SPISC
             if (regInfo.Item2 > 0) {
               group.LastError = ModBusError.None;
               if (dev.ReadRegVariables(0, true, regInfo.Item1, regInfo.Item2, out readerr, pduTempl)) {
-                if (readerr == (ushort)ModBusError.None) {
+                if (readerr == ModBusError.None) {
                   for (int i = 0; i < regInfo.Item2; ++i) {
                     pduDataTempl[2 * i] = (byte)(pduTempl[i] >> 8);
                     pduDataTempl[2 * i + 1] = (byte)(pduTempl[i] & 0xff);
@@ -503,7 +503,7 @@ namespace CALRATOR.ModBus.SPISC
                   group.LoadRegisters(pduDataTempl, regInfo.Item1, regInfo.Item2, true);
                 }
                 else {
-                  group.LastError = (ModBusError)readerr;
+                  group.LastError = readerr;
                 }
               }
               else {
@@ -612,7 +612,7 @@ namespace CALRATOR.ModBus.SPISC
                 dataGridViewWorkVariables[1, dataGridRowIndex].Value = "НЕТ ОТВЕТА";
               }
               else {
-                dataGridViewWorkVariables[1, dataGridRowIndex].Value = ((ModBusError)currGroup.LastError).ToString();
+                dataGridViewWorkVariables[1, dataGridRowIndex].Value = currGroup.LastError.ToString();
               }
             }
           }

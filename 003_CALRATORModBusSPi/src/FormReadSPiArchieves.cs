@@ -62,18 +62,18 @@ namespace CALRATOR.ModBus.SPISC
             switch (mode)
             {
                 case ReadMode.SpiFULL:
-                    HoursRecordsList = ReadSPi(0x10, 0, int.MaxValue);
-                    DaysRecordsList = HoursRecordsList == null ? null : ReadSPi(0x20, 0, int.MaxValue);
+                    HoursRecordsList = ReadSPi((byte)SectionTypes.ArcHour, 0, int.MaxValue);
+                    DaysRecordsList = HoursRecordsList == null ? null : ReadSPi((byte)SectionTypes.ArcDay, 0, int.MaxValue);
                     return DaysRecordsList == null ? -1 : DaysRecordsList.Count + HoursRecordsList.Count;
                 case ReadMode.SpiPart:
                     if (hour < 0)
-                        DaysRecordsList = ReadSPi(0x20, key, count);
+                        DaysRecordsList = ReadSPi((byte)SectionTypes.ArcDay, key, count);
                     else
-                        HoursRecordsList = ReadSPi(0x10, key | SPIConvert.SPIPackTime(new TimeSpan(hour, 0, 0)), count);
+                        HoursRecordsList = ReadSPi((byte)SectionTypes.ArcHour, key | SPIConvert.SPIPackTime(new TimeSpan(hour, 0, 0)), count);
                     List<ArcSPi_SingleRecord> list = hour < 0 ? DaysRecordsList : HoursRecordsList;
                     return list == null ? -1 : list.Count;
                 default:
-                    ushort[] regs = Reader.ReadFrom((byte)(hour < 0 ? 0x20 : 0x10), key, hour < 0 ? 1 : 24,
+                    ushort[] regs = Reader.ReadFrom((byte)(hour < 0 ? SectionTypes.ArcDay : SectionTypes.ArcHour), key, hour < 0 ? 1 : 24,
                         rec => (uint)rec[0] << 16 | rec[1]);
                     if (regs == null)
                         return -1;

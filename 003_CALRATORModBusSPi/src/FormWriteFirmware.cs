@@ -239,7 +239,7 @@ namespace CALRATOR.ModBus.SPISC
           masterDeviceRef.GetSlaveDeviceReferenceByNum(0).ResponseTimeOut = 2000;
 
           // Корректная процедура записи прошивки:
-          ModBusError mbex = 0;
+          ModBusError mbex = ModBusError.None;
           
           // 1. Выключаем устройство
           listBoxCurrentState.Items.Add("Отключение устройства...");
@@ -334,7 +334,7 @@ namespace CALRATOR.ModBus.SPISC
             listBoxCurrentState.SelectedIndex = listBoxCurrentState.Items.Count - 1;
 
             // 3. Записываем вектора прерывания ВПУ в B_ZONE_##
-            mbex = 0; // MB Exception - 0, нормальное завершение
+            mbex = ModBusError.None; // MB Exception - 0, нормальное завершение
             listBoxCurrentState.Items.Add(BitConverter.ToString( dataForWrite, 0x40, bboff ));
             listBoxCurrentState.SelectedIndex = listBoxCurrentState.Items.Count - 1;
 
@@ -348,7 +348,7 @@ namespace CALRATOR.ModBus.SPISC
 
             // Вектора управления записываются ВСЕГДА
             bool blocksWritten = isFlushSuccess;
-            isFlushSuccess = masterDeviceRef.WriteFileRecord(0x00, 0x55, (ushort)0x00, dataForWrite, 0x40, bboff, ref mbex, false);
+            isFlushSuccess = masterDeviceRef.WriteFileRecord(0x00, 0x55, 0x00, dataForWrite, 0x40, bboff, ref mbex, false);
 
             if (isFlushSuccess)
             {
@@ -373,7 +373,7 @@ namespace CALRATOR.ModBus.SPISC
               System.Threading.Thread.Sleep(50);
             }
 
-            if (masterDeviceRef.WriteFileRecord(0, 0xFF, (ushort)0, new byte[2] { 0x00, 0xFF }, 0, 2, ref mbex)) // Не FF FF
+            if (masterDeviceRef.WriteFileRecord(0, 0xFF, 0, new byte[2] { 0x00, 0xFF }, 0, 2, ref mbex)) // Не FF FF
             {
               listBoxCurrentState.Items.Add("Устройство включено");
               listBoxCurrentState.SelectedIndex = listBoxCurrentState.Items.Count - 1;

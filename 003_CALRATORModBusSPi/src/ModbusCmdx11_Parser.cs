@@ -62,7 +62,7 @@ namespace CALRATOR.ModBus.SPISC
                         int extOfs = devInd + 1;
                         do
                         {
-                            int idLen = (int)(data[extOfs] & 0x0F);
+                            int idLen = data[extOfs] & 0x0F;
                             if (extOfs + idLen + 1 < data.Length)
                             {
                                 switch (data[extOfs++])
@@ -70,7 +70,7 @@ namespace CALRATOR.ModBus.SPISC
                                     case 0x18:
                                         if (String.IsNullOrEmpty(Manufacturer))
                                             if (data[extOfs] < S_ExBuilders.Length)
-                                                Manufacturer = S_ExBuilders[(int)data[extOfs]];
+                                                Manufacturer = S_ExBuilders[data[extOfs]];
                                         break;
                                     case 0x24:
                                         if (String.IsNullOrEmpty(FirmwareVer))
