@@ -318,7 +318,7 @@ namespace CALRATOR.ModBus.SPISC
 		{
 			ColorPicker cp = new ColorPicker();
 			#region Мгновенные сигналы
-			bool byteswaps = false;
+			bool isMicrochip = false;
 			int groupBeg, groupEnd;
 			ushort UInt16VariableAddr = 0x5000;
 			ModBusVariable variable = null;
@@ -326,7 +326,7 @@ namespace CALRATOR.ModBus.SPISC
 			groupBeg = variablesList.Count;
 			for (int i = 1; i <= 12; i++)
 			{
-				variablesList.Add(new ModBusVariableFloat32("Аналоговый вход " + i.ToString(), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32("Аналоговый вход " + i.ToString(), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
 			}
 			variable = new ModBusVariableUInt16("НС", UInt16VariableAddr, ModBusMemSegment.InputRegisters, false, false);
@@ -365,28 +365,28 @@ namespace CALRATOR.ModBus.SPISC
 			for (int i = 0; i < 12; ++i)
 			{
 				groupBeg = groupEnd;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Min", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Min", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Max", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Max", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Dog", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Diap[{0}].Dog", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
 				variablesList.Add(new ModBusVariableUInt32(string.Format("Ain[{0}].Type", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, false,false));
 				UInt16VariableAddr += 2;
 				for (int j = 0; j < 3; ++j)
 				{
-					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KA", i, j), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KA", i, j), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 					UInt16VariableAddr += 2;
-					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KB", i, j), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+					variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].ADCC[{1}].KB", i, j), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 					UInt16VariableAddr += 2;
 				}
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KA", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KA", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KB", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].SC.KB", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].AdditionalCalibration", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].AdditionalCalibration", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
-				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].PowerVoltage", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, byteswaps, false));
+				variablesList.Add(new ModBusVariableFloat32(string.Format("Ain[{0}].PowerVoltage", i), UInt16VariableAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
 				UInt16VariableAddr += 2;
 				groupEnd = variablesList.Count;
 

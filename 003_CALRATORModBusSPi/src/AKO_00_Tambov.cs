@@ -12,7 +12,7 @@ namespace CALRATOR.ModBus.SPISC
             :     base(1, "Автономный контроллер объекта 'Тамбов'", 50, 1000, 1)
         {
             ColorPicker   cp = new ColorPicker();
-            bool          sw = false;
+            bool          isMicrochip = false;
             int           numBeg, numEnd;
             ModBusVariable mvref = null;
 
@@ -23,7 +23,7 @@ namespace CALRATOR.ModBus.SPISC
             for (int i = 1; i <= 12; i++)
             {
                 this.variablesList.Add(new ModBusVariableFloat32("Аналоговый вход " + i.ToString(),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
             }
             mvref = new ModBusVariableUInt16("НС", addr, ModBusMemSegment.InputRegisters, false, false);
@@ -52,14 +52,14 @@ namespace CALRATOR.ModBus.SPISC
             for (int i = 1; i <= 12; i++)
             {
                 this.variablesList.Add(new ModBusVariableFloat32("Доп. аналоговый вход " + i.ToString(),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
             }
             this.variablesList.Add(new ModBusVariableFloat32("Доп. параметр F32 №1",
-                addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             addr += 2;
             this.variablesList.Add(new ModBusVariableFloat32("Доп. параметр F32 №2",
-                addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
             addr += 2;
 
             numEnd = this.variablesList.Count;
@@ -71,13 +71,13 @@ namespace CALRATOR.ModBus.SPISC
             {
                 numBeg = numEnd;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Diap[{0}].Min", i),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Diap[{0}].Max", i),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Diap[{0}].Dog", i),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableUInt32(String.Format("Ain[{0}].Type", i),
                     addr, ModBusMemSegment.InputRegisters, bytesOrder, false, false));
@@ -86,24 +86,24 @@ namespace CALRATOR.ModBus.SPISC
                 for (int j = 0; j < 3; j++)
                 {
                     this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].ADCC[{1}].KA", i, j),
-                        addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                        addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                     addr += 2;
                     this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].ADCC[{1}].KB", i, j),
-                        addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                        addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                     addr += 2;
                 }
 
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].SC.KA", i),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].SC.KB", i),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].AdditionalCalibration", i),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
                 this.variablesList.Add(new ModBusVariableFloat32(String.Format("Ain[{0}].PowerVoltage", i),
-                    addr, ModBusMemSegment.InputRegisters, bytesOrder, sw, false));
+                    addr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, false));
                 addr += 2;
 
                 numEnd = this.variablesList.Count;

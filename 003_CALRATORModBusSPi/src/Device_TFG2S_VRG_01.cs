@@ -13,28 +13,29 @@ namespace CALRATOR.ModBus.SPISC
             ColorPicker colorPicker = new ColorPicker();
 
             // Мгновенные значения
-            bool onlyForReading = false;
-            bool onlyForWriting = false;
+            bool readOnly = false;
+            bool isBCD = false;
+            bool isMicrochip = false;
             int variablesFirst;
             int variablesLast;
             ModBusVariable mv;
             UInt16 begAddr = 0x5000;
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Номер диапазона", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Температура анемометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Дельта", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Число Рейнольдса", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("MgnModBus.Up", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Ток термоанемометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Сопротивление термометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Напряжение термоанемометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            mv = new ModBusVariableUInt32("32-битное слово НС", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading); mv.ShowHex = true;
+            variablesList.Add(new ModBusVariableFloat32("Расход приведенный к стандартным условиям", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Номер диапазона", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Избыточное давление газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Абсолютное давление газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура газа", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Температура анемометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Дельта", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Число Рейнольдса", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("MgnModBus.Up", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Ток термоанемометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Сопротивление термометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Напряжение термоанемометра", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            mv = new ModBusVariableUInt32("32-битное слово НС", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, readOnly); mv.ShowHex = true;
             variablesList.Add(mv); begAddr += 2;
-            mv = new ModBusVariableUInt32("32-битное слово предупреждений", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading); mv.ShowHex = true;
+            mv = new ModBusVariableUInt32("32-битное слово предупреждений", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, readOnly); mv.ShowHex = true;
             variablesList.Add(mv); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Мгновенные значения");
@@ -42,14 +43,14 @@ namespace CALRATOR.ModBus.SPISC
             // Настроечные коэф. с паролем
             begAddr = 0x4000;
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("dTimeArhive", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Количество каналов для архивации", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Log_N", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Номер ПП", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            mv = new ModBusVariableUInt32("Управляющий регистр", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading); mv.ShowHex = true;
+            variablesList.Add(new ModBusVariableUInt16("Начало суток (час)", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Расчётные сутки", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("dTimeArhive", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("lengthRecArhive", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Количество каналов для архивации", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Log_N", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Номер ПП", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            mv = new ModBusVariableUInt32("Управляющий регистр", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, readOnly); mv.ShowHex = true;
             variablesList.Add(mv); begAddr += 2;
             mv = new ModBusVariableTelefonAKO_00("Пароль (до 19 символов)", begAddr, ModBusMemSegment.HoldingRegisters, false);
             variablesList.Add(mv); begAddr += (UInt16)mv.Quantity;
@@ -58,81 +59,81 @@ namespace CALRATOR.ModBus.SPISC
 
             // 2
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", begAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, onlyForWriting)); begAddr += 7;
-            variablesList.Add(new ModBusVariableUInt16("Номер архива", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableDateAKO_00("Дата/время архивной записи", begAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, onlyForWriting)); begAddr += 7;
-            variablesList.Add(new ModBusVariableUInt32("Номер события", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableDateAKO_00("Время по прибору", begAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, readOnly)); begAddr += 7;
+            variablesList.Add(new ModBusVariableUInt16("Номер архива", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableDateAKO_00("Дата/время архивной записи", begAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, readOnly)); begAddr += 7;
+            variablesList.Add(new ModBusVariableUInt32("Номер события", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, readOnly)); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Настройки 2");
 
             // 3
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Порог отсечки по расходу, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорной расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорной минимальный расход, м³/ч", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Настройки 3");
 
             // 4
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Metan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Etan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Propan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Butan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Pentan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Azot, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("CO2, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Oxigen, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("H2S, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Humidity", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("N_butan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("N_pentan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Hexan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Metan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Etan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Propan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Butan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Pentan", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Azot, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("CO2, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Oxigen, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("H2S, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Humidity", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("N_butan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("N_pentan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Hexan, %", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Плотность газа, кг/м³", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Состав газа");
 
             // 5
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Диаметр трубы (внутр.), мм", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32(">KoefPP.Rndog", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32(">KoefPP.dTdog", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32(">KoefPP.KdT", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Диаметр трубы (внутр.), мм", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Барометрическое давление, мм.рт.ст.", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорное давление, МПа", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Договорная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32(">KoefPP.Rndog", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32(">KoefPP.dTdog", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32(">KoefPP.KdT", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Максимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Минимальная температура, °С", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Настроечные коэф. 4");
 
             // 6
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.Up_max", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.Up_min", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.UncMaxDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.UncMinDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.PmaxU", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.PminU", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.Ip_max", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.Ip_min", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.IncMaxDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.IncMinDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.PmaxI", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("KoefPP.PminI", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.Up_max", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.Up_min", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.UncMaxDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.UncMinDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.PmaxU", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.PminU", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.Ip_max", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.Ip_min", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.IncMaxDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.IncMinDD", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.PmaxI", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("KoefPP.PminI", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Настройки 5");
 
             // 7
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableUInt32(">KoefPP.NetworkAdress", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            mv = new ModBusVariableUInt32("KoefPP.driveReg", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading); mv.ShowHex = true;
+            variablesList.Add(new ModBusVariableUInt32(">KoefPP.NetworkAdress", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, readOnly)); begAddr += 2;
+            mv = new ModBusVariableUInt32("KoefPP.driveReg", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, readOnly); mv.ShowHex = true;
             variablesList.Add(mv); begAddr += 2;
             variablesList.Add(new ModBusVariableTelefonAKO_00(">KoefPP.Серийный номер", begAddr, ModBusMemSegment.HoldingRegisters, false)); begAddr += 10;
-            variablesList.Add(new ModBusVariableFloat32(">KoefPP.vMPO", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32(">KoefPP.vPO", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32(">KoefPP.vMPO", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32(">KoefPP.vPO", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
             variablesList.Add(new ModBusVariableTelefonAKO_00(">KoefPP.NameDevice", begAddr, ModBusMemSegment.HoldingRegisters, false)); begAddr += 10;
             variablesList.Add(new ModBusVariableTelefonAKO_00(">KoefPP.DateProduction", begAddr, ModBusMemSegment.HoldingRegisters, false)); begAddr += 10;
             variablesList.Add(new ModBusVariableTelefonAKO_00(">KoefPP.Producer", begAddr, ModBusMemSegment.HoldingRegisters, false)); begAddr += 10;
@@ -140,14 +141,14 @@ namespace CALRATOR.ModBus.SPISC
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Настройки 6");
             // !! Порядок _Float32 важен для программы
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableFloat32("Qk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Qb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Tk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Tb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("TAk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("TAb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Pk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat32("Pb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Qk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Qb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Tk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Tb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("TAk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("TAb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Pk", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat32("Pb", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isMicrochip, readOnly)); begAddr += 2;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Настройки 7");
 
@@ -158,7 +159,7 @@ namespace CALRATOR.ModBus.SPISC
             variablesFirst = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("Rej_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, onlyForWriting, onlyForReading));
+                variablesList.Add(new ModBusVariableFloat32("Rej_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "числа Рейнольдса");
@@ -167,7 +168,7 @@ namespace CALRATOR.ModBus.SPISC
             variablesFirst = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("A_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, onlyForWriting, onlyForReading));
+                variablesList.Add(new ModBusVariableFloat32("A_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             variablesLast = variablesList.Count; tmpBegAddr += 16;
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты А");
@@ -176,7 +177,7 @@ namespace CALRATOR.ModBus.SPISC
             variablesFirst = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("N_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, onlyForWriting, onlyForReading));
+                variablesList.Add(new ModBusVariableFloat32("N_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты N");
@@ -185,7 +186,7 @@ namespace CALRATOR.ModBus.SPISC
             variablesFirst = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("B_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, onlyForWriting, onlyForReading));
+                variablesList.Add(new ModBusVariableFloat32("B_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты B");
@@ -194,7 +195,7 @@ namespace CALRATOR.ModBus.SPISC
             variablesFirst = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("K_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, onlyForWriting, onlyForReading));
+                variablesList.Add(new ModBusVariableFloat32("K_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты M");
@@ -203,7 +204,7 @@ namespace CALRATOR.ModBus.SPISC
             variablesFirst = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
             {
-                variablesList.Add(new ModBusVariableFloat32("P_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, onlyForWriting, onlyForReading));
+                variablesList.Add(new ModBusVariableFloat32("P_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "диапазоны по давлению");
@@ -211,29 +212,29 @@ namespace CALRATOR.ModBus.SPISC
             // ArhiveEvInf
             begAddr = 0x7000;
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableUInt32("ArhiveEvInfModbus.BeginAdr", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableUInt32("ArhiveEvInfModbus.EndAdr", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableUInt32("ArhiveEvInfModbus.Cnt", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveEvInfModbus.BeginTDT", begAddr, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, onlyForWriting)); begAddr += 7;
-            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveEvInfModbus.EndTDT", begAddr, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, onlyForWriting)); begAddr += 7;
+            variablesList.Add(new ModBusVariableUInt32("ArhiveEvInfModbus.BeginAdr", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableUInt32("ArhiveEvInfModbus.EndAdr", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableUInt32("ArhiveEvInfModbus.Cnt", begAddr, ModBusMemSegment.InputRegisters, bytesOrder, isBCD, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveEvInfModbus.BeginTDT", begAddr, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, readOnly)); begAddr += 7;
+            variablesList.Add(new ModBusVariableDateAKO_00("ArhiveEvInfModbus.EndTDT", begAddr, ModBusMemSegment.InputRegisters, ModBusDateTimeViewMode.DateAndTime, readOnly)); begAddr += 7;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Состояние архива событий");
 
             // Доп. данные
             begAddr = 0x8000;
             variablesFirst = variablesList.Count;
-            variablesList.Add(new ModBusVariableDateAKO_00("Дата и время последней записи в архив (Time)", begAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, onlyForWriting)); begAddr += 7;
-            variablesList.Add(new ModBusVariableUInt32("Время работы в секундах (TimeWork)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableUInt32("Время простоя в секундах (TimeUnWork)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting, onlyForReading)); begAddr += 2;
-            variablesList.Add(new ModBusVariableFloat64("Расход нормальный средний для восстановления при НС (Qn_sr)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting)); begAddr += 4;
-            variablesList.Add(new ModBusVariableFloat64("Для расчета средней Т и востановления при НС (sumT)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting)); begAddr += 4;
-            variablesList.Add(new ModBusVariableFloat64("Для расчета среднего P и востановления при НС (sumP)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, onlyForWriting)); begAddr += 4;
-            variablesList.Add(new ModBusVariableUInt16("Для востановления при НС (dTimeArhive)", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Для востановления при НС (lengthRecArhive)", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Счетчик пребывания в НС (cnt_NS)", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Номер архива (N_arhieve)", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            variablesList.Add(new ModBusVariableUInt16("Логический номер опрашиваемого ПП (ID_PP)", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading)); begAddr += 1;
-            mv = new ModBusVariableUInt16("CRC16", begAddr, ModBusMemSegment.HoldingRegisters, onlyForWriting, onlyForReading); mv.ShowHex = true;
+            variablesList.Add(new ModBusVariableDateAKO_00("Дата и время последней записи в архив (Time)", begAddr, ModBusMemSegment.HoldingRegisters, ModBusDateTimeViewMode.DateAndTime, readOnly)); begAddr += 7;
+            variablesList.Add(new ModBusVariableUInt32("Время работы в секундах (TimeWork)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableUInt32("Время простоя в секундах (TimeUnWork)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, isBCD, readOnly)); begAddr += 2;
+            variablesList.Add(new ModBusVariableFloat64("Расход нормальный средний для восстановления при НС (Qn_sr)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, readOnly)); begAddr += 4;
+            variablesList.Add(new ModBusVariableFloat64("Для расчета средней Т и востановления при НС (sumT)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, readOnly)); begAddr += 4;
+            variablesList.Add(new ModBusVariableFloat64("Для расчета среднего P и востановления при НС (sumP)", begAddr, ModBusMemSegment.HoldingRegisters, bytesOrder, readOnly)); begAddr += 4;
+            variablesList.Add(new ModBusVariableUInt16("Для востановления при НС (dTimeArhive)", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Для востановления при НС (lengthRecArhive)", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Счетчик пребывания в НС (cnt_NS)", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Номер архива (N_arhieve)", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            variablesList.Add(new ModBusVariableUInt16("Логический номер опрашиваемого ПП (ID_PP)", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly)); begAddr += 1;
+            mv = new ModBusVariableUInt16("CRC16", begAddr, ModBusMemSegment.HoldingRegisters, isBCD, readOnly); mv.ShowHex = true;
             variablesList.Add(mv); begAddr += 1;
             variablesLast = variablesList.Count; // не включительно
             base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Доп. данные");

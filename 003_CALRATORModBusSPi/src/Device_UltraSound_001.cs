@@ -16,7 +16,7 @@ namespace CALRATOR.ModBus.SPISC
 
 			ColorPicker cp = new ColorPicker();
 			ModBusBytesOrder bytesOrder = ModBusBytesOrder.LE_1234;   // Старший регистр = младший байт, ...
-			bool b_ReversForFloat = false;
+			bool isMicrochip = false;
 			int tmpBeginGroupNumber, tmpEndGroupNumber;
 
 			#endregion
@@ -34,7 +34,7 @@ namespace CALRATOR.ModBus.SPISC
 				{
 					variablesList.Add(new ModBusVariableFloat32(
 						String.Format("Параметр №{0} (IR:Float32)", j + 1),
-						adr, mbms, bytesOrder, b_ReversForFloat, false));
+						adr, mbms, bytesOrder, isMicrochip, false));
 				}
 				else
 				{
@@ -63,7 +63,7 @@ namespace CALRATOR.ModBus.SPISC
 				{
 					variablesList.Add(new ModBusVariableFloat32(
 						String.Format("Параметр №{0} (HR:Float32)", j + 1),
-						adr, mbms, bytesOrder, b_ReversForFloat, false));
+						adr, mbms, bytesOrder, isMicrochip, false));
 				}
 				else
 				{
