@@ -154,7 +154,6 @@ namespace CALRATOR.ModBus.SPISC
 
             // 8 - Rej
             UInt16 tmpBegAddr = begAddr;
-            ColorPicker colorPicker8 = colorPicker;
             ModBusMemSegment memSegment = ModBusMemSegment.HoldingRegisters;
             variablesFirst = variablesList.Count;
             for (int i = 0; i < 16; i += 2)
@@ -162,7 +161,7 @@ namespace CALRATOR.ModBus.SPISC
                 variablesList.Add(new ModBusVariableFloat32("Rej_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
-            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "числа Рейнольдса");
+            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "числа Рейнольдса");
 
             // 9
             variablesFirst = variablesList.Count;
@@ -171,7 +170,7 @@ namespace CALRATOR.ModBus.SPISC
                 variablesList.Add(new ModBusVariableFloat32("A_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             variablesLast = variablesList.Count; tmpBegAddr += 16;
-            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты А");
+            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Коэффициенты А");
 
             // 10
             variablesFirst = variablesList.Count;
@@ -180,7 +179,7 @@ namespace CALRATOR.ModBus.SPISC
                 variablesList.Add(new ModBusVariableFloat32("N_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
-            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты N");
+            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Коэффициенты N");
 
             // 11
             variablesFirst = variablesList.Count;
@@ -189,7 +188,7 @@ namespace CALRATOR.ModBus.SPISC
                 variablesList.Add(new ModBusVariableFloat32("B_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
-            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты B");
+            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Коэффициенты B");
             
             // 12
             variablesFirst = variablesList.Count;
@@ -198,7 +197,7 @@ namespace CALRATOR.ModBus.SPISC
                 variablesList.Add(new ModBusVariableFloat32("K_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
-            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "Коэффициенты M");
+            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "Коэффициенты M");
             
             // 13
             variablesFirst = variablesList.Count;
@@ -207,7 +206,7 @@ namespace CALRATOR.ModBus.SPISC
                 variablesList.Add(new ModBusVariableFloat32("P_" + (i / 2), (UInt16)(i + tmpBegAddr), memSegment, bytesOrder, isMicrochip, readOnly));
             }
             tmpBegAddr += 16; variablesLast = variablesList.Count;
-            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker8.GetNextColor(), "диапазоны по давлению");
+            base.MakeNewGroupAndAddToBuf(variablesFirst, variablesLast, colorPicker.GetNextColor(), "диапазоны по давлению");
 
             // ArhiveEvInf
             begAddr = 0x7000;

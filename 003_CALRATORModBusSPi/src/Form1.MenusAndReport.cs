@@ -679,34 +679,34 @@ void buttonMakeReport_Click(object sender, EventArgs e)
 
     if (!backgroundWorkerPrint.IsBusy)
     {
-        int selReportType = 0;
+        int startRegAddr = 0;
         int rcode = comboBoxReport.SelectedIndex < 0 ? 0 : comboBoxReport.SelectedIndex;
         if (rcode <= 1)
         {
             if (comboBoxDevice.Tag is Device_GFG_A_dP4_VRG_01)
             {
-                selReportType = rcode == 0 ? 16425 : 16426;
+                startRegAddr = rcode == 0 ? 16425 : 16426;
             }
 
             if (comboBoxDevice.Tag is GFG_A_01_VRG)
             {
-                selReportType = rcode == 0 ? 16424 : 16425;
+                startRegAddr = rcode == 0 ? 16424 : 16425;
             }
 
             if (comboBoxDevice.Tag is Device_TFG2S_VRG_01)
             {
-                selReportType = rcode == 0 ? 16384 : 16385;
+                startRegAddr = rcode == 0 ? 16384 : 16385;
             }
         }
 
-        backgroundWorkerPrint.RunWorkerAsync((rcode << 16) | (selReportType & 0xFFFF));
+        backgroundWorkerPrint.RunWorkerAsync((rcode << 16) | (startRegAddr & 0xFFFF));
     }
 }
 
 void backgroundWorkerPrint_DoWork(object sender, DoWorkEventArgs e)
 {
     int rct = (int)e.Argument;
-    ushort selReportType = (ushort)(rct & 0xFFFF);
+    ushort startRegAddr = (ushort)(rct & 0xFFFF);
     rct = (rct >> 16) & 0xFFFF;
 
     byte[] slIdData = null;
@@ -720,12 +720,12 @@ void backgroundWorkerPrint_DoWork(object sender, DoWorkEventArgs e)
         ushort[] outBuff = new ushort[10];
         ModBusError outErr = default(ModBusError);
 
-        if (rct == 0 && mdev.ReadRegVariables(0, false, selReportType, 1, out outErr, outBuff) && outErr == ModBusError.None)
+        if (rct == 0 && mdev.ReadRegVariables(0, false, startRegAddr, 1, out outErr, outBuff) && outErr == ModBusError.None)
         {
             dstDate = (ushort)(outBuff[0] < 0 || outBuff[0] >= 24 ? 0 : outBuff[0]);
         }
 
-        if (rct == 1 && mdev.ReadRegVariables(0, false, selReportType, 1, out outErr, outBuff) && outErr == ModBusError.None)
+        if (rct == 1 && mdev.ReadRegVariables(0, false, startRegAddr, 1, out outErr, outBuff) && outErr == ModBusError.None)
         {
             dstDate = (ushort)(outBuff[0] <= 0 || outBuff[0] > 31 ? 1 : outBuff[0]);
         }

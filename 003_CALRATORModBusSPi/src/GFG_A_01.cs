@@ -10,7 +10,7 @@ namespace CALRATOR.ModBus.SPISC
 			: base(1, "Расходомер GFG-A (ПП)", 50, 1000, 1)
 		{
 			ModBusVariable			mbv;
-			ColorPicker				Color = new ColorPicker();
+			ColorPicker				colorPicker = new ColorPicker();
 			ModBusBytesOrder		mbo = ModBusBytesOrder.BE_3412;
 			bool					isMicrochip = false;
 			bool					isBCD = false;
@@ -34,7 +34,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры термометра");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры термометра");
 
 
 			//-- Блок параметров САГ
@@ -50,7 +50,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры САГ");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры САГ");
 
 			//-- Блок анализатора колебаний
 			GroupStart = variablesList.Count;
@@ -67,7 +67,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Анализатора колебаний");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Анализатора колебаний");
 
 			//-- Блок параметров ДД
 			GroupStart = variablesList.Count;
@@ -80,7 +80,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры ДД");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры ДД");
 
 			//-- Блок параметров ДД усреднённые
 			GroupStart = variablesList.Count;
@@ -93,7 +93,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры ДД усреднённые");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры ДД усреднённые");
 
 			//-- Блок первичных параметров
 			GroupStart = variablesList.Count;
@@ -106,7 +106,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Первичные параметры");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Первичные параметры");
 
 			//-- Блок Ksg
 			GroupStart = variablesList.Count;
@@ -121,7 +121,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Расчёт Ksg");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Расчёт Ksg");
 
 			//-- Блок расчёта Qst и Qrab - расчета расхода
 			GroupStart = variablesList.Count;
@@ -134,7 +134,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 			
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Расчёт расхода");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Расчёт расхода");
 
 			//--Блок фильтра
 			GroupStart = variablesList.Count;
@@ -151,7 +151,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Фильтр (кубик)");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Фильтр (кубик)");
 
 			//-- Блок дискретных регистров (Alarm, Warning)
 			GroupStart = variablesList.Count;
@@ -182,7 +182,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Диагностика");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Диагностика");
 
 			//--Блок напряжений на входах АЦП
 			GroupStart = variablesList.Count;
@@ -197,7 +197,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Напряжения на входах АЦП");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Напряжения на входах АЦП");
 
 			//--Блок hex-кодов АЦП
 			GroupStart = variablesList.Count;
@@ -243,7 +243,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Hex-коды АЦП");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Hex-коды АЦП");
 
 			//---Блок счётчиков ошибок АЦП
 			GroupStart = variablesList.Count;
@@ -266,7 +266,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Счётчики ошибок АЦП");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Счётчики ошибок АЦП");
 
 			//--Блок локального архива - основные параметры первичного измерения
 			GroupStart = variablesList.Count;
@@ -302,7 +302,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Input Register's");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Input Register's");
 
 			//--Holding регистры (н.у.)
 
@@ -338,7 +338,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 10;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Идентификаторы");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Идентификаторы");
 
 			//-- Блок параметров прибора
 			GroupStart = variablesList.Count;
@@ -362,7 +362,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры прибора");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры прибора");
 
 			//-- Блок параметров настройки
 			GroupStart = variablesList.Count;
@@ -383,7 +383,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Настр. Параметры");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Настр. Параметры");
 
 			//-- Блок поправок
 			GroupStart = variablesList.Count;
@@ -402,7 +402,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Поправки");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Поправки");
 
 			//--Блок тестовых значений
 			GroupStart = variablesList.Count;
@@ -415,7 +415,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Тестовые значения");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Тестовые значения");
 
 			//-- Блок пределы НС
 			GroupStart = variablesList.Count;
@@ -430,7 +430,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Пределы НС");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Пределы НС");
 
 			//-- Блок параметр ДД
 			GroupStart = variablesList.Count;
@@ -447,7 +447,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры потенциального ДД (0,4-2 V)");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры потенциального ДД (0,4-2 V)");
 
 			//-- Блок параметры ДД (фильтр). Кубик
 			GroupStart = variablesList.Count;
@@ -464,7 +464,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры датчика перепада на фильтре (кубик)");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры датчика перепада на фильтре (кубик)");
 
 			//-- Блок параметры ДД (САГ). Кубик
 			GroupStart = variablesList.Count;
@@ -481,7 +481,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Параметры датчика перепада на САГ (кубик)");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Параметры датчика перепада на САГ (кубик)");
 
 			//-- Внутрение параметры
 			GroupStart = variablesList.Count;
@@ -500,7 +500,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Внутренние параметры");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Внутренние параметры");
 
 			//-- Состав газа
 			GroupStart = variablesList.Count;
@@ -513,7 +513,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Cостав газа");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Cостав газа");
 
 			for (int i = 0; i < 4; i++)
 			{
@@ -526,7 +526,7 @@ namespace CALRATOR.ModBus.SPISC
 				}
 
 				GroupEnd = variablesList.Count;
-				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Настройки К1");
+				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Настройки К1");
 			}
 
 			for (int i = 0; i < 4; i++)
@@ -540,7 +540,7 @@ namespace CALRATOR.ModBus.SPISC
 				}
 
 				GroupEnd = variablesList.Count;
-				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Настройки К2");
+				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Настройки К2");
 			}
 
 			for (int i = 0; i < 4; i++)
@@ -554,7 +554,7 @@ namespace CALRATOR.ModBus.SPISC
 				}
 
 				GroupEnd = variablesList.Count;
-				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Настройки К3");
+				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Настройки К3");
 			}
 
 			for (int i = 0; i < 4; i++)
@@ -568,7 +568,7 @@ namespace CALRATOR.ModBus.SPISC
 				}
 
 				GroupEnd = variablesList.Count;
-				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Настройки К4");
+				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Настройки К4");
 			}
 
 			for (int i = 0; i < 4; i++)
@@ -582,7 +582,7 @@ namespace CALRATOR.ModBus.SPISC
 				}
 
 				GroupEnd = variablesList.Count;
-				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Настройки К5");
+				MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Настройки К5");
 			}
 
 			GroupStart = variablesList.Count;
@@ -607,7 +607,7 @@ namespace CALRATOR.ModBus.SPISC
 			StartMemAdr += 2;
 
 			GroupEnd = variablesList.Count;
-			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, Color.GetNextColor(), "Cостав газа");
+			MakeNewGroupAndAddToBuf(GroupStart, GroupEnd, colorPicker.GetNextColor(), "Cостав газа");
 		}
 	}
 }
