@@ -375,7 +375,7 @@ namespace CALRATOR.ModBus.SPISC
             #region Набор 1
 
             Color clr = cPick.GetNextColor();
-            for (int keeenNabor = 1; keeenNabor <= 2; keeenNabor++)
+            for (int setNumber = 1; setNumber <= 2; setNumber++)
             {
 
                 indxBGN = variablesList.Count;
@@ -386,14 +386,14 @@ namespace CALRATOR.ModBus.SPISC
                 MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, Color.Black, "");
 
                 indxBGN = variablesList.Count;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dy] Диаметр (100)",keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dсy] Диаметр сужающего устройства (52)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Ksg_const] Коэффициент сжимаемости - константа (1)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X1] Множитель поправки по расходу (1)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X2] Слагаемое поправки по расходу (0)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [azot] Состав газа - азот (4.89)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [co2] Состав газа - co2 (0.71)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
-                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Rn_const] Плотность газа - константа (0.696)", keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dy] Диаметр (100)",setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Dсy] Диаметр сужающего устройства (52)", setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Ksg_const] Коэффициент сжимаемости - константа (1)", setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X1] Множитель поправки по расходу (1)", setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [X2] Слагаемое поправки по расходу (0)", setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [azot] Состав газа - азот (4.89)", setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [co2] Состав газа - co2 (0.71)", setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {0}: [Rn_const] Плотность газа - константа (0.696)", setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                 MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, cPick.GetNextColor(), "Настр. Параметры набора №1");
 
 
@@ -405,7 +405,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param0_{0}] F{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param0_{0}] F{0}", (DispCount * YCounter) + i, setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К1");
                 }
@@ -416,7 +416,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param1_{0}] A{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param1_{0}] A{0}", (DispCount * YCounter) + i, setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К2");
                 }
@@ -427,7 +427,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param2_{0}] K{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param2_{0}] K{0}", (DispCount * YCounter) + i, setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К3");
                 }
@@ -438,7 +438,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param3_{0}] dP{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param3_{0}] dP{0}", (DispCount * YCounter) + i, setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К4");
                 }
@@ -450,7 +450,7 @@ namespace CALRATOR.ModBus.SPISC
                     indxBGN = variablesList.Count;
                     for (int i = 0; i < DispCount; i++)
                     {
-                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param4_{0}] Uk{0}", (DispCount * YCounter) + i, keeenNabor), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
+                        variablesList.Add(new ModBusVariableFloat32(String.Format("Набор {1}: [Param4_{0}] Uk{0}", (DispCount * YCounter) + i, setNumber), V_start, MSeg, order, isMicrochip, readOnly)); V_start += 2;
                     }
                     MakeNewGroupAndAddToBuf(indxBGN, variablesList.Count, clr, "Настройки К5");
                 }
